@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds only the task's description text.
+/// </summary>
+public class DailyTask
+{
+	public string Desc;
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class DisablePlayerControl : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update()
+	{
+	
+	}
+
+	void OnTriggerEnter (Collider other)
+	{
+		// The player is recognised only by its object name.
+		if (other.gameObject.name == "PlayerNoumenon") {
+			Player PlayerScript = Player.sharedPlayer ();
+			PlayerScript.isControl = false;
+		}
+	}
+}

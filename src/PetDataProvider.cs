@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, holds no data or behaviour.
+/// </summary>
+public class PetDataProvider : MonoBehaviour {
+
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SeaFudaoSelector : PatternSelector {
+    /// <summary>
+    /// Always returns the same single pattern name, sea_fudao.
+    /// </summary>
+    protected override string GetNormalPattern()
+    {
+        return "sea_fudao";
+    }
+}

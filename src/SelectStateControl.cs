@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class SelectStateControl : MonoBehaviour
+{
+	private void Start ()
+	{
+
+	}
+
+	private void Update ()
+	{
+
+	}
+}

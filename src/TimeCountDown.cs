@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Counts down from 20 at one step per second, logging each value.
+/// </summary>
+public class TimeCountDown : MonoBehaviour {
+
+    private int haha;
+
+	// Use this for initialization
+	void Start () {
+        haha = 20;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Each pass decrements, waits one second, then starts a new coroutine for the next step
+    /// instead of looping.
+    /// </summary>
+    IEnumerator CutDown()
+    {
+        Debug.Log(haha);
+        haha--;
+        yield return new WaitForSeconds(1);
+        if (haha < 1)
+        {
+            StopCoroutine(CutDown());
+        }
+        else
+            StartCoroutine(CutDown());
+
+    }
+}
