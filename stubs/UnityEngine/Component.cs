@@ -21,13 +21,9 @@ namespace UnityEngine
 
         public Animation animation { get { return go.GetComponent<Animation>(); } }
 
-        public bool CompareTag(string t) { return go.tag == t; }
-
         public T GetComponent<T>() { return go.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-
-        public Component GetComponent(string type) { return go.GetComponent(type); }
 
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
@@ -79,8 +75,6 @@ namespace UnityEngine
                 Engine.Sync(this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledField && go.activeInHierarchy; } }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

@@ -82,8 +82,11 @@ namespace UnityEngine
                 if (!more)
                 {
                     if (stack.Count > 0) stack.Pop();
-                    if (stack.Count == 0) Stop();
-                    continue;
+                    if (stack.Count > 0) continue;
+                    Stop();
+                    foreach (Coroutine other in Engine.coroutines.ToArray())
+                        if (other.waitFor == this && !other.owner.destroyed) other.Run();
+                    return;
                 }
                 object y = top.Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }

@@ -57,8 +57,6 @@ namespace UnityEngine
             Engine.SyncTree(transform);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         internal void Attach(Component c)
         {
             c.go = this;
@@ -82,13 +80,6 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type) return c;
             return null;
         }
 
@@ -163,19 +154,6 @@ namespace UnityEngine
                 if (i < 0 && (!name.StartsWith("/") || t == null)) return go;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
 
         // Destroys this object and its children now: OnDisable and OnDestroy, then null.

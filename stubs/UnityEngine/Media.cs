@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool mute, loop;
 
         public bool isPlaying { get; private set; }
 

@@ -18,14 +18,14 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is Collider col && col.enabled && !col.destroyed) all.Add(col);
+            Bounds[] box = all.ConvertAll(c => c.bounds).ToArray();
+            Rigidbody[] body = all.ConvertAll(c => c.attachedRigidbody).ToArray();
             HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
-                    Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if ((ra == null && rb == null) || (ra != null && ra == rb) || !(a.isTrigger || b.isTrigger)) continue;
-                    if (a.bounds.Intersects(b.bounds)) now.Add(new KeyValuePair<Collider, Collider>(a, b));
+                    if ((body[i] == null && body[j] == null) || (body[i] != null && body[i] == body[j]) || !(all[i].isTrigger || all[j].isTrigger)) continue;
+                    if (box[i].Intersects(box[j])) now.Add(new KeyValuePair<Collider, Collider>(all[i], all[j]));
                 }
             HashSet<KeyValuePair<Collider, Collider>> was = touching;
             touching = now;

@@ -134,7 +134,7 @@ namespace UnityEngine
 
         public void SetVector(string key, Vector4 value) { props[key] = value; }
 
-        public Vector2 GetTextureScale(string key) { return props.TryGetValue(key + "_ST", out object v) ? (Vector2)v : Vector2.one; }
+        public Vector2 GetTextureScale(string key) { return props.TryGetValue(key + "_ST", out object v) ? (Vector2)v : new Vector2(1f, 1f); }
 
         public void SetTextureScale(string key, Vector2 value) { props[key + "_ST"] = value; }
     }
@@ -164,7 +164,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
         public bool orthographic;
         public float orthographicSize = 5f;
