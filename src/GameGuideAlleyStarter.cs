@@ -2,7 +2,6 @@ using UnityEngine;
 using Holoville.HOTween;
 using System;
 using Object = UnityEngine.Object;
-using PFunction;
 
 public class GameGuideAlleyStarter : MonoBehaviour
 {

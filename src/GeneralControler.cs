@@ -48,7 +48,7 @@ public class GeneralControler : MonoBehaviour {
 
 	public void RefreshTime() {}
 
-	public void ShowChallengeBall() {}
+	public void ShowChallangeBall() {}
 
 	/// <summary>
 	/// The first blink comes after 4 seconds, then ShowBlink repeats every 10 seconds for as long

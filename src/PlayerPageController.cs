@@ -1,5 +1,4 @@
 using UnityEngine;
-using TellaLio.Common.DataProvider;
 
 /// <summary>
 /// Shows or hides the player page in response to navigation and panel notifications.

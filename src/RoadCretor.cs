@@ -65,8 +65,8 @@ public class RoadCretor : MonoBehaviour
 
 		if (leftRightStatus == RoadLeftRightStatus.TBD) {
 			// Records the lane not chosen, seen from the player: being on the left gives
-			// RIGHT_START.
-			leftRightStatus = Player.sharedPlayer ().isOnLeftLane () ? RoadLeftRightStatus.RIGHT_START : RoadLeftRightStatus.LEFT_START;
+			// RIGHT2.
+			leftRightStatus = Player.sharedPlayer ().isOnLeftLane () ? RoadLeftRightStatus.RIGHT2 : RoadLeftRightStatus.LEFT2;
 		}
 		playerEnterTrigger = true;
 		// NOTE: Don't make a new road object each time so we can optimize this with a memory pool.

@@ -76,7 +76,7 @@ public class ToolTimerController : MonoBehaviour
 		{
 			obj = enlargeObj;
 		}
-		else if (toolType == TOOL_TYPE.SHILED)
+		else if (toolType == TOOL_TYPE.SHIELD)
 		{
 			obj = shiledObj;
 		}

@@ -1,0 +1,8 @@
+public enum TaskType
+{
+	MAIN_TASK,
+	DAILY_TASK,
+	BADGE_TASK,
+	SKILL_TASK,
+	EVENT_MILESTONE_TASK,
+}
