@@ -258,7 +258,7 @@ public class EventDetailActiveController : MonoBehaviour {
 			var prizeType = eventInfo.eventFinalRankPrize [i].rankPrize [0].type.Substring (0, 1);
 			if (prizeType.Equals ("t")) {
 
-				string[] temp = RewardService.GetRewardSprite (eventInfo.eventFinalRankPrize [i].rankPrize [0].type, false);
+				string[] temp = RewardService.GetRewardSprite (eventInfo.eventFinalRankPrize [i].rankPrize [0].type);
 
 				// These four types show a large icon in slot 3 with its name in slot 4. Other "t"
 				// types use the compact box at child 9 with a count, and slots 3 and 4 are
@@ -323,7 +323,7 @@ public class EventDetailActiveController : MonoBehaviour {
 
 
 			if (eventInfo.eventFinalRankPrize [i].rankPrize [1].type.Substring (0, 1).Equals ("t")) {
-				string[] temp = RewardService.GetRewardSprite (eventInfo.eventFinalRankPrize [i].rankPrize [1].type, false);
+				string[] temp = RewardService.GetRewardSprite (eventInfo.eventFinalRankPrize [i].rankPrize [1].type);
 				additionPanel.transform.GetChild (5).GetComponent<UISprite> ().spriteName = temp [1];
 			} else {
 				additionPanel.transform.GetChild (5).GetComponent<UISprite> ().enabled = false;
@@ -344,7 +344,7 @@ public class EventDetailActiveController : MonoBehaviour {
 
 		GameObject eventLimitButtonController = eventDetailController.transform.GetChild (2).gameObject;
 		// Shows the remaining count over the limit, for example "2/3".
-		eventLimitButtonController.transform.GetChild(0).GetComponent<UILabel> ().text = eventLocalService.GetEventLimitCount (eventInfo, false).ToString () + "/" + eventInfo.limitCount.ToString ();
+		eventLimitButtonController.transform.GetChild(0).GetComponent<UILabel> ().text = eventLocalService.GetEventLimitCount (eventInfo).ToString () + "/" + eventInfo.limitCount.ToString ();
 
 	}
 
@@ -429,7 +429,7 @@ public class EventDetailActiveController : MonoBehaviour {
 
 		//不是新手开启赛事减次数
 		if (ServiceFactory.SharedFactory.GetGuideService().GetGuideIndex() == -1) {
-			int limitCount = eventLocalService.GetEventLimitCount (eventInstance, false);
+			int limitCount = eventLocalService.GetEventLimitCount (eventInstance);
 			eventLocalService.SetEventLimitCount (eventInstance, limitCount - 1);
 		}
 		//打开次数减少动画
@@ -443,7 +443,7 @@ public class EventDetailActiveController : MonoBehaviour {
 		texiao.transform.localPosition = new Vector3 (0, 0, 0);
 
 
-		eventDetailController.transform.GetChild(2).GetChild(0).GetComponent<UILabel>().text = eventLocalService.GetEventLimitCount(eventInstance, false).ToString() + "/" + eventInstance.limitCount.ToString();
+		eventDetailController.transform.GetChild(2).GetChild(0).GetComponent<UILabel>().text = eventLocalService.GetEventLimitCount(eventInstance).ToString() + "/" + eventInstance.limitCount.ToString();
 
 
 		yield return new WaitForSeconds (0.6f);
@@ -471,7 +471,7 @@ public class EventDetailActiveController : MonoBehaviour {
 		EventInfo eventInstance = eventLocalService.GetAssignEventInfo (eventId);
 		if (eventDetailStep == EventDetailStep.NORMAL) {
 
-			int limitCount = eventLocalService.GetEventLimitCount (eventInstance, false);
+			int limitCount = eventLocalService.GetEventLimitCount (eventInstance);
 			if (limitCount >= 1) {
 				eventDetailStep = EventDetailStep.PRE_GO;
 

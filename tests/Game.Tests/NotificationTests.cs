@@ -68,6 +68,7 @@ public class NotificationTests
 		Engine.Step();
 		NotificationCenter.DefaultCenter.PostNotification(kept, "NtPlain");
 		Assert.Equal(1, kept.plain);
+		Assert.Equal(0, gone.plain);
 	}
 
 	[Fact]
