@@ -193,7 +193,8 @@ namespace UnityEngine
                 if (Time.time < i.due || !invokes.Contains(i)) continue;
                 if (i.rate < 0f) invokes.Remove(i);
                 else i.due += Math.Max(i.rate, 0.0001f);
-                Messages.Call(i.owner, i.method, null);
+                if (!Messages.Call(i.owner, i.method, null))
+                    Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
             }
         }
 

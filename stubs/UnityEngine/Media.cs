@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public class Animation : Behaviour
     {
-        readonly List<AnimationClip> clips = new List<AnimationClip>();
+        List<AnimationClip> clips = new List<AnimationClip>();
         public AnimationClip clip;
 
         public bool isPlaying { get; private set; }

@@ -41,7 +41,7 @@ namespace UnityEngine
                 GameObject copy = Cloner.Clone(c.gameObject);
                 return copy.components[c.gameObject.components.IndexOf(c)];
             }
-            Object o = (Object)original.MemberwiseClone();
+            Object o = original is Material m ? new Material(m) : (Object)original.MemberwiseClone();
             o.name = original.name + "(Clone)";
             return o;
         }

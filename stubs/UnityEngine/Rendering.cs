@@ -159,7 +159,7 @@ namespace UnityEngine
         Texture2D() : this(2, 2) { }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGBA32 = 4 }
 
     public class Camera : Behaviour
     {
