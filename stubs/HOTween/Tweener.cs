@@ -24,7 +24,7 @@ namespace Holoville.HOTween
 				plugs.Add(new PlugProperty(p.name, p.value, p.relative));
 		}
 
-		internal override bool TargetGone { get { return target is UnityEngine.Object && (UnityEngine.Object)target == null; } }
+		internal override bool TargetGone { get { return target == null || target is UnityEngine.Object && (UnityEngine.Object)target == null; } }
 
 		internal override void Seek(float t, int loop)
 		{
