@@ -1,3 +1,4 @@
+using Assert = Xunit.Assert;
 using System.Collections;
 using UnityEngine;
 using Xunit;
