@@ -25,7 +25,7 @@ public class RewardService : MonoBehaviour, IRewardService {
 	/// <summary>
 	/// 根据前四位类型代码，获取奖励名称与图标
 	/// </summary>
-	public static string[] GetRewardSprite(string rewardType, bool isTask)
+	public static string[] GetRewardSprite(string rewardType, bool isTask = false)
 	{
 		string[] spriteInfo = new string[2];
 		// 道具

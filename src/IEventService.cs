@@ -1,0 +1,4 @@
+public interface IEventService
+{
+	NearByRank GetRank(int userId, int eventId);
+}

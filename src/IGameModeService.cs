@@ -1,0 +1,6 @@
+public interface IGameModeService
+{
+	void SetLastGameMode(int inGameMode);
+	int GetCurrentGameMode();
+	void SetCurrentGameMode(int currentGameMode);
+}

@@ -1,0 +1,4 @@
+public interface IRewardService
+{
+	int CollectReward(string rewardType, int rewardCount);
+}

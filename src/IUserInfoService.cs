@@ -1,0 +1,42 @@
+public interface IUserInfoService
+{
+	int GetCoinCount();
+	void AddCoinCount(int delta);
+	int GetDiamondCount();
+	void AddDiamondCount(int delta);
+	int GetEventCoinCount();
+	void AddEventCoinCount(int delta);
+	int GetStrengthCount();
+	void AddStrengthCount(int delta, bool isSave);
+	int GetFreeCoinCardCount();
+	void AddFreeCoinCardCount(int delta, bool isSave);
+	int GetFreeDiamondCardCount();
+	void AddFreeDiamondCardCount(int delta, bool isSave);
+	int GetFreeCoinPetCount();
+	void AddFreeCoinPetCount(int delta, bool isSave);
+	void ReduceFreeCoinPetCount();
+	int GetFreeDiamondPetCount();
+	void AddFreeDiamondPetCount(int delta, bool isSave);
+	void ReduceFreeDiamondPetCount();
+	int GetCostCoinCardPrice();
+	int GetTenTimesCostCoinCardPrice();
+	int GetCostDiamondCardPrice();
+	int GetTenTimesCostDiamondCardPrice();
+	int GetCostCoinPetPrice();
+	int GetCostDiamondPetPrice();
+	float GetBaseScoreMultiplier();
+	bool GetScoreMultiplierIsChange();
+	void SetLastScoreMultiplier(float scoreMultiplier);
+	int GetLatestScore();
+	void SetLatestScore(int score);
+	int GetMaxScore();
+	void SetMaxScore(int score);
+	int GetLastGameGainCion();
+	void SetLastGameGainCion(int coin);
+	int GetMusicStutas();
+	void SetMusicStutas(int status);
+	int GetAudioStutas();
+	void SetAudioStutas(int status);
+	bool IsSlotLocked(int slot);
+	void SetSlotLocked(int slot, bool isLocked);
+}
