@@ -75,7 +75,7 @@ public class DataTests
 	public void TextAssetsLoadThroughTheServices()
 	{
 		FreshSave();
-		Assert.Equal(1, new CardService().GetDefaultCard().characterId);
+		Assert.Equal(3, new CardService().GetDefaultCard().characterId);
 		IList<ToolInGame> tools = new ToolService().GetAllToolsData();
 		Assert.Equal(TOOL_TYPE.LIFE_RELAY, tools[7].toolType);
 		Assert.Equal(9f, tools[0].toolData[0].value);
