@@ -178,10 +178,11 @@ public class SkillService : ISkillService
 				ServiceFactory.SharedFactory.GetTaskService().SetTaskIsComplete(skill.task, false);
 			}
 		}
-		TaskService taskService = ServiceFactory.SharedFactory.GetTaskService() as TaskService;
+		//任务服务是 MonoBehaviour，AddSkillActiveTask 不在接口上
+		Component taskService = ServiceFactory.SharedFactory.GetTaskService() as Component;
 		if (taskService != null)
 		{
-			taskService.AddSkillActiveTask(skillTaskIds);
+			taskService.SendMessage("AddSkillActiveTask", skillTaskIds);
 		}
 	}
 
