@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Prizes for final ranks from rankStart to rankEnd.
 /// </summary>
-public class EventFinalRankPrize
+public class EventFinalRankPrize : Serializable
 {
 	public int eventId;
 	public int rankStart;

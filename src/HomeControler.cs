@@ -371,7 +371,7 @@ public class HomeControler : MonoBehaviour
         {
             for (int i = 0; i < events.Count; i++)
             {
-                needDownListPic.Add("http://203.0.113.10/" + events[i].eventBackGroundName + ".png");
+                needDownListPic.Add(JFSocket.picUrl + events[i].eventBackGroundName + ".png");
             }
         }
 

@@ -16,8 +16,12 @@ public class JFSocket
     /// Must be an IPv4 literal, because it is parsed rather than resolved and the socket is
     /// InterNetwork.
     /// </summary>
-    public static string serverIp = "203.0.113.10";
-    public static int serverPort = 8007;
+    public static string serverIp = Environment.GetEnvironmentVariable("GAME_SERVER_IP") ?? "127.0.0.1";
+    public static int serverPort = int.Parse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "8007");
+    /// <summary>
+    /// The event pictures are served over HTTP on the port after serverPort.
+    /// </summary>
+    public static string picUrl { get { return "http://" + serverIp + ":" + (serverPort + 1) + "/"; } }
 
     public JFSocket(byte[] _bytesToSend, OnResultDelegate _onResultDelegate)
     {

@@ -27,7 +27,7 @@ public class TestDownLoad : MonoBehaviour {
 	{
 		List<string>downloadLists = new List<string>();
 	
-		downloadLists.Add ("http://203.0.113.10/test.txt");
+		downloadLists.Add (JFSocket.picUrl + "test.txt");
 
 		DownAssetBundle mDownAssetBundle = gameObject.AddComponent<DownAssetBundle>();
 
@@ -62,7 +62,7 @@ public class TestDownLoad : MonoBehaviour {
 		// downloads always run one after the other.
 		List<string>downloadLists = new List<string>();
 		
-		downloadLists.Add ("http://203.0.113.10/saishiliebiao5_zi.png");
+		downloadLists.Add (JFSocket.picUrl + "saishiliebiao5_zi.png");
 	
 		DownLoadImage mDownAssetBundle = gameObject.AddComponent<DownLoadImage>();
 		
