@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+// The event calls through EventServiceAsync and JFSocket, against the stand-in game server on a free loopback port.
+public class EventServerTests : IDisposable
+{
+	readonly GameServer server = new GameServer(0);
+
+	public EventServerTests()
+	{
+		server.Start();
+		JFSocket.serverIp = "127.0.0.1";
+		JFSocket.serverPort = server.Port;
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+	}
+
+	// The reply comes on a socket thread; a call that never answers fails the test instead of hanging it.
+	static T Wait<T>(TaskCompletionSource<T> reply)
+	{
+		Assert.True(reply.Task.Wait(5000), "no callback");
+		return reply.Task.Result;
+	}
+
+	[Fact]
+	public void JoiningAnEventGivesAGroup()
+	{
+		var joined = new TaskCompletionSource<JoinEventResult>();
+		new EventServiceAsync().joinEvent(-12345, 1, r => joined.SetResult(r));
+		Assert.True(Wait(joined).groupId >= 1);
+
+		var unknown = new TaskCompletionSource<JoinEventResult>();
+		new EventServiceAsync().joinEvent(-12345, 100000, r => unknown.SetResult(r));
+		Assert.Null(Wait(unknown));
+	}
+
+	[Fact]
+	public void SentScoreComesBackInRankBoardAndUserRank()
+	{
+		server.AddSamplePlayers(1, 3); // users 0, 1, 2 with scores 0, 1, 2
+		var sent = new TaskCompletionSource<UpdateScoreResult>();
+		UpdateScoreParam param = new UpdateScoreParam { userId = -7, eventId = 1, score = 1, scoreMultiple = 1.5f, member1 = 3, member2 = -1, member3 = -1, member4 = -1 };
+		new EventServiceAsync().updateScore(param, r => sent.SetResult(r));
+		Assert.Equal(3, Wait(sent).userRank); // user 1 reached score 1 first
+
+		var near = new TaskCompletionSource<NearByRank>();
+		new EventServiceAsync().getRank(-7, 1, r => near.SetResult(r));
+		NearByRank board = Wait(near);
+		Assert.Equal(1, board.userSelf.eventScore);
+		Assert.Equal(-7, board.userSelf.user.id);
+		Assert.Equal(3, board.userSelf.team[0].characterId);
+		Assert.Equal(new[] { 1, 2 }, board.higherRanks.Select(r => r.user.id));
+		Assert.Equal(new[] { 0 }, board.lowerRanks.Select(r => r.user.id));
+
+		var rank = new TaskCompletionSource<GetUserRankResult>();
+		new EventServiceAsync().getUserRank(-7, 1, r => rank.SetResult(r));
+		Assert.Equal(3, Wait(rank).count);
+	}
+
+	[Fact]
+	public void WithNoServerTheCallbackGetsNull()
+	{
+		server.Stop();
+		var time = new TaskCompletionSource<GetServerTimeResult>();
+		new EventServiceAsync().getServerTime(r => time.SetResult(r));
+		Assert.Null(Wait(time));
+	}
+}
