@@ -20,6 +20,7 @@ public class HomeControler : MonoBehaviour
         //注册活动信息通知
         NotificationCenter.DefaultCenter.AddObserver (this, NotificationConstant.UI_HOME_ACTIVE_SHOW);
         NotificationCenter.DefaultCenter.AddObserver (this, NotificationConstant.UI_HOME_ACTIVE_CLOSE);
+        new EventServiceAsync().getActiveEventInfoList(GetActiveEventInfoList);
     }
     void Update()
     {
@@ -371,7 +372,7 @@ public class HomeControler : MonoBehaviour
         {
             for (int i = 0; i < events.Count; i++)
             {
-                needDownListPic.Add("http://203.0.113.10/" + events[i].eventBackGroundName + ".png");
+                needDownListPic.Add(JFSocket.picUrl + events[i].eventBackGroundName + ".png");
             }
         }
 
