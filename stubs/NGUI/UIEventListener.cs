@@ -5,7 +5,7 @@ public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate (GameObject go);
 
-	public VoidDelegate onClick;
+	[System.NonSerialized] public VoidDelegate onClick;
 
 	void OnClick () { if (onClick != null) onClick(gameObject); }
 

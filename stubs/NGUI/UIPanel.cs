@@ -5,7 +5,7 @@ public class UIPanel : MonoBehaviour
 {
 	public delegate void OnClippingMoved (UIPanel panel);
 
-	public OnClippingMoved onClipMove;
+	[System.NonSerialized] public OnClippingMoved onClipMove;
 	public Vector4 clipRange;
 	Vector2 mClipOffset;
 

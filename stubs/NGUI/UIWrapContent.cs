@@ -11,13 +11,14 @@ public class UIWrapContent : MonoBehaviour
 	public bool cullContent = true;
 	public int minIndex = 0;
 	public int maxIndex = 0;
-	public OnInitializeItem onInitializeItem;
+	[System.NonSerialized] public OnInitializeItem onInitializeItem;
 
-	UIPanel mPanel;
-	UIScrollView mScroll;
-	bool mHorizontal;
-	bool mFirstTime = true;
-	List<Transform> mChildren = new List<Transform>();
+	// Run-time state, which a copy does not take over.
+	[System.NonSerialized] UIPanel mPanel;
+	[System.NonSerialized] UIScrollView mScroll;
+	[System.NonSerialized] bool mHorizontal;
+	[System.NonSerialized] bool mFirstTime = true;
+	[System.NonSerialized] List<Transform> mChildren = new List<Transform>();
 
 	protected virtual void Start ()
 	{
