@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UIWrapContent: keeps a few rows under a scroll view and moves those that
 // leave the clip region to its other side, renumbering them through onInitializeItem.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UIWrapContent : MonoBehaviour
@@ -37,14 +38,13 @@ public class UIWrapContent : MonoBehaviour
 		return true;
 	}
 
-	// Takes the children in their order along the scroll direction and lines them up one itemSize apart.
+	// Takes the children in their order (ties in child order) along the scroll direction and lines them up one itemSize apart.
 	public void SortBasedOnScrollMovement ()
 	{
 		if (!CacheScrollView()) return;
 		mChildren.Clear();
 		for (int i = 0; i < transform.childCount; ++i) mChildren.Add(transform.GetChild(i));
-		if (mHorizontal) mChildren.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-		else mChildren.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		mChildren = mChildren.OrderBy(t => (mHorizontal ? 1f : -1f) * Axis(t.localPosition)).ToList();
 		for (int i = 0; i < mChildren.Count; ++i)
 		{
 			Transform t = mChildren[i];
