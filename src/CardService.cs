@@ -112,6 +112,7 @@ public class CardService : ICardService{
 			string cardJsonString = LitJson.JsonMapper.ToJson(cards);
 			
 			PreviewLabs.PlayerPrefs.SetString(CARDS_KEY, cardJsonString,true);
+			RefreshCards();
 		}
 	}
 	/// <summary>

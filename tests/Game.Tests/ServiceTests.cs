@@ -1,3 +1,6 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
 using System;
 using System.IO;
 using Xunit;
