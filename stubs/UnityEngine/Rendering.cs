@@ -157,6 +157,15 @@ namespace UnityEngine
         }
 
         Texture2D() : this(2, 2) { }
+
+        // Takes the size of a PNG (IHDR width and height, big-endian at bytes 16 and 20); false for other data.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            return true;
+        }
     }
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
