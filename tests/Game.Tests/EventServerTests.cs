@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 // The event calls through EventServiceAsync and JFSocket, against the stand-in game server on a free loopback port.
@@ -25,6 +27,24 @@ public class EventServerTests : IDisposable
 	{
 		Assert.True(reply.Task.Wait(5000), "no callback");
 		return reply.Task.Result;
+	}
+
+	[Fact]
+	public void EventListArrivesWithPicturesAndIsKept()
+	{
+		Engine.Reset();
+		new GameObject("DoOnMainThread").AddComponent<DoOnMainThread>();
+		IEventLocalService local = ServiceFactory.SharedFactory.GetEventLocalService();
+		object before = local.GetAllEvents();
+		new GameObject("HomeControler").AddComponent<HomeControler>(); // its Start asks for the list
+		for (int i = 0; i < 200 && local.GetAllEvents() == before; i++)
+		{
+			Engine.Step();
+			Thread.Sleep(10);
+		}
+		Assert.Equal(new[] { 1, 2 }, local.GetAllEvents().Select(e => e.eventId));
+		Assert.Contains(local.GetAllEvents(), e => e.eventType == 0);
+		Assert.NotNull(ServiceFactory.SharedFactory.GetDownLoadServer().LoadImages(local.GetAllEvents()[0].eventBackGroundName));
 	}
 
 	[Fact]
