@@ -30,8 +30,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public int GetInstanceID() { return base.GetHashCode(); }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static Object Instantiate(Object original)
@@ -43,7 +41,7 @@ namespace UnityEngine
                 GameObject copy = Cloner.Clone(c.gameObject);
                 return copy.components[c.gameObject.components.IndexOf(c)];
             }
-            Object o = (Object)original.MemberwiseClone();
+            Object o = original is Material m ? new Material(m) : (Object)original.MemberwiseClone();
             o.name = original.name + "(Clone)";
             return o;
         }
@@ -103,7 +101,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
             }
             return found.ToArray();
         }
