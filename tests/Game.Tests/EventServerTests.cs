@@ -1,4 +1,5 @@
 using System;
+using Assert = Xunit.Assert;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
