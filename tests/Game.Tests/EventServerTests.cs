@@ -34,6 +34,7 @@ public class EventServerTests : IDisposable
 	public void EventListArrivesWithPicturesAndIsKept()
 	{
 		Engine.Reset();
+		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "events-" + Guid.NewGuid().ToString("N"));
 		new GameObject("DoOnMainThread").AddComponent<DoOnMainThread>();
 		IEventLocalService local = ServiceFactory.SharedFactory.GetEventLocalService();
 		object before = local.GetAllEvents();
