@@ -1,4 +1,5 @@
-using Assert = Xunit.Assert;
+namespace GameTests;
+
 using System.Collections;
 using UnityEngine;
 using Xunit;
