@@ -61,5 +61,7 @@ namespace UnityEngine
         public byte[] bytes { get { return (byte[])data.Clone(); } }
 
         public string text { get { return new StreamReader(new MemoryStream(data), true).ReadToEnd(); } }
+
+        public override string ToString() { return text; }
     }
 }
