@@ -1,0 +1,74 @@
+namespace GameTests;
+
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RunTests
+{
+	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body), with control given.
+	static Player Rig()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
+		GameObject momo = new GameObject("Momo");
+		GameObject body = new GameObject("PlayerNoumenon");
+		body.transform.parent = momo.transform;
+		body.AddComponent<InGameStats>();
+		body.AddComponent<BoxCollider>();
+		body.AddComponent<Rigidbody>();
+		Player player = body.AddComponent<Player>();
+		Engine.Run(2);
+		player.isControl = true;
+		return player;
+	}
+
+	class RebirthWatcher : MonoBehaviour
+	{
+		public int shown;
+		void Start() { NotificationCenter.DefaultCenter.AddObserver(this, NotificationConstant.INGAME_REBIRTH_PAGE_SHOW); }
+		void RebirthPageShow() { shown++; }
+	}
+
+	[Fact]
+	public void AKeyAndASwipeChangeLane()
+	{
+		Player player = Rig();
+		Input.SetKeyDown(KeyCode.RightArrow);
+		Engine.Run(15);
+		Assert.Equal(LeftRightStatus.RIGHT, player.leftRightStatus);
+		Assert.Equal(Player.WIDTH_RIGHT, player.transform.localPosition.x, 3);
+		Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(300, 200), phase = TouchPhase.Began });
+		Engine.Step();
+		Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(200, 205), deltaPosition = new Vector2(-100, 5), phase = TouchPhase.Moved });
+		Engine.Run(15);
+		Assert.Equal(LeftRightStatus.MIDDLE, player.leftRightStatus);
+		Assert.Equal(0f, player.transform.localPosition.x, 3);
+	}
+
+	[Fact]
+	public void CoinsCountDoubledUnderDoubleCoin()
+	{
+		Player player = Rig();
+		player.UpdateCoin();
+		player.coinMultiplier = 2;
+		player.UpdateCoin();
+		Assert.Equal(3, player.coin);
+		player.SetGetCoinInGame();
+		Assert.Equal(3, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
+	}
+
+	[Fact]
+	public void ACrashWithoutShieldOpensTheRebirthPage()
+	{
+		Player player = Rig();
+		RebirthWatcher watcher = new GameObject("watcher").AddComponent<RebirthWatcher>();
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		Engine.Run(45);
+		Assert.False(player.alive);
+		Assert.Equal(1, watcher.shown);
+		player.RelivePointRestart();
+		Assert.True(player.alive && player.isControl);
+	}
+}
