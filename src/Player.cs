@@ -546,7 +546,7 @@ public class Player : MonoBehaviour {
 	// ---------------------------------------------------------------- score and coins
 
 	void UpdateScore () {
-		if (roadFollower == null || isFlight && !alive) return;
+		if (roadFollower == null || roadFollower.pathScript == null) return;
 		inGameTime += dt;
 		float distance = roadFollower.speed * dt;
 		meters += distance;

@@ -1,0 +1,108 @@
+// The run level (sceneRoadBlock_yu_0320): puts in the objects that the run's code finds by name or
+// needs to exist and never creates itself, as the level would hold them.
+using UnityEngine;
+
+public static class RunScene
+{
+	// Roads the level lists name, as the road prefabs are: a straight piece with a path mesh.
+	static readonly string[] roads = { "road-vvv", "road-seaaaa", "road-sea-start", "road-curve-left-long",
+		"road-curve-right-long", "road-split", "road-split-right", "road-kaikuodongxue", "road-kaikuodongxue-exit",
+		"road-cave-start", "road-cave", "road-cave-end-short", "road-xiang-left", "road-xiang-exit-left" };
+
+	public static void Build()
+	{
+		foreach (string r in roads) Road((GameObject)Resources.Load("PrimitiveObjects/" + r));
+
+		GameObject cameraRig = new GameObject("CameraRig");
+		GameObject cam = Child(cameraRig, "Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+
+		// Momo: the object carried along the road; its children 3 and 4 are the follower triggers.
+		GameObject momo = new GameObject("Momo");
+		GameObject body = Child(momo, "PlayerNoumenon");
+		for (int i = 1; i < 5; i++) Child(momo, "follower" + i);
+		Child(Child(momo, "Boss"), "boss");
+		Child(Child(Child(momo, "fish-far"), "far"), "light").AddComponent<ParticleSystem>();
+		// The player's children: 3 holds the model (3/0/0/2 the effects anchor), 4 the effects.
+		for (int i = 0; i < 3; i++) Child(body, "part" + i);
+		GameObject model = Child(body, "model");
+		model.AddComponent<Animation>();
+		GameObject role = Child(Child(model, "role"), "avatar");
+		for (int i = 0; i < 3; i++) Child(role, "anchor" + i);
+		Child(model, "tailContainer");
+		Child(body, "effects");
+		GameObject magnet = Child(body, "MagnetTrigger");
+		magnet.AddComponent<BoxCollider>().isTrigger = true;
+		magnet.GetComponent<BoxCollider>().enabled = false;
+		body.AddComponent<BoxCollider>();
+		body.AddComponent<Rigidbody>();
+		body.AddComponent<InGameStats>();
+		body.AddComponent<LevelManager>();
+		body.AddComponent<RoadSelector>();
+		body.AddComponent<RoadManager>();
+		FollowCamera follow = body.AddComponent<FollowCamera>();
+		follow.targetObject = body;
+		body.AddComponent<TurningCamera>();
+		RoadFollower follower = body.AddComponent<RoadFollower>();
+		follower.speed = follower.speedBackup = 25;
+		foreach (System.Type t in new[] { typeof(ToolParticleActiveManager), typeof(Shield), typeof(MagnetManager),
+			typeof(DoubleCoinManager), typeof(Enlarge), typeof(SpeedManager), typeof(FlightStatus), typeof(Skip),
+			typeof(ObstacleFlyaway), typeof(TailPositionFix), typeof(PetPositionFix), typeof(ElfPositionFix) })
+			body.AddComponent(t);
+		Player player = body.AddComponent<Player>();
+		player.roadFollower = follower;
+
+		// The first road, enabled by ObjectPreloader when the warm-up is done.
+		GameObject first = Road(new GameObject("road-vvv"));
+		first.AddComponent<FirstRoadBootstrap>().enabled = false;
+
+		// The UI roots the run's scripts walk by child index.
+		GameObject playingUI = new GameObject("PlayingUI");
+		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
+		for (int i = 0; i < 9; i++) Child(panel, "item" + i).SetActive(i < 7);
+		Child(new GameObject("SkipScoreAnchor"), "label").AddComponent<UILabel>();
+		new GameObject("Container");
+		GameObject popUp = new GameObject("PopUpUIRoot");
+		Child(Child(Child(popUp, "Camera"), "Anchor"), "Preloader").SetActive(false);
+		GameObject result = new GameObject("ResultControl");
+		Child(result, "ResultPage");
+		result.AddComponent<ResultControl>().enabled = false;
+		new GameObject("ObjectPreloader").AddComponent<ObjectPreloader>();
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject o = new GameObject(name);
+		o.transform.parent = parent.transform;
+		return o;
+	}
+
+	// A road: child 0 holds the Path (a straight 100 m mesh, vertex pairs, one point a pair) and
+	// RoadTrigger at its start.
+	static GameObject Road(GameObject road)
+	{
+		if (road.transform.childCount > 0) return road;
+		GameObject pathObj = Child(road, "path");
+		Mesh mesh = new Mesh();
+		// A strip: even vertices on the line, odd ones 1 m to the right; indices 0..2 of a path read
+		// vertices 3, 1 and 4, so those two sit on the line too.
+		Vector3[] v = new Vector3[42];
+		int[] tri = new int[63];
+		for (int i = 0; i < 21; i++)
+		{
+			v[i * 2] = new Vector3(0, 0, i * 5f);
+			v[i * 2 + 1] = new Vector3(1, 0, i * 5f);
+		}
+		v[3] = Vector3.zero; v[1] = new Vector3(0, 0, 5);
+		for (int i = 0; i < 20; i++) { tri[i * 3] = i * 2; tri[i * 3 + 1] = i * 2 + 2; tri[i * 3 + 2] = i * 2 + 1; }
+		tri[60] = 3; tri[61] = 1; tri[62] = 5;
+		mesh.vertices = v;
+		mesh.triangles = tri;
+		pathObj.AddComponent<MeshFilter>().sharedMesh = mesh;
+		pathObj.AddComponent<Path>();
+		GameObject trigger = Child(road, "RoadTrigger");
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		return road;
+	}
+}
