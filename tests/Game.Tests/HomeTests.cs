@@ -1,0 +1,176 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using Assert = Xunit.Assert;
+
+public class HomeTests
+{
+	static void FreshSave()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+		ServiceFactory.SharedFactory.GetCardService().RefreshCards();
+		MyButton.isFreeze = false;
+	}
+
+	static GameObject Go(string name, GameObject parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	static GameObject Button(string name, GameObject parent, GameObject target, string method, params Type[] components)
+	{
+		GameObject go = Go(name, parent, components);
+		MyButton button = go.AddComponent<MyButton>();
+		button.target = target ?? go;
+		button.onClickName = method;
+		return go;
+	}
+
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+	}
+
+	static void GoTo(NavigationStep step)
+	{
+		Hashtable data = new Hashtable();
+		data.Add(NavigationController.CURRENT_NAVIGATION_KEY, step);
+		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, data);
+		Engine.Step();
+	}
+
+	// The tool-buy page and what starting a run from it finds by name.
+	static GameObject ToolBuyScene()
+	{
+		Go("LoadingScreen", Go("UIPreLoader", null, typeof(UIPreloader)));
+		Go("NavigationController", null, typeof(NavigationController));
+		Go("TotalWater", null);
+		GameObject page = Go("ToolBuyPageController", null, typeof(ToolBuyPageController));
+		Engine.Step();
+		return page;
+	}
+
+	[Fact]
+	public void HomeButtonGoesToThePageAndBackHome()
+	{
+		FreshSave();
+		GameObject page = ToolBuyScene();
+		GameObject home = Go("HomePage", null, typeof(HomeControler));
+		Go("HomeActive", home);
+		GameObject toolBuy = Button("HomeGotoToolBuy", home.transform.GetChild(0).gameObject, home, "HomeGotoToolBuy");
+		Engine.Step();
+		Click(toolBuy);
+		Assert.Equal(NavigationStep.TOOL_BUY_PAGE, NavigationController.GetCurrentNavigationStatus().navigationStep);
+		Assert.NotNull(GameObject.Find("1-startButton"));
+		Assert.Equal(4, page.transform.GetChild(0).GetChild(1).childCount);
+		GoTo(NavigationStep.NONE);
+		Assert.Equal(0, page.transform.childCount);
+	}
+
+	[Fact]
+	public void CardsChosenAsFoodInTheBagAndCancelled()
+	{
+		FreshSave();
+		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
+		cards.CreateTargetCard(1, 1, 2);
+		cards.CreateTargetCard(2, 1, 2);
+		// The bag's card cell: CardSelfControl with its children 0 to 13.
+		GameObject cell = (GameObject)Resources.Load("UI/Player/PlayerCard");
+		cell.AddComponent<CardSelfControl>();
+		for (int i = 0; i < 14; i++) Go(i.ToString(), cell, i == 3 ? typeof(UILabel) : typeof(UISprite));
+		Go("GeneralControler", null, typeof(GeneralControler));
+		GameObject playerPage = Go("PlayerPage", null);
+		Go("Bag", Go("Scroll", playerPage, typeof(UIPanel)), typeof(PlayerPageBag));
+		GameObject upgrade = Go("Upgrade", playerPage, typeof(CardUpgrade));
+		for (int i = 0; i < 4; i++) Go(i.ToString(), upgrade);
+		Engine.Step();
+
+		upgrade.GetComponent<CardUpgrade>().RefreshUpdatepageUpdate();
+		Assert.Equal(BagStatus.UPGRADE, GeneralControler.bagStatus);
+		Card food = null;
+		foreach (Card card in cards.GetAllCards())
+			if (!ServiceFactory.SharedFactory.GetLineUpService().isInLineup(card.id) && card.id != cards.GetDefaultCard().id) food = card;
+		CardSelfControl foodCell = PlayerPageBag.IdToGameObject[food.id].GetComponent<CardSelfControl>();
+		foodCell.ClickThis();
+		Assert.Single(GeneralControler.selectCards);
+		Assert.True(foodCell.transform.GetChild(8).gameObject.activeSelf);
+
+		upgrade.GetComponent<CardUpgrade>().Cancel();
+		Assert.Equal(BagStatus.NORMAL, GeneralControler.bagStatus);
+		Assert.Empty(GeneralControler.selectCards);
+		Assert.Equal(CardStatus.NORMAL, foodCell.cardStatus);
+		Assert.NotNull(cards.GetCard(food.id));
+	}
+
+	[Fact]
+	public void TeamListRowPutsItsCardIntoTheSlot()
+	{
+		FreshSave();
+		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
+		int cardId = cards.CreateTargetCard(2, 1, 2);
+		PlayerListDisplay.cardButtonNumber = 1;
+		GameObject row = Go(cardId.ToString(), null);
+		Go("Select", row, typeof(PlayerListSelect));
+		Engine.Step();
+		row.transform.GetChild(0).gameObject.SendMessage("Clicked");
+		Assert.Equal(cardId, ServiceFactory.SharedFactory.GetLineUpService().GetLineUp()[1]);
+	}
+
+	[Fact]
+	public void MusicAndSoundSwitchAndTheCheatSequenceRaisesTheBadge()
+	{
+		FreshSave();
+		Go("GeneralControler", null, typeof(GeneralControler));
+		GameObject audio = Go("UIAudioController", null, typeof(AudioSource));
+		UIAudioController controller = audio.AddComponent<UIAudioController>();
+		foreach (var f in typeof(UIAudioController).GetFields())
+			if (f.FieldType == typeof(AudioSource)) f.SetValue(controller, Go(f.Name, audio, typeof(AudioSource)).GetComponent<AudioSource>());
+		GameObject settings = Go("Setting", Go("SettingPanel", null, typeof(SettingPanelActive)));
+		settings.SetActive(false);
+		GameObject music = Go("Music", settings, typeof(MusicActive));
+		GameObject musicOn = Button("MusicOn", music, null, "CloseMusic", typeof(MusicSetingControl));
+		GameObject musicOff = Button("MusicOff", music, null, "OpenMusic", typeof(MusicSetingControl));
+		GameObject sound = Go("Audio", settings, typeof(AudioActive));
+		GameObject soundOn = Button("AudioOn", sound, null, "CloseAudio", typeof(AudioSettingControl));
+		GameObject soundOff = Button("AudioOff", sound, null, "OpenAudio", typeof(AudioSettingControl));
+		GameObject show = Button("SettingButton", null, null, "ClickThis", typeof(SettingShow));
+		Engine.Step();
+		Click(show);
+		Engine.Step();
+		Assert.True(settings.activeSelf);
+
+		int badge = ServiceFactory.SharedFactory.GetBadgeService().GetBadgeLevel();
+		// 0101010: music, sound, music, sound, music, sound, music.
+		foreach (GameObject b in new[] { musicOn, soundOn, musicOff, soundOff, musicOn, soundOn, musicOff }) Click(b);
+		Assert.Equal(badge + 1, ServiceFactory.SharedFactory.GetBadgeService().GetBadgeLevel());
+		Assert.Equal(1f, audio.GetComponent<AudioSource>().volume);
+		Assert.Equal(0f, controller.toolUpgradeAudio.volume);
+		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetAudioStutas());
+		Assert.True(soundOff.activeSelf);
+	}
+
+	[Fact]
+	public void StartButtonStartsAClassicRun()
+	{
+		FreshSave();
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
+		string asked = null;
+		Engine.LevelLoader = name => asked = name;
+		GameObject page = ToolBuyScene();
+		GoTo(NavigationStep.TOOL_BUY_PAGE);
+		Click(GameObject.Find("1-startButton"));
+		for (int i = 0; i < 40; i++) Engine.Step();
+		Engine.LevelLoader = null;
+		Assert.Equal(4, ServiceFactory.SharedFactory.GetUserInfoService().GetStrengthCount());
+		Assert.Equal(GameModeService.NORMAL_MODE, ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode());
+		Assert.Equal("sceneRoadBlock_yu_0320", asked);
+	}
+}
