@@ -149,7 +149,7 @@ public class EventDetailActiveController : MonoBehaviour {
 		Destroy (playerCardBook.transform.GetComponent<tk2dUIItem> ());
 		Destroy (playerCardBook.transform.GetComponent<BoxCollider> ());
 		Destroy (playerCardBook.transform.GetComponent<UIDragScrollView> ());
-		playerCardBook.transform.GetComponent<CardBookSelfControl> ().RefreshBookData (characterId);
+		playerCardBook.transform.GetComponent<CardBookSelfControl> ().RefreshBookData (characterId, false);
 		playerCardBook.transform.GetChild (0).gameObject.SetActive (false);
 		playerCardBook.transform.GetChild (4).gameObject.SetActive (false);
 		playerCardBook.transform.GetChild (6).gameObject.SetActive (false);

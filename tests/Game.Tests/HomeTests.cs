@@ -1,10 +1,11 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using Assert = Xunit.Assert;
 
 public class HomeTests
 {
