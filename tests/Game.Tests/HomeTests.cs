@@ -13,7 +13,8 @@ public class HomeTests
 	{
 		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
-		ServiceFactory.SharedFactory.GetCardService().RefreshCards();
+		// A new factory, so the services read the empty save.
+		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		MyButton.isFreeze = false;
 	}
 
