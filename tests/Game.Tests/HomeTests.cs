@@ -68,7 +68,11 @@ public class HomeTests
 		GameObject home = Go("HomePage", null, typeof(HomeControler));
 		Go("HomeActive", home);
 		GameObject toolBuy = Button("HomeGotoToolBuy", home.transform.GetChild(0).gameObject, home, "HomeGotoToolBuy");
-		Engine.Step();
+		int freeCards = ServiceFactory.SharedFactory.GetUserInfoService().GetFreeCoinCardCount();
+		for (int i = 0; i < 3; i++) Engine.Step();
+		// The home came up: the loading screen is gone and the daily free card was given.
+		Assert.Null(GameObject.Find("UIPreLoader/LoadingScreen"));
+		Assert.Equal(freeCards + 1, ServiceFactory.SharedFactory.GetUserInfoService().GetFreeCoinCardCount());
 		Click(toolBuy);
 		Assert.Equal(NavigationStep.TOOL_BUY_PAGE, NavigationController.GetCurrentNavigationStatus().navigationStep);
 		Assert.NotNull(GameObject.Find("1-startButton"));
