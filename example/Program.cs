@@ -12,7 +12,12 @@ static class Program
 	static void Main()
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		Engine.LevelLoader = level => Console.WriteLine("level loaded: " + level);
+		Engine.LevelLoader = level =>
+		{
+			Console.WriteLine("level loaded: " + level);
+			HomeScene.Build(level);
+			if (level == "sceneRoadBlock_yu_0320") RunScene.Build();
+		};
 		new GameObject("GameSceneLoader").AddComponent<GameSceneLoader>();
 		Engine.Run(5);
 		Console.WriteLine(Help);

@@ -72,8 +72,8 @@ public class UIPause : MonoBehaviour
     void TogglePause ()
 	{		
 		FindCompentInNowScence compentFinder = GetComponent<FindCompentInNowScence> ();
-		MeshCollider[] backgroundRoadArray = compentFinder.GetComponentPathInSence<MeshCollider> ();
-		Animation[] backgroundRoadAnimArray = compentFinder.GetComponentPathInSence<Animation> ();
+		compentFinder.GetComponentPathInSence<MeshCollider> ();
+		compentFinder.GetComponentPathInSence<Animation> ();
 
 		//pause
 		if (!isPaues) {

@@ -133,14 +133,14 @@ public class GameServer
 		http.Stop();
 	}
 
-	static async Task Serve(TcpListener listener, Action<NetworkStream> handle)
+	static async System.Threading.Tasks.Task Serve(TcpListener listener, Action<NetworkStream> handle)
 	{
 		while (true)
 		{
 			TcpClient client;
 			try { client = await listener.AcceptTcpClientAsync(); }
 			catch (Exception) { return; }
-			_ = Task.Run(() =>
+			_ = System.Threading.Tasks.Task.Run(() =>
 			{
 				using (client)
 				{

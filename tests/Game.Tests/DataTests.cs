@@ -1,3 +1,5 @@
+namespace GameTests;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,7 +82,7 @@ public class DataTests
 		Assert.Equal(TOOL_TYPE.LIFE_RELAY, tools[7].toolType);
 		Assert.Equal(9f, tools[0].toolData[0].value);
 		Assert.Equal(4, ServiceFactory.SharedFactory.GetTaskService().GetBadgeTasks(4).Count);
-		Assert.Equal(31, new SignInService().GetAllSignInPrize().Count);
+		Assert.Equal(31, ServiceFactory.SharedFactory.GetSignInService().GetAllSignInPrize().Count);
 		Assert.Equal("t003", MarketToolDataProvider.GetAllMarketToolData()[3].id);
 		Assert.Equal(16, new TailService().GetAllTails().Count);
 		Assert.Equal(20, new PetService().GetAllPets().Count);

@@ -1,5 +1,6 @@
+namespace GameTests;
+
 using System;
-using Assert = Xunit.Assert;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
