@@ -11,12 +11,19 @@ public static class RunScene
 
 	public static void Build()
 	{
-		foreach (string r in roads) Road((GameObject)Resources.Load("PrimitiveObjects/" + r));
+		// The pool clones the road prefabs (blank placeholders); the least a road needs is filled in:
+		// its parts are loaded placeholders too, so they stay out of the scene like the prefab.
+		foreach (string r in roads) Road((GameObject)Resources.Load("PrimitiveObjects/" + r), "PrimitiveObjects/" + r + "/");
+
+		// The coin effect prefab: its first child holds the particles that ObjectPreloader warms up.
+		Resources.Load<ParticleSystem>("PrimitiveObjects/coinEffect/particles").transform.parent =
+			((GameObject)Resources.Load("PrimitiveObjects/coinEffect")).transform;
 
 		GameObject cameraRig = new GameObject("CameraRig");
 		GameObject cam = Child(cameraRig, "Main Camera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
+		cameraRig.AddComponent<Animation>();
 
 		// Momo: the object carried along the road; its children 3 and 4 are the follower triggers.
 		GameObject momo = new GameObject("Momo");
@@ -38,9 +45,12 @@ public static class RunScene
 		body.AddComponent<BoxCollider>();
 		body.AddComponent<Rigidbody>();
 		body.AddComponent<InGameStats>();
+		// Player first: the power-up scripts reach it from their Awake.
+		Player player = body.AddComponent<Player>();
 		body.AddComponent<LevelManager>();
 		body.AddComponent<RoadSelector>();
 		body.AddComponent<RoadManager>();
+		body.AddComponent<PatternManager>();
 		FollowCamera follow = body.AddComponent<FollowCamera>();
 		follow.targetObject = body;
 		body.AddComponent<TurningCamera>();
@@ -50,21 +60,29 @@ public static class RunScene
 			typeof(DoubleCoinManager), typeof(Enlarge), typeof(SpeedManager), typeof(FlightStatus), typeof(Skip),
 			typeof(ObstacleFlyaway), typeof(TailPositionFix), typeof(PetPositionFix), typeof(ElfPositionFix) })
 			body.AddComponent(t);
-		Player player = body.AddComponent<Player>();
 		player.roadFollower = follower;
 
 		// The first road, enabled by ObjectPreloader when the warm-up is done.
-		GameObject first = Road(new GameObject("road-vvv"));
+		GameObject first = Road(new GameObject("road-vvv"), null);
+		// Road models run along their local y (RoadConnector turns each next road's up to the path).
+		first.transform.rotation = Quaternion.Euler(90, 0, 0);
 		first.AddComponent<FirstRoadBootstrap>().enabled = false;
 
 		// The UI roots the run's scripts walk by child index.
 		GameObject playingUI = new GameObject("PlayingUI");
 		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
 		for (int i = 0; i < 9; i++) Child(panel, "item" + i).SetActive(i < 7);
+		Child(panel.transform.GetChild(0).gameObject, "hud").SetActive(false);
 		Child(new GameObject("SkipScoreAnchor"), "label").AddComponent<UILabel>();
 		new GameObject("Container");
 		GameObject popUp = new GameObject("PopUpUIRoot");
-		Child(Child(Child(popUp, "Camera"), "Anchor"), "Preloader").SetActive(false);
+		GameObject anchor = Child(Child(popUp, "Camera"), "Anchor");
+		Child(anchor, "Preloader").SetActive(false);
+		// The opening: a cover until the warm-up is done, then the count-down hands over control.
+		Child(anchor, "LoadingCover");
+		GameObject countDown = Child(anchor, "StartGameCountDown");
+		Child(countDown, "readyGo");
+		countDown.AddComponent<UIStartGameCountDown>();
 		GameObject result = new GameObject("ResultControl");
 		Child(result, "ResultPage");
 		result.AddComponent<ResultControl>().enabled = false;
@@ -78,12 +96,20 @@ public static class RunScene
 		return o;
 	}
 
-	// A road: child 0 holds the Path (a straight 100 m mesh, vertex pairs, one point a pair) and
+	static GameObject Part(GameObject road, string name, string asset)
+	{
+		if (asset == null) return Child(road, name);
+		GameObject o = (GameObject)Resources.Load(asset + name);
+		o.transform.parent = road.transform;
+		return o;
+	}
+
+	// A road: child 0 holds the Path (a straight 100 m mesh along local y, vertex pairs, one point a pair) and
 	// RoadTrigger at its start.
-	static GameObject Road(GameObject road)
+	static GameObject Road(GameObject road, string asset)
 	{
 		if (road.transform.childCount > 0) return road;
-		GameObject pathObj = Child(road, "path");
+		GameObject pathObj = Part(road, "path", asset);
 		Mesh mesh = new Mesh();
 		// A strip: even vertices on the line, odd ones 1 m to the right; indices 0..2 of a path read
 		// vertices 3, 1 and 4, so those two sit on the line too.
@@ -91,18 +117,21 @@ public static class RunScene
 		int[] tri = new int[63];
 		for (int i = 0; i < 21; i++)
 		{
-			v[i * 2] = new Vector3(0, 0, i * 5f);
-			v[i * 2 + 1] = new Vector3(1, 0, i * 5f);
+			v[i * 2] = new Vector3(0, i * 5f, 0);
+			v[i * 2 + 1] = new Vector3(1, i * 5f, 0);
 		}
-		v[3] = Vector3.zero; v[1] = new Vector3(0, 0, 5);
+		v[3] = Vector3.zero; v[1] = new Vector3(0, 5, 0);
 		for (int i = 0; i < 20; i++) { tri[i * 3] = i * 2; tri[i * 3 + 1] = i * 2 + 2; tri[i * 3 + 2] = i * 2 + 1; }
 		tri[60] = 3; tri[61] = 1; tri[62] = 5;
 		mesh.vertices = v;
 		mesh.triangles = tri;
 		pathObj.AddComponent<MeshFilter>().sharedMesh = mesh;
 		pathObj.AddComponent<Path>();
-		GameObject trigger = Child(road, "RoadTrigger");
-		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		GameObject trigger = Part(road, "RoadTrigger", asset);
+		BoxCollider box = trigger.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		// Across the whole road and deep enough to be met a little before the previous road runs out.
+		box.size = new Vector3(30, 10, 8);
 		return road;
 	}
 }
