@@ -71,4 +71,17 @@ public class RunTests
 		player.RelivePointRestart();
 		Assert.True(player.alive && player.isControl);
 	}
+
+	[Fact]
+	public void TheEndOfARunCreditsItsScoreAndCoins()
+	{
+		Player player = Rig();
+		player.UpdateCoin();
+		player.UpdateCoin();
+		player.score = 123.6f;
+		player.ActualDie();
+		Assert.True(player.isStop && !player.isControl);
+		Assert.Equal(123, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
+		Assert.Equal(2, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
+	}
 }
