@@ -111,16 +111,18 @@ public static class RunScene
 		if (road.transform.childCount > 0) return road;
 		GameObject pathObj = Part(road, "path", asset);
 		Mesh mesh = new Mesh();
-		// A strip: even vertices on the line, odd ones 1 m to the right; indices 0..2 of a path read
-		// vertices 3, 1 and 4, so those two sit on the line too.
+		// A strip: even vertices on the line, roadWidth left of the road's origin (where RoadConnector
+		// puts the next road), odd ones 1 m to the right; indices 0..2 of a path read vertices 3, 1
+		// and 4, so those two sit on the line too.
+		float x = -RoadFollower.roadWidth;
 		Vector3[] v = new Vector3[42];
 		int[] tri = new int[63];
 		for (int i = 0; i < 21; i++)
 		{
-			v[i * 2] = new Vector3(0, i * 5f, 0);
-			v[i * 2 + 1] = new Vector3(1, i * 5f, 0);
+			v[i * 2] = new Vector3(x, i * 5f, 0);
+			v[i * 2 + 1] = new Vector3(x + 1, i * 5f, 0);
 		}
-		v[3] = Vector3.zero; v[1] = new Vector3(0, 5, 0);
+		v[3] = new Vector3(x, 0, 0); v[1] = new Vector3(x, 5, 0);
 		for (int i = 0; i < 20; i++) { tri[i * 3] = i * 2; tri[i * 3 + 1] = i * 2 + 2; tri[i * 3 + 2] = i * 2 + 1; }
 		tri[60] = 3; tri[61] = 1; tri[62] = 5;
 		mesh.vertices = v;

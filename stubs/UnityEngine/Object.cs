@@ -154,7 +154,9 @@ namespace UnityEngine
 
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
-            foreach (FieldInfo f in Fields(src.GetType())) f.SetValue(dst, Remap(f.GetValue(src), map));
+            // Unity serializes no dictionaries: a clone keeps the one its own field initializer made.
+            foreach (FieldInfo f in Fields(src.GetType()))
+                if (!(f.GetValue(src) is IDictionary)) f.SetValue(dst, Remap(f.GetValue(src), map));
         }
 
         static object Remap(object v, Dictionary<Object, Object> map)
