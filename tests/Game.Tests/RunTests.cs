@@ -84,4 +84,41 @@ public class RunTests
 		Assert.Equal(123, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
 		Assert.Equal(2, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
 	}
+
+	[Fact]
+	public void ARunMovesThePlayerAlongTheRoad()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
+		// A straight 100 m road along its local y, turned to run along world z.
+		GameObject road = new GameObject("road-vvv");
+		GameObject pathObj = new GameObject("path");
+		pathObj.transform.parent = road.transform;
+		road.transform.rotation = Quaternion.Euler(90, 0, 0);
+		Vector3[] v = new Vector3[42];
+		for (int i = 0; i < 21; i++) { v[i * 2] = new Vector3(0, i * 5f, 0); v[i * 2 + 1] = new Vector3(1, i * 5f, 0); }
+		v[3] = Vector3.zero; v[1] = new Vector3(0, 5, 0);
+		Mesh mesh = new Mesh();
+		mesh.vertices = v;
+		pathObj.AddComponent<MeshFilter>().sharedMesh = mesh;
+		Path path = pathObj.AddComponent<Path>();
+		GameObject momo = new GameObject("Momo");
+		GameObject body = new GameObject("PlayerNoumenon");
+		body.transform.parent = momo.transform;
+		body.AddComponent<InGameStats>();
+		Player player = body.AddComponent<Player>();
+		body.AddComponent<LevelManager>();
+		body.AddComponent<RoadSelector>();
+		body.AddComponent<RoadManager>();
+		body.AddComponent<FollowCamera>().targetObject = body;
+		RoadFollower follower = body.AddComponent<RoadFollower>();
+		follower.speed = follower.speedBackup = 25;
+		player.roadFollower = follower;
+		Engine.Run(2);
+		follower.setPath(path);
+		follower.setCurrentProportion(0);
+		Engine.Run(30);
+		Assert.InRange(momo.transform.position.z, 10f, 40f);
+		Assert.True(player.score > 5, "score " + player.score);
+	}
 }
