@@ -6,8 +6,9 @@ using Xunit;
 
 public class RunTests
 {
-	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body), with control given.
-	static Player Rig()
+	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body, the power-up scripts
+	// asked for, and the children they reach by index), with control given.
+	static Player Rig(params Type[] tools)
 	{
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
@@ -17,7 +18,26 @@ public class RunTests
 		body.AddComponent<InGameStats>();
 		body.AddComponent<BoxCollider>();
 		body.AddComponent<Rigidbody>();
+		for (int i = 0; i < 3; i++) new GameObject("part" + i).transform.parent = body.transform;
+		GameObject anchor = new GameObject("model");
+		anchor.transform.parent = body.transform;
+		foreach (string n in new[] { "role", "avatar", "anchor0", "anchor1", "anchor2" })
+		{
+			GameObject c = new GameObject(n);
+			c.transform.parent = n == "anchor1" || n == "anchor2" ? anchor.transform.parent : anchor.transform;
+			anchor = c;
+		}
+		new GameObject("effects").transform.parent = body.transform;
+		GameObject magnet = new GameObject("MagnetTrigger");
+		magnet.transform.parent = body.transform;
+		magnet.AddComponent<BoxCollider>().enabled = false;
+		GameObject ui = new GameObject("PlayingUI");
+		new GameObject("hud").transform.parent = new GameObject("Camera").transform;
+		GameObject.Find("hud").transform.parent.parent = ui.transform;
 		Player player = body.AddComponent<Player>();
+		player.roadFollower = body.AddComponent<RoadFollower>();
+		player.roadFollower.enabled = false;
+		foreach (Type t in tools) body.AddComponent(t);
 		Engine.Run(2);
 		player.isControl = true;
 		return player;
@@ -120,5 +140,28 @@ public class RunTests
 		Engine.Run(30);
 		Assert.InRange(momo.transform.position.z, 10f, 40f);
 		Assert.True(player.score > 5, "score " + player.score);
+	}
+
+	[Fact]
+	public void EachPickupTakesEffectAndEnds()
+	{
+		Player player = Rig(typeof(ToolParticleActiveManager), typeof(Shield), typeof(MagnetManager), typeof(DoubleCoinManager), typeof(Enlarge), typeof(SpeedManager));
+		RoadFollower follower = player.roadFollower;
+		follower.speed = follower.speedBackup = 25;
+		player.GetComponent<MagnetManager>().OnMagnet();
+		player.GetComponent<Shield>().OnShield();
+		player.GetComponent<DoubleCoinManager>().OnDoubleCoin();
+		player.GetComponent<Enlarge>().OnEnlarge();
+		player.GetComponent<SpeedManager>().OnAccelerator();
+		Engine.Step();
+		Assert.True(player.magnetBuff && player.inShield && player.enlargeInvincible && player.isInvincible());
+		Assert.True(GameObject.Find("MagnetTrigger").GetComponent<BoxCollider>().enabled);
+		Assert.Equal(2, player.coinMultiplier);
+		Assert.Equal(40f, follower.speed, 3);
+		Engine.Run(30 * 60);
+		Assert.False(player.magnetBuff || player.inShield || player.enlargeInvincible || player.isInvincible());
+		Assert.False(GameObject.Find("MagnetTrigger").GetComponent<BoxCollider>().enabled);
+		Assert.Equal(1, player.coinMultiplier);
+		Assert.Equal(25f, follower.speed, 3);
 	}
 }
