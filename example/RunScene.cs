@@ -73,6 +73,7 @@ public static class RunScene
 		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
 		for (int i = 0; i < 9; i++) Child(panel, "item" + i).SetActive(i < 7);
 		Child(panel.transform.GetChild(0).gameObject, "hud").SetActive(false);
+		RebirthPage(panel);
 		Child(new GameObject("SkipScoreAnchor"), "label").AddComponent<UILabel>();
 		new GameObject("Container");
 		GameObject popUp = new GameObject("PopUpUIRoot");
@@ -87,6 +88,29 @@ public static class RunScene
 		Child(result, "ResultPage");
 		result.AddComponent<ResultControl>().enabled = false;
 		new GameObject("ObjectPreloader").AddComponent<ObjectPreloader>();
+	}
+
+	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
+	// rank, coin, multiplier): child 0 the item offers (each with its bar), child 1 the diamond offer
+	// (the ring, and the price label at 1/0/0).
+	public static GameObject RebirthPage(GameObject panel)
+	{
+		GameObject hud = panel.transform.GetChild(1).gameObject;
+		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" })
+			if (hud.transform.FindChild(n) == null) Child(hud, n);
+		GameObject page = Child(panel, "RebirthPage");
+		GameObject offers = Child(page, "normal");
+		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
+		Child(Child(offers, "toolDierush"), "bar").AddComponent<UISprite>();
+		GameObject diamond = Child(page, "diamond");
+		GameObject ring = Child(diamond, "ring");
+		ring.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+		ring.AddComponent<IconCutOffBlendModifier>();
+		Child(Child(Child(diamond, "button"), "price"), "label").AddComponent<UILabel>();
+		offers.SetActive(false);
+		diamond.SetActive(false);
+		page.AddComponent<RebirthPageController>();
+		return page;
 	}
 
 	static GameObject Child(GameObject parent, string name)

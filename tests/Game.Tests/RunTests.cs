@@ -164,4 +164,42 @@ public class RunTests
 		Assert.Equal(1, player.coinMultiplier);
 		Assert.Equal(25f, follower.speed, 3);
 	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject o = new GameObject(name);
+		o.transform.parent = parent.transform;
+		return o;
+	}
+
+	[Fact]
+	public void AnUnpaidRebirthOfferEndsTheRun()
+	{
+		Player player = Rig();
+		// The rebirth page beside the HUD it hides, as the run level holds it.
+		GameObject panel = new GameObject("PlayingUIPanel");
+		Child(panel, "item0");
+		GameObject hud = Child(panel, "item1");
+		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" }) Child(hud, n);
+		GameObject page = Child(panel, "RebirthPage");
+		GameObject offers = Child(page, "normal");
+		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
+		Child(Child(offers, "toolDierush"), "bar").AddComponent<UISprite>();
+		GameObject diamond = Child(page, "diamond");
+		GameObject ring = Child(diamond, "ring");
+		ring.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+		ring.AddComponent<IconCutOffBlendModifier>();
+		Child(Child(Child(diamond, "button"), "price"), "label").AddComponent<UILabel>();
+		diamond.SetActive(false);
+		page.AddComponent<RebirthPageController>();
+		player.score = 50;
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		Engine.Run(45);
+		Assert.True(diamond.activeSelf && !hud.transform.GetChild(1).gameObject.activeSelf);
+		Assert.False(player.isStop);
+		Engine.Run(100);
+		Assert.True(player.isStop && hud.transform.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(50, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
+	}
 }
