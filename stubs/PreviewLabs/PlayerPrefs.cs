@@ -35,7 +35,8 @@ namespace PreviewLabs
 
 		public static int GetInt(string key) { object v; return Prefs.TryGetValue(key, out v) ? (int)v : 0; }
 		public static bool GetBool(string key) { object v; return Prefs.TryGetValue(key, out v) && (bool)v; }
-		public static string GetString(string key) { object v; return Prefs.TryGetValue(key, out v) ? (string)v : ""; }
+		// A missing string is null: TaskService reads a missing daily-task date as DateTime.MinValue.
+		public static string GetString(string key) { object v; return Prefs.TryGetValue(key, out v) ? (string)v : null; }
 
 		// The last argument writes the file at once; false leaves it to the next Flush.
 		public static void SetInt(string key, int value, bool saveNow) { Set(key, value, saveNow); }
