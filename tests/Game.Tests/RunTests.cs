@@ -18,22 +18,13 @@ public class RunTests
 		body.AddComponent<InGameStats>();
 		body.AddComponent<BoxCollider>();
 		body.AddComponent<Rigidbody>();
-		for (int i = 0; i < 3; i++) new GameObject("part" + i).transform.parent = body.transform;
-		GameObject anchor = new GameObject("model");
-		anchor.transform.parent = body.transform;
-		foreach (string n in new[] { "role", "avatar", "anchor0", "anchor1", "anchor2" })
-		{
-			GameObject c = new GameObject(n);
-			c.transform.parent = n == "anchor1" || n == "anchor2" ? anchor.transform.parent : anchor.transform;
-			anchor = c;
-		}
-		new GameObject("effects").transform.parent = body.transform;
-		GameObject magnet = new GameObject("MagnetTrigger");
-		magnet.transform.parent = body.transform;
-		magnet.AddComponent<BoxCollider>().enabled = false;
-		GameObject ui = new GameObject("PlayingUI");
-		new GameObject("hud").transform.parent = new GameObject("Camera").transform;
-		GameObject.Find("hud").transform.parent.parent = ui.transform;
+		for (int i = 0; i < 3; i++) Child(body, "part" + i);
+		// Child 3 holds the model, whose 0/0/2 is the effects anchor; child 4 the effects.
+		GameObject avatar = Child(Child(Child(body, "model"), "role"), "avatar");
+		for (int i = 0; i < 3; i++) Child(avatar, "anchor" + i);
+		Child(body, "effects");
+		Child(body, "MagnetTrigger").AddComponent<BoxCollider>().enabled = false;
+		Child(Child(new GameObject("PlayingUI"), "Camera"), "hud");
 		Player player = body.AddComponent<Player>();
 		player.roadFollower = body.AddComponent<RoadFollower>();
 		player.roadFollower.enabled = false;
