@@ -19,6 +19,39 @@ public static class RunScene
 		Resources.Load<ParticleSystem>("PrimitiveObjects/coinEffect/particles").transform.parent =
 			((GameObject)Resources.Load("PrimitiveObjects/coinEffect")).transform;
 
+		// The pool prefabs the patterns name: a coin (its model, double-coin mark and effect at
+		// children 0..2) and an obstacle, each a trigger.
+		GameObject coin = (GameObject)Resources.Load("PrimitiveObjects/Coin");
+		if (coin.GetComponent<Coin>() == null)
+		{
+			foreach (string n in new[] { "model", "double", "effect" }) Part(coin, n, "PrimitiveObjects/Coin/");
+			coin.AddComponent<BoxCollider>().isTrigger = true;
+			coin.AddComponent<Magnet>();
+			coin.AddComponent<Coin>();
+			BoxCollider block = ((GameObject)Resources.Load("PrimitiveObjects/Obstacle")).AddComponent<BoxCollider>();
+			block.isTrigger = true;
+			block.size = new Vector3(2, 3, 1);
+		}
+
+		// The obstacle managers, off until the warm-up (under Container) or a split road (under
+		// roadblockSelector) turns them on, and one pattern a level (named after it): a row of
+		// coins in the middle lane, then an obstacle in the right one.
+		foreach (string n in new[] { "Container", "roadblockSelector" })
+		{
+			GameObject manager = Child(new GameObject(n), "roadblock");
+			manager.SetActive(false);
+			manager.AddComponent<RoadBlockSelector>();
+			manager.AddComponent<ObstacleManager>();
+		}
+		foreach (string line in ((TextAsset)Resources.Load("level_details", typeof(TextAsset))).text.Split('\n'))
+		{
+			if (line.Trim() == "") continue;
+			GameObject pattern = new GameObject(line.Split(' ')[0]);
+			for (int i = 0; i < 5; i++) Child(pattern, "Coin").transform.localPosition = new Vector3(0, -1, 20 + i * 5);
+			Child(pattern, "Obstacle").transform.localPosition = new Vector3(Player.WIDTH_RIGHT, -1, 70);
+			pattern.AddComponent<ObstacleSorter>().childIndices = new[] { 0, 1, 2, 3, 4, 5 };
+		}
+
 		GameObject cameraRig = new GameObject("CameraRig");
 		GameObject cam = Child(cameraRig, "Main Camera");
 		cam.tag = "MainCamera";
@@ -75,7 +108,6 @@ public static class RunScene
 		Child(panel.transform.GetChild(0).gameObject, "hud").SetActive(false);
 		RebirthPage(panel);
 		Child(new GameObject("SkipScoreAnchor"), "label").AddComponent<UILabel>();
-		new GameObject("Container");
 		GameObject popUp = new GameObject("PopUpUIRoot");
 		GameObject anchor = Child(Child(popUp, "Camera"), "Anchor");
 		Child(anchor, "Preloader").SetActive(false);
