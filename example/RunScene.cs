@@ -117,7 +117,7 @@ public static class RunScene
 		Child(countDown, "readyGo");
 		countDown.AddComponent<UIStartGameCountDown>();
 		GameObject result = new GameObject("ResultControl");
-		Child(result, "ResultPage");
+		ResultPage(Child(result, "ResultPage"));
 		result.AddComponent<ResultControl>().enabled = false;
 		new GameObject("ObjectPreloader").AddComponent<ObjectPreloader>();
 	}
@@ -143,6 +143,60 @@ public static class RunScene
 		diamond.SetActive(false);
 		page.AddComponent<RebirthPageController>();
 		return page;
+	}
+
+	// The results page: 0 the three model slots, 1 the panel (score, coin with its icon and mode,
+	// reward, record mark, record effect), 2 a card info a slot (0 the bar at 0 and level at 1/0,
+	// up to 7; 1 the name; 2 the level and exp labels), 3 the fireworks, 4 the team marks. Also the
+	// prefabs it loads: the retry page (buttons at 1 and 2) and the models of every character.
+	static void ResultPage(GameObject page)
+	{
+		GameObject slots = Child(page, "players");
+		GameObject panel = Child(page, "upPanel");
+		GameObject info = Child(page, "info");
+		for (int i = 0; i < 3; i++)
+		{
+			Child(slots, "slot" + i);
+			GameObject card = Child(info, "card" + i);
+			GameObject bar = Child(card, "bar");
+			Child(bar, "exp").AddComponent<UI2DSprite>();
+			Child(Child(bar, "level"), "label").AddComponent<UILabel>();
+			for (int j = 2; j < 8; j++) Child(bar, "mark" + j);
+			Child(card, "name").AddComponent<UILabel>();
+			GameObject labels = Child(card, "labels");
+			for (int j = 0; j < 4; j++) Child(labels, "label" + j).AddComponent<UILabel>();
+		}
+		Child(panel, "score").AddComponent<UILabel>();
+		GameObject coin = Child(panel, "coin");
+		coin.AddComponent<UILabel>();
+		Child(coin, "icon").AddComponent<tk2dSprite>();
+		Child(coin, "mode").AddComponent<UILabel>();
+		Child(panel, "reward").AddComponent<UILabel>();
+		Child(panel, "record");
+		Child(panel, "recordEffect").SetActive(false);
+		Child(Child(page, "fireworks"), "fireworks").SetActive(false);
+		GameObject team = Child(page, "team");
+		Child(team, "two").SetActive(false);
+		Child(team, "three").SetActive(false);
+		GameObject retry = (GameObject)Resources.Load("PagePrefab/ConnectTimeOutpageController");
+		if (retry.transform.childCount > 0) return;
+		foreach (string n in new[] { "label", "retry", "cancel" })
+		{
+			GameObject part = Part(retry, n, "PagePrefab/ConnectTimeOutpageController/");
+			if (n != "label") part.AddComponent<MyButton>();
+		}
+		LitJson.JsonData players = PlayerDataProvider.getPlayers();
+		for (int id = 0; id < players.Count; id++)
+		{
+			if (players[id] == null) continue;
+			Part((GameObject)Resources.Load("UI/Homepage/" + players[id]["3dmodel"]), "model", "UI/Homepage/model" + id + "/");
+			string path = "PrimitiveObjects/InGameCharacters/character" + id;
+			GameObject cha = (GameObject)Resources.Load(path);
+			Part(cha, "effect", path + "/");
+			Part(Part(Part(Part(cha, "body", path + "/"), "root", path + "/body/"), "mesh", path + "/body/root/"), "bone", path + "/body/root/mesh/");
+			Part(cha.transform.GetChild(1).GetChild(0).GetChild(0).gameObject, "face", path + "/body/root/mesh/");
+			Part(cha, "shadow", path + "/");
+		}
 	}
 
 	static GameObject Child(GameObject parent, string name)
