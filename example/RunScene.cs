@@ -147,8 +147,9 @@ public static class RunScene
 
 	// The results page: 0 the three model slots, 1 the panel (score, coin with its icon and mode,
 	// reward, record mark, record effect), 2 a card info a slot (0 the bar at 0 and level at 1/0,
-	// up to 7; 1 the name; 2 the level and exp labels), 3 the fireworks, 4 the team marks. Also the
-	// prefabs it loads: the retry page (buttons at 1 and 2) and the models of every character.
+	// up to 7; 1 the name; 2 the level and exp labels), 3 the fireworks, 4 the team marks, 5..7 the
+	// home, again and skip buttons. Also the prefabs it loads: the retry page (buttons at 1 and 2)
+	// and the models of every character.
 	static void ResultPage(GameObject page)
 	{
 		GameObject slots = Child(page, "players");
@@ -178,6 +179,12 @@ public static class RunScene
 		GameObject team = Child(page, "team");
 		Child(team, "two").SetActive(false);
 		Child(team, "three").SetActive(false);
+		foreach (string n in new[] { "homeButton", "againButton", "skipButton" })
+		{
+			MyButton button = Child(page, n).AddComponent<MyButton>();
+			button.target = page.transform.parent.gameObject;
+			button.onClickName = n == "homeButton" ? "ResultGoToHome" : n == "skipButton" ? "Finish" : null;
+		}
 		GameObject retry = (GameObject)Resources.Load("PagePrefab/ConnectTimeOutpageController");
 		if (retry.transform.childCount > 0) return;
 		foreach (string n in new[] { "label", "retry", "cancel" })
