@@ -125,11 +125,10 @@ public static class RunScene
 	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
 	// rank, coin, multiplier): child 0 the item offers (each with its bar), child 1 the diamond offer
 	// (the ring, and the price label at 1/0/0).
-	public static GameObject RebirthPage(GameObject panel)
+	static void RebirthPage(GameObject panel)
 	{
 		GameObject hud = panel.transform.GetChild(1).gameObject;
-		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" })
-			if (hud.transform.FindChild(n) == null) Child(hud, n);
+		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" }) Child(hud, n);
 		GameObject page = Child(panel, "RebirthPage");
 		GameObject offers = Child(page, "normal");
 		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
@@ -142,7 +141,6 @@ public static class RunScene
 		offers.SetActive(false);
 		diamond.SetActive(false);
 		page.AddComponent<RebirthPageController>();
-		return page;
 	}
 
 	// The results page: 0 the three model slots, 1 the panel (score, coin with its icon and mode,
