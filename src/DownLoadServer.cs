@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
@@ -7,11 +11,42 @@ using UnityEngine;
 /// </summary>
 public class DownLoadServer
 {
+	private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 	private Dictionary<string, string> texts = new Dictionary<string, string>();
 	private Dictionary<string, Texture2D> images = new Dictionary<string, Texture2D>();
 
 	public DownLoadServer()
 	{
+	}
+
+	/// <summary>
+	/// Downloads every URL over HTTP, one after the other, handing each one's bytes to keep. done gets
+	/// true only when all of them arrived; both are called from the coroutine, on the main thread.
+	/// </summary>
+	public static IEnumerator DownAll(IList<string> urls, Action<string, byte[]> keep, Action<bool> done)
+	{
+		bool allDone = true;
+		for (int i = 0; i < urls.Count; i++)
+		{
+			Task<byte[]> request = client.GetByteArrayAsync(urls[i]);
+			while (!request.IsCompleted)
+			{
+				yield return null;
+			}
+			if (request.Status == TaskStatus.RanToCompletion)
+			{
+				keep(urls[i], request.Result);
+			}
+			else
+			{
+				Debug.LogError("download failed: " + urls[i]);
+				allDone = false;
+			}
+		}
+		if (done != null)
+		{
+			done(allDone);
+		}
 	}
 
 	public static string KeyOf(string url)
