@@ -51,7 +51,7 @@ static class Program
 		}
 	}
 
-	// A finger drawn across the middle of the screen over three frames.
+	// A finger (and, as in the editor, the mouse) drawn across the middle of the screen over three frames.
 	static void Swipe(string way)
 	{
 		Vector2 d = way == "left" ? new Vector2(-200, 0) : way == "right" ? new Vector2(200, 0)
@@ -59,10 +59,14 @@ static class Program
 		if (d == Vector2.zero) { Console.WriteLine("swipe left|right|up|down"); return; }
 		Vector2 from = new Vector2(Screen.width / 2, Screen.height / 2);
 		Input.SetTouches(new Touch { phase = TouchPhase.Began, position = from });
+		Input.SetMousePosition(from);
+		Input.SetMouseButton(0, true);
 		Engine.Step();
 		Input.SetTouches(new Touch { phase = TouchPhase.Moved, position = from + d, deltaPosition = d });
+		Input.SetMousePosition(from + d);
 		Engine.Step();
 		Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = from + d });
+		Input.SetMouseButton(0, false);
 		Engine.Step();
 	}
 
