@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public float progress { get { return isDone ? 1f : 0f; } }
 
-        public bool allowSceneActivation = true;
     }
 
     public sealed class Coroutine : YieldInstruction

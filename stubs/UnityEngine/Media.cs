@@ -12,12 +12,6 @@ namespace UnityEngine
 
         public string playing { get; private set; }
 
-        public void AddClip(AnimationClip c, string newName)
-        {
-            c.name = newName;
-            clips.Add(c);
-        }
-
         public AnimationClip GetClip(string name) { return clips.Find(c => c.name == name); }
 
         public int GetClipCount() { return clips.Count; }

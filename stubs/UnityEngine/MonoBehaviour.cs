@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
-
         public static void print(object message) { Debug.Log(message); }
     }
 }
