@@ -86,7 +86,10 @@ public class RunTests
 	[Fact]
 	public void TheEndOfARunCreditsItsScoreAndCoins()
 	{
-		Player player = Rig();
+		// The magnet manager: a daily task counts coins only under the magnet.
+		Player player = Rig(typeof(MagnetManager));
+		ServiceFactory.SharedFactory.GetGameModeService().SetCurrentGameMode(2);
+		ServiceFactory.SharedFactory.GetTaskService().AddActiveTask(new System.Collections.Generic.List<int> { 2002 });
 		player.UpdateCoin();
 		player.UpdateCoin();
 		player.score = 123.6f;
@@ -94,6 +97,8 @@ public class RunTests
 		Assert.True(player.isStop && !player.isControl);
 		Assert.Equal(123, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
 		Assert.Equal(2, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
+		// The coins feed the task "collect 500 coins" (2002).
+		Assert.Equal(2, ServiceFactory.SharedFactory.GetTaskService().GetTaskProgressCurrentCount(2002));
 	}
 
 	[Fact]

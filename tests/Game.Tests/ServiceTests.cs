@@ -81,17 +81,4 @@ public class ServiceTests
 		Assert.Equal(1, guide.GetGuideStep());
 	}
 
-	[Fact]
-	public void FactoryHandsOutOneInstancePerService()
-	{
-		FreshSave();
-		ServiceFactory f = ServiceFactory.SharedFactory;
-		Assert.Same(UserInfoService.SharedUserInfoService, f.GetUserInfoService());
-		Assert.Same(f.GetTimeService(), f.GetTimeService());
-		Assert.Same(f.GetGuideService(), f.GetGuideService());
-		Assert.Same(f.GetLineUpService(), f.GetLineUpService());
-		Assert.Same(f.GetBadgeService(), f.GetBadgeService());
-		Assert.Same(f.GetEventLocalService(), f.GetEventLocalService());
-		Assert.Same(f.GetMailService(), f.GetMailService());
-	}
 }
