@@ -34,7 +34,7 @@ public class CardSelfControl : MonoBehaviour
 		transform.GetChild(6).gameObject.SetActive(inTeam);
 		transform.GetChild(7).gameObject.SetActive(selected);
 		// Only a card open to choosing shows the food tick, and only while it is chosen.
-		transform.GetChild(8).gameObject.SetActive(cardStatus == CardStatus.UPGRADE_CHOSE_CANCEL && IsChosen());
+		transform.GetChild(8).gameObject.SetActive(cardStatus == CardStatus.UPGRADE_CHOSE_CANCEL && ChosenCard() != null);
 		// Team cards can't be fed, so they are covered in the upgrade view.
 		transform.GetChild(9).gameObject.SetActive(cardStatus == CardStatus.UPGRADE_TEAM);
 	}
@@ -61,14 +61,7 @@ public class CardSelfControl : MonoBehaviour
 		}
 		else if (GeneralControler.bagStatus == BagStatus.UPGRADE && cardStatus == CardStatus.UPGRADE_CHOSE_CANCEL)
 		{
-			Card chosen = null;
-			foreach (Card card in GeneralControler.selectCards)
-			{
-				if (card.id == cardId)
-				{
-					chosen = card;
-				}
-			}
+			Card chosen = ChosenCard();
 			if (chosen != null)
 			{
 				GeneralControler.selectCards.Remove(chosen);
@@ -82,16 +75,16 @@ public class CardSelfControl : MonoBehaviour
 		}
 	}
 
-	private bool IsChosen()
+	private Card ChosenCard()
 	{
 		foreach (Card card in GeneralControler.selectCards)
 		{
 			if (card.id == cardId)
 			{
-				return true;
+				return card;
 			}
 		}
-		return false;
+		return null;
 	}
 
 	private static bool InTeam(int id)
