@@ -16,26 +16,23 @@ public class ToolBuyPageController : MonoBehaviour {
 	public void UiNavigationShowTOOL_BUY_PAGE()
 	{
 		// Destroy is deferred to the end of the frame, so old pages are detached at once.
-		if (transform.childCount > 0)
+		for (int i = 0; i < transform.childCount; i++)
 		{
-			for (int i = 0; i < transform.childCount; i++)
-			{
-				Destroy(transform.GetChild(i).gameObject);
-			}
-			transform.DetachChildren();
+			Destroy(transform.GetChild(i).gameObject);
 		}
+		transform.DetachChildren();
 		GameObject page = Instantiate(Resources.Load("PagePrefab/ToolBuyPageContainer")) as GameObject;
 		page.transform.parent = transform;
 		page.transform.localScale = Vector3.one;
 		page.transform.localPosition = Vector3.zero;
 
 		GameObject boxPanel = AddChild(page, "MyseriousBoxPanel");
-		AddChild(boxPanel, "desc").AddComponent<UILabel>();
+		UILabel boxDesc = AddChild(boxPanel, "desc").AddComponent<UILabel>();
 		MyseriousBox box = ServiceFactory.SharedFactory.GetToolService().GetActiveMyseriousBox();
 		boxPanel.SetActive(box != null);
 		if (box != null)
 		{
-			boxPanel.transform.GetChild(0).GetComponent<UILabel>().text = box.desc;
+			boxDesc.text = box.desc;
 		}
 
 		GameObject toolList = AddChild(page, "ToolList");
@@ -71,8 +68,9 @@ public class ToolBuyPageController : MonoBehaviour {
 		GameObject row = AddChild(toolList, data.id);
 		AddChild(row, "icon").AddComponent<UISprite>().spriteName = data.icon;
 		GameObject count = AddChild(row, "count");
-		AddChild(count, "label").AddComponent<UILabel>();
-		count.transform.GetChild(0).gameObject.AddComponent<UITotalTool>();
+		GameObject countLabel = AddChild(count, "label");
+		countLabel.AddComponent<UILabel>();
+		countLabel.AddComponent<UITotalTool>();
 		count.SetActive(data.id != "t000");
 		GameObject buyButton = AddChild(row, "buy");
 		buyButton.AddComponent<UIButton>();
