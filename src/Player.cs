@@ -126,21 +126,12 @@ public class Player : MonoBehaviour {
 
 	void Awake () {
 		instance = this;
-		AudioSource[] audios = { acceleratorAudio, dieRushLoopAudio, eatToolAudio, enlargeAudio, playerCrashAudio,
-			magnetAudio, magnetLoopAudio, jieliAudio, obstacleFlyawayBoomAudio, obstacleFlyawayAudio,
-			diamonRevivedAudio, numberIncreaseAudio, recordBrokenAudio, shieldCrushAudio, shieldAudio,
-			obstacleUpAudio, obstacleDownAudio, sharkBiteAudio, coinAudio };
-		for (int i = 0; i < audios.Length; i++) {
-			if (audios[i] == null) {
-				audios[i] = gameObject.AddComponent<AudioSource>();
+		// Every sound the level did not give gets a source of its own.
+		foreach (System.Reflection.FieldInfo f in typeof(Player).GetFields()) {
+			if (f.FieldType == typeof(AudioSource) && (AudioSource)f.GetValue(this) == null) {
+				f.SetValue(this, gameObject.AddComponent<AudioSource>());
 			}
 		}
-		acceleratorAudio = audios[0]; dieRushLoopAudio = audios[1]; eatToolAudio = audios[2]; enlargeAudio = audios[3];
-		playerCrashAudio = audios[4]; magnetAudio = audios[5]; magnetLoopAudio = audios[6]; jieliAudio = audios[7];
-		obstacleFlyawayBoomAudio = audios[8]; obstacleFlyawayAudio = audios[9]; diamonRevivedAudio = audios[10];
-		numberIncreaseAudio = audios[11]; recordBrokenAudio = audios[12]; shieldCrushAudio = audios[13];
-		shieldAudio = audios[14]; obstacleUpAudio = audios[15]; obstacleDownAudio = audios[16];
-		sharkBiteAudio = audios[17]; coinAudio = audios[18];
 		Init ();
 	}
 
