@@ -12,6 +12,8 @@ public class FlightStatus : MonoBehaviour
     public float consumption = 0.1f;
 
     private float energy;
+    // Energy used per second in this flight, skill discount taken off.
+    private float drain;
 
     void Start()
     {
@@ -26,6 +28,7 @@ public class FlightStatus : MonoBehaviour
             return;
         }
         energy = 1f;
+        drain = consumption * (1f - ServiceFactory.SharedFactory.GetSkillService().GetFligthStatusEnergyConsumptionDown());
         player.isFlight = true;
         player.Superjump(flightHeight, 0.6f);
     }
@@ -67,8 +70,7 @@ public class FlightStatus : MonoBehaviour
             player.velocityY = 0;
             player.gravity = 0;
         }
-        float down = ServiceFactory.SharedFactory.GetSkillService().GetFligthStatusEnergyConsumptionDown();
-        energy -= consumption * (1f - down) * Player.dt;
+        energy -= drain * Player.dt;
         if (energy <= 0)
         {
             EndFlight();
