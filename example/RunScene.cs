@@ -206,9 +206,7 @@ public static class RunScene
 
 	static GameObject Child(GameObject parent, string name)
 	{
-		GameObject o = new GameObject(name);
-		o.transform.parent = parent.transform;
-		return o;
+		return HomeScene.Add(name, parent);
 	}
 
 	static GameObject Part(GameObject road, string name, string asset)
