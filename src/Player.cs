@@ -426,8 +426,8 @@ public class Player : MonoBehaviour {
 			}
 			velocityY += g * dt;
 			y += velocityY * dt;
-			bool landed = skipReady ? false : (gravity < 0 && velocityY < 0 && y <= heightAboveWaypoint)
-				|| (gravity > 0 && velocityY > 0 && y >= heightAboveWaypoint);
+			bool landed = !skipReady && ((gravity < 0 && velocityY < 0 && y <= heightAboveWaypoint)
+				|| (gravity > 0 && velocityY > 0 && y >= heightAboveWaypoint));
 			if (landed) {
 				y = heightAboveWaypoint;
 				velocityY = 0;
