@@ -170,7 +170,7 @@ public class HomeTests
 		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
 		string asked = null;
 		Engine.LevelLoader = name => asked = name;
-		GameObject page = ToolBuyScene();
+		ToolBuyScene();
 		GoTo(NavigationStep.TOOL_BUY_PAGE);
 		Click(GameObject.Find("1-startButton"));
 		for (int i = 0; i < 40; i++) Engine.Step();
