@@ -15,10 +15,6 @@ public class DownLoadServer
 	private Dictionary<string, string> texts = new Dictionary<string, string>();
 	private Dictionary<string, Texture2D> images = new Dictionary<string, Texture2D>();
 
-	public DownLoadServer()
-	{
-	}
-
 	/// <summary>
 	/// Downloads every URL over HTTP, one after the other, handing each one's bytes to keep. done gets
 	/// true only when all of them arrived; both are called from the coroutine, on the main thread.
