@@ -115,7 +115,6 @@ public class SkillService : ISkillService
 			skill.task = int.Parse(columns[2]);
 			skill.isClicleEffect = columns[3] == "1";
 			skill.skillDescription = columns[4];
-			skill.targetMode = 14;
 			skill.buffs = new List<SkillBuff>();
 			foreach (string buffText in columns[5].Split(';'))
 			{
@@ -130,7 +129,6 @@ public class SkillService : ISkillService
 				allBuffs.Add(buff.buffid, buff);
 				SkillBuff skillBuff = new SkillBuff();
 				skillBuff.buffId = buff.buffid;
-				skillBuff.buffDuration = skill.skillType == SkillType.TIME_SKILL ? 1 : -1;
 				skill.buffs.Add(skillBuff);
 			}
 			allSkills.Add(skill.skillNumber, skill);
