@@ -217,14 +217,10 @@ public class SkillService : ISkillService
 	/// </summary>
 	float Sum(string fieldName)
 	{
-		FieldInfo info = typeof(Buff).GetField(fieldName);
 		float sum = 0;
 		foreach (Skill skill in gameSkills)
 		{
-			foreach (SkillBuff skillBuff in skill.buffs)
-			{
-				sum += Convert.ToSingle(info.GetValue(allBuffs[skillBuff.buffId]));
-			}
+			sum += Sum(skill, fieldName);
 		}
 		return sum;
 	}
@@ -318,10 +314,11 @@ public class SkillService : ISkillService
 
 	float Sum(Skill skill, string fieldName)
 	{
+		FieldInfo info = typeof(Buff).GetField(fieldName);
 		float sum = 0;
 		foreach (SkillBuff skillBuff in skill.buffs)
 		{
-			sum += Convert.ToSingle(typeof(Buff).GetField(fieldName).GetValue(allBuffs[skillBuff.buffId]));
+			sum += Convert.ToSingle(info.GetValue(allBuffs[skillBuff.buffId]));
 		}
 		return sum;
 	}
