@@ -5,6 +5,7 @@ public interface ITaskService
 	IList<Task> GetBadgeTasks(int badgeLevel);
 	bool GetTaskIsComplete(int id);
 	void AddActiveTask(IList<int> AddTasksIdList);
+	void AddSkillActiveTask(List<int> skilltasksid);
 	void ReduceUnactiveTask(IList<int> ReduceTasksIdList);
 	int GetTaskProgressCurrentCount(int id);
 	void OnKPIChanged(string targetType, int amount);

@@ -176,12 +176,7 @@ public class SkillService : ISkillService
 				ServiceFactory.SharedFactory.GetTaskService().SetTaskIsComplete(skill.task, false);
 			}
 		}
-		//任务服务是 MonoBehaviour，AddSkillActiveTask 不在接口上
-		Component taskService = ServiceFactory.SharedFactory.GetTaskService() as Component;
-		if (taskService != null)
-		{
-			taskService.SendMessage("AddSkillActiveTask", skillTaskIds);
-		}
+		ServiceFactory.SharedFactory.GetTaskService().AddSkillActiveTask(skillTaskIds);
 	}
 
 	public void ClearSkillList()
