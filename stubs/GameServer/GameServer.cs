@@ -219,21 +219,22 @@ public class GameServer
 			case ServiceCallEnum.GET_USER_RANK:
 			{
 				GetUserRankParam p = (GetUserRankParam)param;
-				int index = IndexOf(p.eventId, p.userId);
+				int index = IndexOf(Board(p.eventId), p.userId);
 				return index < 0 ? null : new GetUserRankResult { count = index + 1 };
 			}
 			case ServiceCallEnum.GET_EVENT_TOPN:
 			{
 				GetEventTopNParam p = (GetEventTopNParam)param;
-				if (IndexOf(p.eventId, p.userId) < 0) return null;
-				return new GetEventTopNResult { rankList = Board(p.eventId).Take(Math.Max(p.topN, 0)).Select(e => ToRank(p.eventId, e)).ToList() };
+				List<Entry> board = Board(p.eventId);
+				if (IndexOf(board, p.userId) < 0) return null;
+				return new GetEventTopNResult { rankList = board.Take(Math.Max(p.topN, 0)).Select(e => ToRank(p.eventId, e)).ToList() };
 			}
 			case ServiceCallEnum.GET_RANK:
 			{
 				GetRankParam p = (GetRankParam)param;
-				int index = IndexOf(p.eventId, p.userId);
-				if (index < 0) return null;
 				List<Entry> board = Board(p.eventId);
+				int index = IndexOf(board, p.userId);
+				if (index < 0) return null;
 				NearByRank near = new NearByRank();
 				// Nearest first on both sides, 50 at most each.
 				near.higherRanks = board.Take(index).Reverse().Take(50).Select(e => ToRank(p.eventId, e)).ToList();
@@ -265,15 +266,16 @@ public class GameServer
 		return entry;
 	}
 
-	/// <summary>The users of an event from the best score down; an equal score ranks by who reached it first.</summary>
+	/// <summary>The users of an event from the best score down; an equal score ranks by who reached it first. Empty for an unknown event.</summary>
 	List<Entry> Board(int eventId)
 	{
-		return entries[eventId].OrderByDescending(e => e.score).ThenBy(e => e.order).ToList();
+		List<Entry> list;
+		return entries.TryGetValue(eventId, out list) ? list.OrderByDescending(e => e.score).ThenBy(e => e.order).ToList() : new List<Entry>();
 	}
 
-	int IndexOf(int eventId, int userId)
+	static int IndexOf(List<Entry> board, int userId)
 	{
-		return entries.ContainsKey(eventId) ? Board(eventId).FindIndex(e => e.userId == userId) : -1;
+		return board.FindIndex(e => e.userId == userId);
 	}
 
 	static EventRank ToRank(int eventId, Entry e)
