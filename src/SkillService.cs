@@ -115,7 +115,6 @@ public class SkillService : ISkillService
 			skill.task = int.Parse(columns[2]);
 			skill.isClicleEffect = columns[3] == "1";
 			skill.skillDescription = columns[4];
-			skill.targetMode = 14;
 			skill.buffs = new List<SkillBuff>();
 			foreach (string buffText in columns[5].Split(';'))
 			{
@@ -130,7 +129,6 @@ public class SkillService : ISkillService
 				allBuffs.Add(buff.buffid, buff);
 				SkillBuff skillBuff = new SkillBuff();
 				skillBuff.buffId = buff.buffid;
-				skillBuff.buffDuration = skill.skillType == SkillType.TIME_SKILL ? 1 : -1;
 				skill.buffs.Add(skillBuff);
 			}
 			allSkills.Add(skill.skillNumber, skill);
@@ -178,12 +176,7 @@ public class SkillService : ISkillService
 				ServiceFactory.SharedFactory.GetTaskService().SetTaskIsComplete(skill.task, false);
 			}
 		}
-		//任务服务是 MonoBehaviour，AddSkillActiveTask 不在接口上
-		Component taskService = ServiceFactory.SharedFactory.GetTaskService() as Component;
-		if (taskService != null)
-		{
-			taskService.SendMessage("AddSkillActiveTask", skillTaskIds);
-		}
+		ServiceFactory.SharedFactory.GetTaskService().AddSkillActiveTask(skillTaskIds);
 	}
 
 	public void ClearSkillList()
@@ -219,14 +212,10 @@ public class SkillService : ISkillService
 	/// </summary>
 	float Sum(string fieldName)
 	{
-		FieldInfo info = typeof(Buff).GetField(fieldName);
 		float sum = 0;
 		foreach (Skill skill in gameSkills)
 		{
-			foreach (SkillBuff skillBuff in skill.buffs)
-			{
-				sum += Convert.ToSingle(info.GetValue(allBuffs[skillBuff.buffId]));
-			}
+			sum += Sum(skill, fieldName);
 		}
 		return sum;
 	}
@@ -320,10 +309,11 @@ public class SkillService : ISkillService
 
 	float Sum(Skill skill, string fieldName)
 	{
+		FieldInfo info = typeof(Buff).GetField(fieldName);
 		float sum = 0;
 		foreach (SkillBuff skillBuff in skill.buffs)
 		{
-			sum += Convert.ToSingle(typeof(Buff).GetField(fieldName).GetValue(allBuffs[skillBuff.buffId]));
+			sum += Convert.ToSingle(info.GetValue(allBuffs[skillBuff.buffId]));
 		}
 		return sum;
 	}
