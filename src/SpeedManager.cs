@@ -36,7 +36,6 @@ public class SpeedManager : MonoBehaviour
             {
                 duration = -1;
                 player.roadFollower.speed = player.roadFollower.speedBackup;
-                player.dieRushLoopAudio.Stop();
                 GetComponent<ToolParticleActiveManager>().RecycleAcceleratorParticle();
             }
         }
