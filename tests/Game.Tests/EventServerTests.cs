@@ -50,6 +50,22 @@ public class EventServerTests : IDisposable
 		Assert.NotNull(ServiceFactory.SharedFactory.GetDownLoadServer().LoadImages(local.GetAllEvents()[0].eventBackGroundName));
 	}
 
+	// The project's own download check, run as its user would: on an object in the scene.
+	[Fact]
+	public void TheProjectsDownloadCheckFetchesTextAndPicture()
+	{
+		Engine.Reset();
+		new GameObject("TestDownLoad").AddComponent<TestDownLoad>();
+		DownLoadServer downloads = ServiceFactory.SharedFactory.GetDownLoadServer();
+		for (int i = 0; i < 200 && (downloads.Load("test") == null || downloads.LoadImages("saishiliebiao5_zi") == null); i++)
+		{
+			Engine.Step();
+			Thread.Sleep(10);
+		}
+		Assert.NotNull(downloads.Load("test"));
+		Assert.NotNull(downloads.LoadImages("saishiliebiao5_zi"));
+	}
+
 	[Fact]
 	public void JoiningAnEventGivesAGroup()
 	{
