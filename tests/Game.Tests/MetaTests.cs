@@ -1,0 +1,227 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The jobs between runs: shops, draws, upgrades and the badge.
+public class MetaTests
+{
+	static string dir;
+
+	static ServiceFactory FreshSave()
+	{
+		Engine.Reset();
+		dir = Path.Combine(Path.GetTempPath(), "meta-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = dir;
+		NewFactory();
+		MyButton.isFreeze = false;
+		return ServiceFactory.SharedFactory;
+	}
+
+	static void NewFactory()
+	{
+		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
+
+	// Writes the save, reads it back from the file and builds the services anew on it.
+	static ServiceFactory Reload()
+	{
+		PreviewLabs.PlayerPrefs.Flush();
+		Application.persistentDataPath = dir + "-other";
+		PreviewLabs.PlayerPrefs.HasKey("x");
+		Application.persistentDataPath = dir;
+		NewFactory();
+		return ServiceFactory.SharedFactory;
+	}
+
+	// A page prefab stand-in: every node has `width` children down to `depth`, each with a label.
+	static GameObject Tree(string name, GameObject parent, int width, int depth)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.AddComponent<UILabel>();
+		for (int i = 0; depth > 0 && i < width; i++) Tree(i.ToString(), go, width, depth - 1);
+		return go;
+	}
+
+	static int PetLevels(IPetService pets)
+	{
+		int sum = 0;
+		foreach (Pet p in pets.GetAllPets()) if (p.owned) sum += p.level;
+		return sum;
+	}
+
+	[Fact]
+	public void ToolShopSellsAMysteryBoxAndADieRushForCoins()
+	{
+		IUserInfoService info = FreshSave().GetUserInfoService();
+		info.AddCoinCount(3000 - info.GetCoinCount());
+		GameObject root = Tree("ToolBuy", null, 2, 2);
+		root.transform.GetChild(0).gameObject.SetActive(false);
+		GameObject list = root.transform.GetChild(1).gameObject;
+		MarketToolBuy box = new GameObject("Buy") { transform = { parent = new GameObject("t000") { transform = { parent = list.transform } }.transform } }.AddComponent<MarketToolBuy>();
+		MarketToolBuy rush = new GameObject("Buy") { transform = { parent = new GameObject("t001") { transform = { parent = list.transform } }.transform } }.AddComponent<MarketToolBuy>();
+		Engine.Step();
+
+		box.ToolBuy();
+		rush.ToolBuy();
+		// Box 1000 and die-rush 1500 coins (MarketToolDataList).
+		Assert.Equal(500, info.GetCoinCount());
+		Assert.True(root.transform.GetChild(0).gameObject.activeSelf);
+		ServiceFactory f = Reload();
+		Assert.Equal(root.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text, f.GetToolService().GetActiveMyseriousBox().desc);
+		Assert.Equal(1, f.GetToolService().GetToolCount(TOOL_TYPE.DIE_RUSH));
+		// Too few coins for another: nothing is added.
+		rush.ToolBuy();
+		Assert.Equal(1, f.GetToolService().GetToolCount(TOOL_TYPE.DIE_RUSH));
+		Assert.Equal(500, f.GetUserInfoService().GetCoinCount());
+	}
+
+	[Fact]
+	public void EvolvingACardRaisesItsStarAndEatsTheMaterial()
+	{
+		ICardService cards = FreshSave().GetCardService();
+		int top = ServiceFactory.SharedFactory.GetGameDataService().GetTopLevelForStar(2);
+		// Character 4 tops out at 3 stars.
+		int card = cards.CreateTargetCard(4, top, 2);
+		int material = cards.CreateTargetCard(4, 1, 2);
+		int other = cards.CreateTargetCard(5, 1, 2);
+		Assert.False(cards.GoToNextStage(card, other));
+		Assert.True(cards.GoToNextStage(card, material));
+		cards = Reload().GetCardService();
+		Assert.Equal(3, cards.GetCard(card).star);
+		Assert.Null(cards.GetCard(material));
+		Assert.NotNull(cards.GetCard(other));
+	}
+
+	[Fact]
+	public void CardMarketDrawsOneAndFiveForCoinsAndDiamonds()
+	{
+		IUserInfoService info = FreshSave().GetUserInfoService();
+		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
+		info.AddFreeCoinCardCount(-info.GetFreeCoinCardCount(), true);
+		info.AddFreeDiamondCardCount(-info.GetFreeDiamondCardCount(), true);
+		info.AddCoinCount(30000 - info.GetCoinCount());
+		info.AddDiamondCount(600 - info.GetDiamondCount());
+		MarketCardController market = Tree("MarketCard", null, 4, 4).AddComponent<MarketCardController>();
+		Engine.Step();
+		int count = cards.GetAllCards().Count;
+
+		market.FreeCoinCardButtonClick();
+		market.CostTenTimeCoinCardButtonClick();
+		market.FreeDiamondCardButtonClick();
+		market.CostTenTimeDiamondCardButtonClick();
+		Assert.Equal(count + 12, cards.GetAllCards().Count);
+		Assert.Equal(0, info.GetCoinCount());
+		Assert.Equal(0, info.GetDiamondCount());
+		// A free draw costs nothing.
+		info.AddFreeCoinCardCount(1, true);
+		market.FreeCoinCardButtonClick();
+		Assert.Equal(count + 13, Reload().GetCardService().GetAllCards().Count);
+		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetFreeCoinCardCount());
+	}
+
+	[Fact]
+	public void PetMarketDrawsAPetForCoinsAndAFreeDiamondDraw()
+	{
+		IUserInfoService info = FreshSave().GetUserInfoService();
+		IPetService pets = ServiceFactory.SharedFactory.GetPetDataService();
+		info.AddCoinCount(18888 - info.GetCoinCount());
+		info.AddFreeDiamondPetCount(1 - info.GetFreeDiamondPetCount(), true);
+		GameObject page = Tree("MarketPet", null, 11, 3);
+		for (int i = 0; i < 4; i++) page.transform.GetChild(1).GetChild(i).gameObject.AddComponent<MyButton>();
+		MarketPetController market = page.AddComponent<MarketPetController>();
+		Engine.Step();
+		int levels = PetLevels(pets);
+
+		market.CostCoinPetButtonClick();
+		market.FreeDiamondPetButtonClick();
+		Assert.Equal(levels + 2, PetLevels(Reload().GetPetDataService()));
+		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetCoinCount());
+		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetFreeDiamondPetCount());
+		Assert.Equal("CostDiamondPetButtonClick", page.transform.GetChild(1).GetChild(3).GetComponent<MyButton>().onClickName);
+	}
+
+	[Fact]
+	public void PetIsUpgradedForItsPriceAndEquipped()
+	{
+		ServiceFactory f = FreshSave();
+		IPetService pets = f.GetPetDataService();
+		Pet pet = pets.GetAllPets()[1];
+		pets.BuyTargetPet(pet.id);
+		pets.SetDefaultPet(pet.id);
+		int level = pets.GetPet(pet.id).level;
+		// As PetPageInfo's upgrade and equip buttons do, on the pet in the centre.
+		pets.UpgradePet(pets.GetDefaultPet().id);
+		pets.UsePet(pets.GetDefaultPet().id);
+		pets = Reload().GetPetDataService();
+		Assert.Equal(level + 1, pets.GetPet(pet.id).level);
+		Assert.Equal(pet.id, pets.GetUsedPet().id);
+	}
+
+	[Fact]
+	public void TailIsBoughtUpgradedAndWorn()
+	{
+		ServiceFactory f = FreshSave();
+		ITailService tails = f.GetTailService();
+		Tail tail = tails.GetAllTails()[1];
+		int level = tail.level;
+		Assert.False(tail.isBought);
+		// As TailPageActiveController's buy, upgrade and wear buttons do.
+		tails.BuyTail(tail.id);
+		tails.UpgradeTail(tail.id);
+		tails.UseTail(tail.id);
+		tails = Reload().GetTailService();
+		Assert.True(tails.GetTail(tail.id).isBought);
+		Assert.Equal(level + 1, tails.GetTail(tail.id).level);
+		Assert.Equal(tail.id, tails.GetUsedTail().id);
+	}
+
+	[Fact]
+	public void PowerUpLevelRisesAndTheNextTierCostsMore()
+	{
+		IToolService tools = FreshSave().GetToolService();
+		ToolInGame magnet = null;
+		foreach (ToolInGame t in tools.GetAllToolsData()) if (t.toolType == TOOL_TYPE.MAGNET) magnet = t;
+		Assert.Equal(0, tools.GetToolLevel(TOOL_TYPE.MAGNET));
+		float before = tools.GetToolDuration(TOOL_TYPE.MAGNET);
+		tools.UpgradeLevel(TOOL_TYPE.MAGNET);
+		tools = Reload().GetToolService();
+		Assert.Equal(1, tools.GetToolLevel(TOOL_TYPE.MAGNET));
+		Assert.True(tools.GetToolDuration(TOOL_TYPE.MAGNET) > before);
+		Assert.True(magnet.toolData[2].price >= magnet.toolData[1].price);
+	}
+
+	[Fact]
+	public void DiamondsBuyTheFirstCoinPack()
+	{
+		IUserInfoService info = FreshSave().GetUserInfoService();
+		info.AddDiamondCount(30 - info.GetDiamondCount());
+		int coins = info.GetCoinCount();
+		GameObject button = new GameObject("Button") { transform = { parent = new GameObject("0").transform } };
+		button.AddComponent<MarketCoinBuy>();
+		Engine.Step();
+		button.SendMessage("Click");
+		button.SendMessage("Click");
+		Assert.Equal(10, info.GetDiamondCount());
+		Assert.Equal(coins + 1000, Reload().GetUserInfoService().GetCoinCount());
+	}
+
+	[Fact]
+	public void BadgeLevelUpUnlocksTheSecondSlot()
+	{
+		ServiceFactory f = FreshSave();
+		IBadgeService badge = f.GetBadgeService();
+		Assert.Equal(0, badge.GetBadgeLevel());
+		Assert.False(f.GetLineUpService().GetSlotStatusIsUnLock(1));
+		badge.GetBadgeChallangeReward();
+		badge.UpdateToNextBadge();
+		f = Reload();
+		Assert.Equal(1, f.GetBadgeService().GetBadgeLevel());
+		Assert.True(f.GetLineUpService().GetSlotStatusIsUnLock(1));
+	}
+}
