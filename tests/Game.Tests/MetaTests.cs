@@ -182,18 +182,30 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void PowerUpLevelRisesAndTheNextTierCostsMore()
+	public void PowerUpRowUpgradesItsToolForTheNextTiersPrice()
 	{
-		IToolService tools = FreshSave().GetToolService();
-		ToolInGame magnet = null;
-		foreach (ToolInGame t in tools.GetAllToolsData()) if (t.toolType == TOOL_TYPE.MAGNET) magnet = t;
-		Assert.Equal(0, tools.GetToolLevel(TOOL_TYPE.MAGNET));
-		float before = tools.GetToolDuration(TOOL_TYPE.MAGNET);
-		tools.UpgradeLevel(TOOL_TYPE.MAGNET);
-		tools = Reload().GetToolService();
-		Assert.Equal(1, tools.GetToolLevel(TOOL_TYPE.MAGNET));
-		Assert.True(tools.GetToolDuration(TOOL_TYPE.MAGNET) > before);
-		Assert.True(magnet.toolData[2].price >= magnet.toolData[1].price);
+		ServiceFactory f = FreshSave();
+		GameObject audio = new GameObject("UIAudioController");
+		audio.AddComponent<UIAudioController>().toolUpgradeAudio = audio.AddComponent<AudioSource>();
+		// Row "0" is the first tool; its children 0-12 are the labels, 6 the price sprite, 7 the bar.
+		GameObject row = new GameObject("0");
+		for (int i = 0; i < 13; i++)
+		{
+			GameObject c = new GameObject(i.ToString()) { transform = { parent = row.transform } };
+			if (i == 6) c.AddComponent<UISprite>(); else c.AddComponent<UILabel>();
+		}
+		ToolSelfUpdate update = row.AddComponent<ToolSelfUpdate>();
+		Engine.Step();
+		ToolInGame tool = f.GetToolService().GetAllToolsData()[0];
+		f.GetUserInfoService().AddCoinCount(100000);
+		f.GetUserInfoService().AddDiamondCount(100000);
+
+		update.UpdateButtonClick();
+		Assert.Equal(1, f.GetToolService().GetToolLevel(tool.toolType));
+		int spent = tool.toolData[1].costType == 0 ? 100000 - f.GetUserInfoService().GetCoinCount() : 100000 - f.GetUserInfoService().GetDiamondCount();
+		Assert.Equal(tool.toolData[1].price, spent);
+		Assert.Equal("LV.2", row.transform.GetChild(1).GetComponent<UILabel>().text);
+		Assert.Equal(1, Reload().GetToolService().GetToolLevel(tool.toolType));
 	}
 
 	[Fact]
