@@ -147,7 +147,7 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void PetIsUpgradedForItsPriceAndEquipped()
+	public void PetIsUpgradedAndEquipped()
 	{
 		ServiceFactory f = FreshSave();
 		IPetService pets = f.GetPetDataService();
