@@ -1,0 +1,161 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TaskEventTests
+{
+	static ServiceFactory FreshSave()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "task-" + Guid.NewGuid().ToString("N"));
+		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		return ServiceFactory.SharedFactory;
+	}
+
+	// A button under a parent whose name is the slot or mail index, as the rows are built.
+	static T Row<T>(string index) where T : Component
+	{
+		GameObject row = new GameObject(index);
+		GameObject button = new GameObject("button");
+		button.transform.parent = row.transform;
+		T c = button.AddComponent<T>();
+		Engine.Step();
+		return c;
+	}
+
+	class PayWatcher : MonoBehaviour
+	{
+		public int fails;
+		void SDKPayFail() { fails++; }
+	}
+
+	[Fact]
+	public void TheMainTaskCompletesOnItsKpiAndTheDailyTasksAreRepicked()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetGameModeService().SetCurrentGameMode(GameModeService.NORMAL_MODE);
+		ITaskService tasks = sf.GetTaskService();
+		Task main = tasks.GetMainTasks();
+		Assert.Equal(2001, main.id);
+		tasks.OnKPIChanged(TaskService.TARGET_TYPE_STAR_GAME_CLASSIC, 1);
+		Assert.True(tasks.GetTaskIsComplete(main.id));
+
+		List<int> before = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
+		Assert.Equal(4, before.Count);
+		tasks.RefreshDailyTasks();
+		List<int> after = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
+		Assert.Equal(4, after.Count);
+		// Slot 0 holds the one diamond (t009) daily task of TaskListEX, so only slots 1-3 can change.
+		Assert.Equal(before[0], after[0]);
+		Assert.Empty(before.Intersect(after.Skip(1)));
+		Assert.Equal(1, tasks.GetDailyTaskRefreshCount());
+	}
+
+	[Fact]
+	public void RewardCodesGiveCoinsCardPetAndTail()
+	{
+		ServiceFactory sf = FreshSave();
+		IRewardService reward = sf.GetRewardService();
+		int coins = sf.GetUserInfoService().GetCoinCount();
+		int cards = sf.GetCardService().GetAllCards().Count;
+		reward.CollectReward("t008", 200);
+		int card = reward.CollectReward("c2", 1);
+		reward.CollectReward("p3", 1);
+		reward.CollectReward("b2", 1);
+		Assert.Equal(coins + 200, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal(cards + 1, sf.GetCardService().GetAllCards().Count);
+		Assert.Equal(2, sf.GetCardService().GetCard(card).characterId);
+		Assert.True(sf.GetPetDataService().GetPet(3).owned);
+		Assert.True(sf.GetTailService().GetTail(2).isBought);
+	}
+
+	[Fact]
+	public void SignInCountsAndPaysTheDaysPrizeOnceADay()
+	{
+		ServiceFactory sf = FreshSave();
+		ISignInService signIn = sf.GetSignInService();
+		int coins = sf.GetUserInfoService().GetCoinCount();
+		signIn.SetSignIn();
+		signIn.CollectSignPrize();
+		signIn.SetSignIn();
+		Assert.Equal(1, signIn.GetSignInTotalDay());
+		// Day 1 of SignInList: t008 220.
+		Assert.Equal(coins + 220, sf.GetUserInfoService().GetCoinCount());
+		Assert.True(sf.GetTimeService().GetDailyAmount(SignInService.SIGN_IN_IS_COMPLETE_KEY) <= 0);
+	}
+
+	[Fact]
+	public void FriendAndSystemMailGiftsAreCollectedAndTheNoticeIsRead()
+	{
+		ServiceFactory sf = FreshSave();
+		IMailService mail = sf.GetMailService();
+		int coins = sf.GetUserInfoService().GetCoinCount();
+		int diamonds = sf.GetUserInfoService().GetDiamondCount();
+		// Friend mail 0 gives 500 coins; system mail 2 gives 10 diamonds; system mail 0 is a notice.
+		Row<ReceiveFriendMail>("0").SendMessage("ReceiveMail");
+		ReceiveSystemMail gift = Row<ReceiveSystemMail>("x");
+		gift.name = "2";
+		gift.SendMessage("ReceiveMail");
+		ReceiveSystemMail notice = Row<ReceiveSystemMail>("x");
+		notice.name = "0";
+		notice.SendMessage("ReceiveMail");
+		Assert.Equal(coins + 500, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal(diamonds + 10, sf.GetUserInfoService().GetDiamondCount());
+		Assert.Equal(7, mail.GetFriendMails().Count);
+		Assert.Null(mail.GetSystemMail(2));
+		Assert.True(((MailService)mail).GetNotificationMailIsRead(0));
+	}
+
+	[Fact]
+	public void TheEventShopSellsItsPetForEventCoins()
+	{
+		ServiceFactory sf = FreshSave();
+		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
+		sf.GetUserInfoService().AddEventCoinCount(400);
+		EventMarketBuy buy = Row<EventMarketBuy>("2");
+		// The price label, as the shop page writes it from ExchangeList (p3: 300).
+		GameObject label = new GameObject("price");
+		label.transform.parent = buy.transform;
+		label.AddComponent<UILabel>().text = "300";
+		buy.SendMessage("ActualEventMarketBuy");
+		Assert.Equal(100, sf.GetUserInfoService().GetEventCoinCount());
+		Assert.True(sf.GetPetDataService().GetPet(3).owned);
+	}
+
+	[Fact]
+	public void ADiamondPackIsNotPaidAndGivesNothing()
+	{
+		ServiceFactory sf = FreshSave();
+		PayWatcher watcher = new GameObject("watcher").AddComponent<PayWatcher>();
+		NotificationCenter.DefaultCenter.AddObserver(watcher, NotificationConstant.UI_SDK_PAY_FAIL);
+		int diamonds = sf.GetUserInfoService().GetDiamondCount();
+		MarketDiamondBuy pack = Row<MarketDiamondBuy>("0");
+		pack.SendMessage("Click");
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(1, watcher.fails);
+		// A late success for the failed request pays nothing either.
+		pack.SDKPaySuccess();
+		Assert.Equal(diamonds, sf.GetUserInfoService().GetDiamondCount());
+	}
+
+	[Fact]
+	public void TheInRunCheatSequenceCompletesTheMainTask()
+	{
+		ServiceFactory sf = FreshSave();
+		new GameObject("GeneralControler").AddComponent<GeneralControler>();
+		InGameCheats cheats = new GameObject("cheats").AddComponent<InGameCheats>();
+		Engine.Step();
+		// 0101011
+		foreach (char c in "0101011") cheats.SendMessage("cheat_" + c);
+		Task main = sf.GetTaskService().GetMainTasks();
+		Assert.True(sf.GetTaskService().GetTaskIsComplete(main.id));
+		Assert.Equal(main.targetCount, sf.GetTaskService().GetTaskProgressCurrentCount(main.id));
+	}
+}
