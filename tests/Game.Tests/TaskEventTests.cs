@@ -75,19 +75,39 @@ public class TaskEventTests
 		Assert.True(sf.GetTailService().GetTail(2).isBought);
 	}
 
+	// Fills a loaded (blank) prefab with the children its page walks: "name" or "name:Component", "/" for a grandchild.
+	static void Prefab(string path, params string[] children)
+	{
+		GameObject prefab = (GameObject)Resources.Load(path);
+		foreach (string spec in children)
+		{
+			string[] parts = spec.Split(':');
+			Transform parent = prefab.transform;
+			string[] names = parts[0].Split('/');
+			for (int i = 0; i < names.Length - 1; i++) parent = parent.Find(names[i]);
+			GameObject child = new GameObject(names[names.Length - 1]);
+			child.transform.parent = parent;
+			if (parts.Length > 1) child.AddComponent(Type.GetType(parts[1] + ", NGUI"));
+		}
+	}
+
 	[Fact]
-	public void SignInCountsAndPaysTheDaysPrizeOnceADay()
+	public void SignInPaysTheDaysPrizeOnceADay()
 	{
 		ServiceFactory sf = FreshSave();
-		ISignInService signIn = sf.GetSignInService();
+		Prefab("PagePrefab/SignInPageContainer", "list", "button", "labels", "labels/month:UILabel", "labels/days:UILabel", "effect");
+		Prefab("UI/UIPrefab/SignInRow", "prize:UISprite", "got", "count:UILabel", "mark", "today", "today/count:UILabel", "today/light");
+		SignInPageController page = new GameObject("SignInPage").AddComponent<SignInPageController>();
+		Engine.Step();
 		int coins = sf.GetUserInfoService().GetCoinCount();
-		signIn.SetSignIn();
-		signIn.CollectSignPrize();
-		signIn.SetSignIn();
-		Assert.Equal(1, signIn.GetSignInTotalDay());
+		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_SIGN_IN_PAGE_SHOW);
+		page.SignIn();
+		page.SignIn();
+		Engine.Run(90);
+		Assert.Equal(1, sf.GetSignInService().GetSignInTotalDay());
 		// Day 1 of SignInList: t008 220.
 		Assert.Equal(coins + 220, sf.GetUserInfoService().GetCoinCount());
-		Assert.True(sf.GetTimeService().GetDailyAmount(SignInService.SIGN_IN_IS_COMPLETE_KEY) <= 0);
+		Assert.True(page.transform.GetChild(0).GetChild(3).gameObject.activeSelf);
 	}
 
 	[Fact]
