@@ -36,25 +36,55 @@ public class TaskEventTests
 	}
 
 	[Fact]
-	public void TheMainTaskCompletesOnItsKpiAndTheDailyTasksAreRepicked()
+	public void AKpiCompletesTheMainTaskItsRewardIsTakenAndTheDailyTasksAreRepicked()
 	{
 		ServiceFactory sf = FreshSave();
+		Prefab("PagePrefab/TaskPageContainer", "main", "main/title", "main/title/disc:UILabel", "main/title/count:UILabel", "main/title/bar:UISprite",
+			"main/rewards", "main/go", "main/claim", "daily", "daily/scroll", "daily/scroll/rows",
+			"mainOn", "mainOn/tip", "mainOff", "mainOff/tip", "dailyOn", "dailyOn/tip", "dailyOff", "dailyOff/tip");
+		Prefab("UI/UIPrefab/TaskRow", "panel", "panel/icon:UISprite", "panel/disc:UILabel", "panel/count:UILabel", "panel/bar:UISprite",
+			"panel/state", "panel/state/going", "panel/state/claim", "panel/state/done", "panel/reward:UILabel");
+		((GameObject)Resources.Load("UI/UIPrefab/TaskRow")).transform.GetChild(0).gameObject.AddComponent<DailyTaskRewardController>();
+		Prefab("UI/UIPrefab/RewardCard", "icon", "icon/sprite:UISprite", "name:UILabel", "count:UILabel");
+		GameObject audio = new GameObject("UIAudioController");
+		audio.AddComponent<AudioSource>();
+		audio.AddComponent<UIAudioController>().taskBookTexiaoAudio = audio.AddComponent<AudioSource>();
+		new GameObject("HomePage").AddComponent<HomeControler>();
+		TaskPageController page = new GameObject("TaskPage").AddComponent<TaskPageController>();
+		Engine.Step();
 		sf.GetGameModeService().SetCurrentGameMode(GameModeService.NORMAL_MODE);
 		ITaskService tasks = sf.GetTaskService();
-		Task main = tasks.GetMainTasks();
-		Assert.Equal(2001, main.id);
+		// Task 2001: finish a classic run, for 200 coins.
 		tasks.OnKPIChanged(TaskService.TARGET_TYPE_STAR_GAME_CLASSIC, 1);
-		Assert.True(tasks.GetTaskIsComplete(main.id));
+		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_TASK_PANEL_SHOW);
+		Transform main = page.transform.GetChild(0).GetChild(0);
+		Assert.True(main.GetChild(3).gameObject.activeSelf);
+		int coins = sf.GetUserInfoService().GetCoinCount();
+		page.GetMainTaskReward();
+		Assert.Equal(coins + 200, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal(2002, tasks.GetMainTasks().id);
+		Assert.False(main.GetChild(3).gameObject.activeSelf);
 
+		// A finished daily task pays from its row on the daily tab: row 0 is 1001, score 30000 for 5 diamonds.
+		tasks.OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 30000);
+		page.dailyTaskShow();
+		Transform row = page.transform.GetChild(0).GetChild(1).GetChild(0).GetChild(0).GetChild(0).GetChild(0);
+		Assert.Equal("1001", row.name);
+		int diamonds = sf.GetUserInfoService().GetDiamondCount();
+		row.SendMessage("SendRewardMessage");
+		Assert.True(tasks.GetTaskIsGetReward(1001));
+		Assert.Equal(diamonds + 5, sf.GetUserInfoService().GetDiamondCount());
+
+		// Repicking costs 500 coins and swaps the unfinished tasks.
 		List<int> before = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
-		Assert.Equal(4, before.Count);
-		tasks.RefreshDailyTasks();
+		sf.GetUserInfoService().AddCoinCount(500 - sf.GetUserInfoService().GetCoinCount());
+		page.RepickDailyTasks();
 		List<int> after = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
-		Assert.Equal(4, after.Count);
-		// Slot 0 holds the one diamond (t009) daily task of TaskListEX, so only slots 1-3 can change.
+		Assert.Equal(0, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal(1, tasks.GetDailyTaskRefreshCount());
+		// Slot 0 (finished) stays; TaskListEX has no other diamond (t009) daily task to put there anyway.
 		Assert.Equal(before[0], after[0]);
 		Assert.Empty(before.Intersect(after.Skip(1)));
-		Assert.Equal(1, tasks.GetDailyTaskRefreshCount());
 	}
 
 	[Fact]
