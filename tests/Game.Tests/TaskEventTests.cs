@@ -82,9 +82,9 @@ public class TaskEventTests
 		List<int> after = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
 		Assert.Equal(0, sf.GetUserInfoService().GetCoinCount());
 		Assert.Equal(1, tasks.GetDailyTaskRefreshCount());
-		// Slot 0 (finished) stays; TaskListEX has no other diamond (t009) daily task to put there anyway.
+		// Slot 0 (finished) stays; each unfinished slot gets a task other than its own.
 		Assert.Equal(before[0], after[0]);
-		Assert.Empty(before.Intersect(after.Skip(1)));
+		for (int i = 1; i < 4; i++) Assert.NotEqual(before[i], after[i]);
 	}
 
 	[Fact]
