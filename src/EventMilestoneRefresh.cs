@@ -87,7 +87,7 @@ public class EventMilestoneRefresh : MonoBehaviour
 			
 			//刷新各个节点任务状态
 			ClonedObj.transform.GetChild(1).gameObject.SetActive( ServiceFactory.SharedFactory.GetTaskService().
-					GetTaskIsComplete(eventInstance.eventId*10 + i));
+					GetTaskIsComplete(ServiceFactory.SharedFactory.GetEventLocalService().GetEventTaskIdByEventId(eventInstance.eventId, i)));
 			//增加对奖励类型的监测，宠物和道具多图片处理
 			string type = eventInstance.eventLandMarkPrize[i].markPrize[0].type;
 			// Only the first prize of each mark is shown; the first letter of its type picks the
@@ -226,8 +226,7 @@ public class EventMilestoneRefresh : MonoBehaviour
 		//如果需要发放赛事奖励则领取奖励
 		if(giveEventMarkPrize){
 			// Pays only the first completed unclaimed mark, then stops; earlier claimed marks get
-			// their check shown at once. Visible checks use eventId*10+i, so
-			// GetEventTaskIdByEventId must return the same ids.
+			// their check shown at once.
 			for(int i = 0; i < eventInstance.eventLandMarkPrize.Count; i++){
 				int TaskId = eventLocalService.GetEventTaskIdByEventId(eventInstance.eventId,i);
 				Task lastEventTask = ServiceFactory.SharedFactory.GetEventLocalService().GetAssignEventTask(TaskId);
