@@ -29,6 +29,22 @@ public class TaskEventTests
 		return c;
 	}
 
+	// Fills a loaded (blank) prefab with the children its page walks: "name" or "name:Component", "/" for a grandchild.
+	static void Prefab(string path, params string[] children)
+	{
+		GameObject prefab = (GameObject)Resources.Load(path);
+		foreach (string spec in children)
+		{
+			string[] parts = spec.Split(':');
+			Transform parent = prefab.transform;
+			string[] names = parts[0].Split('/');
+			for (int i = 0; i < names.Length - 1; i++) parent = parent.Find(names[i]);
+			GameObject child = new GameObject(names[names.Length - 1]);
+			child.transform.parent = parent;
+			if (parts.Length > 1) child.AddComponent(Type.GetType(parts[1] + ", NGUI"));
+		}
+	}
+
 	class PayWatcher : MonoBehaviour
 	{
 		public int fails;
@@ -103,22 +119,6 @@ public class TaskEventTests
 		Assert.Equal(2, sf.GetCardService().GetCard(card).characterId);
 		Assert.True(sf.GetPetDataService().GetPet(3).owned);
 		Assert.True(sf.GetTailService().GetTail(2).isBought);
-	}
-
-	// Fills a loaded (blank) prefab with the children its page walks: "name" or "name:Component", "/" for a grandchild.
-	static void Prefab(string path, params string[] children)
-	{
-		GameObject prefab = (GameObject)Resources.Load(path);
-		foreach (string spec in children)
-		{
-			string[] parts = spec.Split(':');
-			Transform parent = prefab.transform;
-			string[] names = parts[0].Split('/');
-			for (int i = 0; i < names.Length - 1; i++) parent = parent.Find(names[i]);
-			GameObject child = new GameObject(names[names.Length - 1]);
-			child.transform.parent = parent;
-			if (parts.Length > 1) child.AddComponent(Type.GetType(parts[1] + ", NGUI"));
-		}
 	}
 
 	[Fact]
