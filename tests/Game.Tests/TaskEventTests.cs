@@ -166,17 +166,18 @@ public class TaskEventTests
 	public void AReachedEventMilestonePaysItsPrizeOnce()
 	{
 		ServiceFactory sf = FreshSave();
-		EventInfo ev = new EventInfo { eventId = 7, markType = TaskService.TARGET_TYPE_GAME_METERS,
+		EventInfo ev = new EventInfo { eventId = 7, markType = TaskService.TARGET_TYPE_SCORE,
 			startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), limitType = 0 };
 		ev.eventLandMarkPrize = new List<EventLandMarkPrize>();
 		foreach (int m in new[] { 500, 1000 })
 			ev.eventLandMarkPrize.Add(new EventLandMarkPrize { markCount = m, markPrize = new List<EventPrize> { new EventPrize("t008", m) } });
 		IEventLocalService events = sf.GetEventLocalService();
 		events.SetEventList(new List<EventInfo> { ev });
-		// An event run: its milestone tasks are active in event mode and the run swims 600 m.
+		// An event run: its milestone tasks are active in event mode and the run scores 600.
+		// (Score, not meters: a meters KPI also reaches the in-flight daily task 1012, which reads the run's Player.)
 		sf.GetGameModeService().SetCurrentGameMode(GameModeService.EVENT_MODE);
 		for (int i = 0; i < 2; i++) sf.GetTaskService().AddEventMilestoneTask(events.GetAssignEventTask(events.GetEventTaskIdByEventId(7, i)));
-		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_GAME_METERS, 600);
+		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 600);
 
 		Prefab("UI/Event/scaleMark", "meters:UILabel", "check", "prize:UISprite", "line", "count:UILabel");
 		GameObject bar = new GameObject("milestones");
