@@ -81,15 +81,18 @@ public class TaskEventTests
 		Assert.Equal(2002, tasks.GetMainTasks().id);
 		Assert.False(main.GetChild(3).gameObject.activeSelf);
 
-		// A finished daily task pays from its row on the daily tab: row 0 is 1001, score 30000 for 5 diamonds.
-		tasks.OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 30000);
+		// A finished daily task pays from its row on the daily tab: row 0 is a task paying diamonds.
+		Task first = tasks.GetTodayDailyTasks()[0];
+		Assert.Equal("t009", first.rewards[0].rewardType);
+		tasks.SetTaskProgressCurrentCount(first.id, first.targetCount);
+		tasks.SetTaskIsComplete(first.id, true);
 		page.dailyTaskShow();
 		Transform row = page.transform.GetChild(0).GetChild(1).GetChild(0).GetChild(0).GetChild(0).GetChild(0);
-		Assert.Equal("1001", row.name);
+		Assert.Equal(first.id.ToString(), row.name);
 		int diamonds = sf.GetUserInfoService().GetDiamondCount();
 		row.SendMessage("SendRewardMessage");
-		Assert.True(tasks.GetTaskIsGetReward(1001));
-		Assert.Equal(diamonds + 5, sf.GetUserInfoService().GetDiamondCount());
+		Assert.True(tasks.GetTaskIsGetReward(first.id));
+		Assert.Equal(diamonds + first.rewards[0].rewardCount, sf.GetUserInfoService().GetDiamondCount());
 
 		// Repicking costs 500 coins and swaps the unfinished tasks.
 		List<int> before = tasks.GetTodayDailyTasks().Select(t => t.id).ToList();
