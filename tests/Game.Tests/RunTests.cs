@@ -8,7 +8,7 @@ public class RunTests
 {
 	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body, the power-up scripts
 	// asked for, and the children they reach by index), with control given.
-	static Player Rig(params Type[] tools)
+	internal static Player Rig(params Type[] tools)
 	{
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
