@@ -65,7 +65,7 @@ public class FlightStatus : MonoBehaviour
             return;
         }
         // Holds the flight height once the climb is over.
-        if (player.velocityY <= 0 && player.transform.localPosition.y >= flightHeight - 1f)
+        if (player.velocityY <= 0)
         {
             player.velocityY = 0;
             player.gravity = 0;
