@@ -69,6 +69,32 @@ public class RunJobTests
 	}
 
 	[Fact]
+	public void AFlightStartsTakesEnergyAndEnds()
+	{
+		Player player = Rig(typeof(ToolParticleActiveManager), typeof(FlightStatus));
+		// The prefab's Awake finds its FlightStatus; the rig adds it after.
+		player.flightStatus = player.GetComponent<FlightStatus>();
+		// Past the guides (index -1); the starter hides itself during one.
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
+		Flightstarter starter = Pickup<Flightstarter>(player);
+		Engine.Run(3);
+		Assert.True(player.isFlight, "starter active " + starter.gameObject.activeSelf + " y " + player.transform.localPosition.y);
+		Assert.False(starter.gameObject.activeSelf);
+		Engine.Run(150);
+		float low = player.flightStatus.GetFlightEnergy();
+		Assert.InRange(low, 0.3f, 0.8f);
+		Assert.True(player.transform.localPosition.y > 5);
+		Pickup<FlyEnergy>(player);
+		Engine.Run(2);
+		Assert.True(player.flightStatus.GetFlightEnergy() > low + 0.15f);
+		Pickup<FlightEnd>(player);
+		Engine.Run(2);
+		Assert.False(player.isFlight);
+		Engine.Run(90);
+		Assert.Equal(player.getHeightAboveWaypoint(), player.transform.localPosition.y, 2);
+	}
+
+	[Fact]
 	public void PauseStopsThePlayerAndResumeRestartsItAfterTheCountdown()
 	{
 		Player player = Rig();
