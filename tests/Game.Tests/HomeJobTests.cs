@@ -96,4 +96,89 @@ public class HomeJobTests
 		Assert.Equal(cards + 1, sf.GetUserInfoService().GetFreeCoinCardCount());
 		Assert.Empty(w.got);
 	}
+
+	[Fact]
+	public void HomeGuardsSendNoStaminaToTheShortagePromptAndKeepThePetPageLocked()
+	{
+		ServiceFactory sf = FreshSave();
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		HomeControler home = Home();
+		sf.GetUserInfoService().AddStrengthCount(-sf.GetUserInfoService().GetStrengthCount(), true);
+		home.HomeGotoToolBuy();
+		home.HomeGotoPet();
+		Assert.Equal(new[] { NotificationConstant.UI_STAMINA_SHORTAGE, NotificationConstant.UI_SIMPLE_PANEL_SHOW }, w.got);
+		Assert.Equal("需获得黄金徽章解锁宠物", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+		// At the gold badge the pet page opens.
+		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
+		home.HomeGotoPet();
+		Assert.Equal(NavigationStep.PET_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
+	}
+
+	[Fact]
+	public void AChallengeBallStartsTheBadgeRunOnTheFirstUnfinishedTasksMap()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetGuideService().SetGuideIndex(-1);
+		sf.GetBadgeService().UpdateToNextBadge();
+		((BadgeService)sf.GetBadgeService()).SetCanDoBadgeChallange(true);
+		// Badge 1 holds tasks 3002 and 3003; 3002 is done.
+		sf.GetTaskService().SetTaskIsComplete(3002, true);
+		string asked = null;
+		Engine.LevelLoader = name => asked = name;
+		new GameObject("LoadingScreen").transform.parent = new GameObject("UIPreLoader").transform;
+		new GameObject("3-ChallangeMessage");
+		new GameObject("BadgePage").AddComponent<BadgePageController>();
+		GameObject button = new GameObject("GoToChallange");
+		button.AddComponent<GoToChallange>();
+		Engine.Step();
+		int balls = UserInfoService.SharedUserInfoService.GetChallangeBallCount();
+		button.SendMessage("StartChallange");
+		Engine.Run(60);
+		Engine.LevelLoader = null;
+		Assert.Equal(balls - 1, UserInfoService.SharedUserInfoService.GetChallangeBallCount());
+		Assert.Equal(4, sf.GetGameModeService().GetCurrentGameMode());
+		Assert.Equal("sceneRoadBlock_yu_0320", asked);
+		// level_map_3003: two rows, the first starting g_start.
+		LevelManager levels = new GameObject("LevelManager").AddComponent<LevelManager>();
+		Assert.Equal(2, levels.levelMap.Count);
+		Assert.Equal("g_start", levels.levelMap[0][0][0]);
+	}
+
+	[Fact]
+	public void EventHallListsTheKeptEventsAndARowOpensItsDetailPage()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetBadgeService().UpdateToNextBadge();
+		sf.GetBadgeService().UpdateToNextBadge();
+		List<EventInfo> events = new List<EventInfo>();
+		for (int type = 0; type < 3; type++)
+			events.Add(new EventInfo { eventId = type + 1, eventType = type, name = "e" + type, limitCount = 3, eventBackGroundName = "bg",
+				startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), eventLandMarkPrize = new List<EventLandMarkPrize>() });
+		sf.GetEventLocalService().SetEventList(events);
+		// The container: the list (child 0), the event-coin label (1/0) and the badge holder (3).
+		GameObject container = (GameObject)Resources.Load("PagePrefab/EventPageContainer");
+		for (int i = 0; i < 4; i++) Tree(i.ToString(), container, i == 0 ? 0 : 1, 1);
+		GameObject panel = (GameObject)Resources.Load("UI/Event/EventPanel");
+		for (int i = 0; i < 11; i++) Tree(i.ToString(), panel, 4, 1);
+		panel.transform.GetChild(1).gameObject.AddComponent<UITexture>();
+		panel.transform.GetChild(10).gameObject.AddComponent<EventPanelButton>();
+		GameObject page = new GameObject("EventPage");
+		page.AddComponent<EventPageActiveController>();
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		Engine.Step();
+		NotificationCenter.DefaultCenter.PostNotification(null, NavigationController.UI_NAVIGATION_SHOW + NavigationStep.EVENT_PAGE);
+		Transform list = page.transform.GetChild(0).GetChild(0);
+		Assert.Equal(3, list.childCount);
+		Transform daily = list.Find("MyDailyEvent");
+		Assert.Equal("日常赛", daily.GetChild(2).GetComponent<UILabel>().text);
+		Assert.True(daily.GetChild(6).gameObject.activeSelf);
+
+		daily.GetChild(10).SendMessage("clickThis");
+		Assert.Equal(NavigationStep.EVENT_DETAIL_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
+		Assert.Equal(1, w.last[EventPageActiveController.EVENT_ID_KEY]);
+		// The weekly (silver) event needs the platinum badge.
+		for (int i = 0; i < 3; i++)
+			if (list.GetChild(i).GetChild(10).name == "2") list.GetChild(i).GetChild(10).SendMessage("clickThis");
+		Assert.Equal("获得铂金徽章解锁", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+	}
 }
