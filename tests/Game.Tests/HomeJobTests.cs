@@ -1,0 +1,222 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Records the notifications the home jobs post, by name, with their data.
+public class HomeJobWatcher : MonoBehaviour
+{
+	public List<string> got = new List<string>();
+	public Hashtable last;
+
+	void Got(Notification n) { got.Add(n.name); last = n.data; }
+	void GeneralPop(Notification n) { Got(n); }
+	void SimplePanelShow(Notification n) { Got(n); }
+	void StaminaShortage(Notification n) { Got(n); }
+	void SignInPageShow(Notification n) { Got(n); }
+	void NavigationPageShow(Notification n) { Got(n); }
+
+	public static HomeJobWatcher Make()
+	{
+		HomeJobWatcher w = new GameObject("watcher").AddComponent<HomeJobWatcher>();
+		foreach (string n in new[] { NotificationConstant.UI_GENERAL_POP, NotificationConstant.UI_SIMPLE_PANEL_SHOW, NotificationConstant.UI_STAMINA_SHORTAGE,
+			NotificationConstant.UI_SIGN_IN_PAGE_SHOW, NotificationConstant.UI_NAVIGATION_PAGE_SHOW })
+			NotificationCenter.DefaultCenter.AddObserver(w, n);
+		return w;
+	}
+}
+
+public class HomeJobTests
+{
+	static ServiceFactory FreshSave()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "homejob-" + Guid.NewGuid().ToString("N"));
+		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		MyButton.isFreeze = false;
+		UIPreloader.isLastChallenge = false;
+		return ServiceFactory.SharedFactory;
+	}
+
+	// A page prefab stand-in: every node has `width` children down to `depth`, each with a label.
+	static GameObject Tree(string name, GameObject parent, int width, int depth)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.AddComponent<UILabel>();
+		for (int i = 0; depth > 0 && i < width; i++) Tree(i.ToString(), go, width, depth - 1);
+		return go;
+	}
+
+	static HomeControler Home()
+	{
+		GameObject home = new GameObject("HomePage");
+		new GameObject("HomeActive").transform.parent = home.transform;
+		HomeControler c = home.AddComponent<HomeControler>();
+		Engine.Step();
+		return c;
+	}
+
+	static void ShowHome()
+	{
+		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_HOME_ACTIVE_SHOW);
+		Engine.Step();
+		Engine.Step();
+	}
+
+	[Fact]
+	public void HomeShowGivesTheFreeCardOnceADayOpensSignInAndNoticesTheBadgeChallenge()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetGuideService().SetGuideIndex(-1);
+		// A tail worn and upgraded lifts the multiplier over the wood badge's 3.5.
+		Tail tail = sf.GetTailService().GetAllTails()[1];
+		sf.GetTailService().BuyTail(tail.id);
+		sf.GetTailService().UseTail(tail.id);
+		for (int i = 0; i < 20 && sf.GetUserInfoService().GetBaseScoreMultiplier() < 3.5f; i++) sf.GetTailService().UpgradeTail(tail.id);
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		Home();
+		int cards = sf.GetUserInfoService().GetFreeCoinCardCount();
+		ShowHome();
+		Assert.Equal(cards + 1, sf.GetUserInfoService().GetFreeCoinCardCount());
+		Assert.Contains(NotificationConstant.UI_SIGN_IN_PAGE_SHOW, w.got);
+		Assert.Contains(NotificationConstant.UI_GENERAL_POP, w.got);
+		Assert.Equal("徽章挑战机会出现", w.last[ConmonPop.GENERAL_MESSAGE_KEY]);
+		Assert.True(sf.GetBadgeService().GetCanDoBadgeChallange());
+
+		// Signed in today: the second show the same day gives no card, no sign-in and no notice.
+		sf.GetTimeService().UseDailyAmountCount(SignInService.SIGN_IN_IS_COMPLETE_KEY);
+		w.got.Clear();
+		ShowHome();
+		Assert.Equal(cards + 1, sf.GetUserInfoService().GetFreeCoinCardCount());
+		Assert.Empty(w.got);
+	}
+
+	[Fact]
+	public void HomeGuardsSendNoStaminaToTheShortagePromptAndKeepThePetPageLocked()
+	{
+		ServiceFactory sf = FreshSave();
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		HomeControler home = Home();
+		sf.GetUserInfoService().AddStrengthCount(-sf.GetUserInfoService().GetStrengthCount(), true);
+		home.HomeGotoToolBuy();
+		home.HomeGotoPet();
+		Assert.Equal(new[] { NotificationConstant.UI_STAMINA_SHORTAGE, NotificationConstant.UI_SIMPLE_PANEL_SHOW }, w.got);
+		Assert.Equal("需获得黄金徽章解锁宠物", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+		// At the gold badge the pet page opens.
+		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
+		home.HomeGotoPet();
+		Assert.Equal(NavigationStep.PET_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
+	}
+
+	[Fact]
+	public void AChallengeBallStartsTheBadgeRunOnTheFirstUnfinishedTasksMap()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetGuideService().SetGuideIndex(-1);
+		sf.GetBadgeService().UpdateToNextBadge();
+		((BadgeService)sf.GetBadgeService()).SetCanDoBadgeChallange(true);
+		// Badge 1 holds tasks 3002 and 3003; 3002 is done.
+		sf.GetTaskService().SetTaskIsComplete(3002, true);
+		string asked = null;
+		Engine.LevelLoader = name => asked = name;
+		new GameObject("LoadingScreen").transform.parent = new GameObject("UIPreLoader").transform;
+		new GameObject("3-ChallangeMessage");
+		new GameObject("BadgePage").AddComponent<BadgePageController>();
+		GameObject button = new GameObject("GoToChallange");
+		button.AddComponent<GoToChallange>();
+		Engine.Step();
+		int balls = UserInfoService.SharedUserInfoService.GetChallangeBallCount();
+		button.SendMessage("StartChallange");
+		Engine.Run(60);
+		Engine.LevelLoader = null;
+		Assert.Equal(balls - 1, UserInfoService.SharedUserInfoService.GetChallangeBallCount());
+		Assert.Equal(4, sf.GetGameModeService().GetCurrentGameMode());
+		Assert.Equal("sceneRoadBlock_yu_0320", asked);
+		// level_map_3003: two rows, the first starting g_start.
+		LevelManager levels = new GameObject("LevelManager").AddComponent<LevelManager>();
+		Assert.Equal(2, levels.levelMap.Count);
+		Assert.Equal("g_start", levels.levelMap[0][0][0]);
+	}
+
+	[Fact]
+	public void EventHallListsTheKeptEventsAndARowOpensItsDetailPage()
+	{
+		ServiceFactory sf = FreshSave();
+		sf.GetBadgeService().UpdateToNextBadge();
+		sf.GetBadgeService().UpdateToNextBadge();
+		List<EventInfo> events = new List<EventInfo>();
+		for (int type = 0; type < 3; type++)
+			events.Add(new EventInfo { eventId = type + 1, eventType = type, name = "e" + type, limitCount = 3, eventBackGroundName = "bg",
+				startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), eventLandMarkPrize = new List<EventLandMarkPrize>() });
+		sf.GetEventLocalService().SetEventList(events);
+		// The container: the list (child 0), the event-coin label (1/0) and the badge holder (3).
+		GameObject container = (GameObject)Resources.Load("PagePrefab/EventPageContainer");
+		for (int i = 0; i < 4; i++) Tree(i.ToString(), container, i == 0 ? 0 : 1, 1);
+		GameObject panel = (GameObject)Resources.Load("UI/Event/EventPanel");
+		for (int i = 0; i < 11; i++) Tree(i.ToString(), panel, 4, 1);
+		panel.transform.GetChild(1).gameObject.AddComponent<UITexture>();
+		panel.transform.GetChild(10).gameObject.AddComponent<EventPanelButton>();
+		GameObject page = new GameObject("EventPage");
+		page.AddComponent<EventPageActiveController>();
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		Engine.Step();
+		NotificationCenter.DefaultCenter.PostNotification(null, NavigationController.UI_NAVIGATION_SHOW + NavigationStep.EVENT_PAGE);
+		Transform list = page.transform.GetChild(0).GetChild(0);
+		Assert.Equal(3, list.childCount);
+		Transform daily = list.Find("MyDailyEvent");
+		Assert.Equal("日常赛", daily.GetChild(2).GetComponent<UILabel>().text);
+		Assert.True(daily.GetChild(6).gameObject.activeSelf);
+
+		daily.GetChild(10).SendMessage("clickThis");
+		Assert.Equal(NavigationStep.EVENT_DETAIL_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
+		Assert.Equal(1, w.last[EventPageActiveController.EVENT_ID_KEY]);
+		// The weekly (silver) event needs the platinum badge.
+		for (int i = 0; i < 3; i++)
+			if (list.GetChild(i).GetChild(10).name == "2") list.GetChild(i).GetChild(10).SendMessage("clickThis");
+		Assert.Equal("获得铂金徽章解锁", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+	}
+
+	[Fact]
+	public void EncyclopediaCardsShowACharactersTopStarInfoAndAPetsQuality()
+	{
+		ServiceFactory sf = FreshSave();
+		// The book page: child 0 the character book (0/0: name, multiplier, model, skill, stars, frame), child 1 the pet book.
+		GameObject page = new GameObject("BookPage");
+		Transform book = Tree("0", Tree("0", page, 0, 0), 6, 0).transform;
+		for (int i = 0; i < 6; i++) Tree(i.ToString(), book.gameObject, i == 3 ? 3 : 0, 1);
+		for (int i = 0; i < 14; i++) new GameObject(i.ToString()) { transform = { parent = book.GetChild(5) } }.AddComponent<UISprite>();
+		Transform petBook = Tree("0", Tree("1", page, 0, 0), 5, 3).transform;
+		petBook.GetChild(4).gameObject.AddComponent<UISprite>();
+		Tree("0", (GameObject)Resources.Load("UI/Homepage/character6"), 0, 0);
+		for (int i = 0; i < 3; i++) Tree(i.ToString(), (GameObject)Resources.Load("PrimitiveObjects/InGameCharacters/character6"), 2, 3);
+		Pet pet = sf.GetPetDataService().GetAllPets()[1];
+		Tree("0", (GameObject)Resources.Load("UI/Pet/PetFront" + pet.id), 0, 0);
+		Tree("0", (GameObject)Resources.Load("pets/" + pet.model), 2, 3);
+		page.AddComponent<BookPageController>();
+		CardBookSelfControl card = new GameObject("card").AddComponent<CardBookSelfControl>();
+		PetBookSelfControl petCard = new GameObject("pet").AddComponent<PetBookSelfControl>();
+		Engine.Step();
+
+		// Character 6 (企鹅) tops out at 4 stars.
+		card.characterID = 6;
+		card.ClickThis();
+		Assert.Equal("企鹅", book.GetChild(0).GetComponent<UILabel>().text);
+		IGameDataService data = sf.GetGameDataService();
+		Assert.Equal(data.GetCardScoreMultiplier(4, data.GetTopLevelForStar(4), 6).ToString("f1"), book.GetChild(1).GetComponent<UILabel>().text);
+		Assert.Equal(4, book.GetChild(4).childCount);
+		Assert.Equal("juese_biankuang_heng_lanse", book.GetChild(5).GetChild(4).GetComponent<UISprite>().spriteName);
+		Assert.Contains("\n", book.GetChild(3).GetChild(2).GetComponent<UILabel>().text);
+
+		petCard.PetID = pet.id;
+		petCard.ClickThis();
+		Assert.Equal(pet.name, petBook.GetChild(0).GetComponent<UILabel>().text);
+		Assert.StartsWith("chongwutujian_", petBook.GetChild(4).GetComponent<UISprite>().spriteName);
+		Assert.NotEqual("chongwutujian_", petBook.GetChild(4).GetComponent<UISprite>().spriteName);
+	}
+}
