@@ -33,26 +33,6 @@ public class HomeJobWatcher : MonoBehaviour
 
 public class HomeJobTests
 {
-	static ServiceFactory FreshSave()
-	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "homejob-" + Guid.NewGuid().ToString("N"));
-		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		MyButton.isFreeze = false;
-		UIPreloader.isLastChallenge = false;
-		return ServiceFactory.SharedFactory;
-	}
-
-	// A page prefab stand-in: every node has `width` children down to `depth`, each with a label.
-	static GameObject Tree(string name, GameObject parent, int width, int depth)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.AddComponent<UILabel>();
-		for (int i = 0; depth > 0 && i < width; i++) Tree(i.ToString(), go, width, depth - 1);
-		return go;
-	}
-
 	static HomeControler Home()
 	{
 		GameObject home = new GameObject("HomePage");
@@ -72,7 +52,7 @@ public class HomeJobTests
 	[Fact]
 	public void HomeShowGivesTheFreeCardOnceADayOpensSignInAndNoticesTheBadgeChallenge()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		sf.GetGuideService().SetGuideIndex(-1);
 		// A tail worn and upgraded lifts the multiplier over the wood badge's 3.5.
 		Tail tail = sf.GetTailService().GetAllTails()[1];
@@ -100,7 +80,7 @@ public class HomeJobTests
 	[Fact]
 	public void HomeGuardsSendNoStaminaToTheShortagePromptAndKeepThePetPageLocked()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		HomeJobWatcher w = HomeJobWatcher.Make();
 		HomeControler home = Home();
 		sf.GetUserInfoService().AddStrengthCount(-sf.GetUserInfoService().GetStrengthCount(), true);
@@ -117,7 +97,7 @@ public class HomeJobTests
 	[Fact]
 	public void AChallengeBallStartsTheBadgeRunOnTheFirstUnfinishedTasksMap()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		sf.GetGuideService().SetGuideIndex(-1);
 		sf.GetBadgeService().UpdateToNextBadge();
 		((BadgeService)sf.GetBadgeService()).SetCanDoBadgeChallange(true);
@@ -147,7 +127,7 @@ public class HomeJobTests
 	[Fact]
 	public void EventHallListsTheKeptEventsAndARowOpensItsDetailPage()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		sf.GetBadgeService().UpdateToNextBadge();
 		sf.GetBadgeService().UpdateToNextBadge();
 		List<EventInfo> events = new List<EventInfo>();
@@ -157,9 +137,9 @@ public class HomeJobTests
 		sf.GetEventLocalService().SetEventList(events);
 		// The container: the list (child 0), the event-coin label (1/0) and the badge holder (3).
 		GameObject container = (GameObject)Resources.Load("PagePrefab/EventPageContainer");
-		for (int i = 0; i < 4; i++) Tree(i.ToString(), container, i == 0 ? 0 : 1, 1);
+		for (int i = 0; i < 4; i++) Fresh.Tree(i.ToString(), container, i == 0 ? 0 : 1, 1);
 		GameObject panel = (GameObject)Resources.Load("UI/Event/EventPanel");
-		for (int i = 0; i < 11; i++) Tree(i.ToString(), panel, 4, 1);
+		for (int i = 0; i < 11; i++) Fresh.Tree(i.ToString(), panel, 4, 1);
 		panel.transform.GetChild(1).gameObject.AddComponent<UITexture>();
 		panel.transform.GetChild(10).gameObject.AddComponent<EventPanelButton>();
 		GameObject page = new GameObject("EventPage");
@@ -185,19 +165,19 @@ public class HomeJobTests
 	[Fact]
 	public void EncyclopediaCardsShowACharactersTopStarInfoAndAPetsQuality()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		// The book page: child 0 the character book (0/0: name, multiplier, model, skill, stars, frame), child 1 the pet book.
 		GameObject page = new GameObject("BookPage");
-		Transform book = Tree("0", Tree("0", page, 0, 0), 6, 0).transform;
-		for (int i = 0; i < 6; i++) Tree(i.ToString(), book.gameObject, i == 3 ? 3 : 0, 1);
+		Transform book = Fresh.Tree("0", Fresh.Tree("0", page, 0, 0), 6, 0).transform;
+		for (int i = 0; i < 6; i++) Fresh.Tree(i.ToString(), book.gameObject, i == 3 ? 3 : 0, 1);
 		for (int i = 0; i < 14; i++) new GameObject(i.ToString()) { transform = { parent = book.GetChild(5) } }.AddComponent<UISprite>();
-		Transform petBook = Tree("0", Tree("1", page, 0, 0), 5, 3).transform;
+		Transform petBook = Fresh.Tree("0", Fresh.Tree("1", page, 0, 0), 5, 3).transform;
 		petBook.GetChild(4).gameObject.AddComponent<UISprite>();
-		Tree("0", (GameObject)Resources.Load("UI/Homepage/character6"), 0, 0);
-		for (int i = 0; i < 3; i++) Tree(i.ToString(), (GameObject)Resources.Load("PrimitiveObjects/InGameCharacters/character6"), 2, 3);
+		Fresh.Tree("0", (GameObject)Resources.Load("UI/Homepage/character6"), 0, 0);
+		for (int i = 0; i < 3; i++) Fresh.Tree(i.ToString(), (GameObject)Resources.Load("PrimitiveObjects/InGameCharacters/character6"), 2, 3);
 		Pet pet = sf.GetPetDataService().GetAllPets()[1];
-		Tree("0", (GameObject)Resources.Load("UI/Pet/PetFront" + pet.id), 0, 0);
-		Tree("0", (GameObject)Resources.Load("pets/" + pet.model), 2, 3);
+		Fresh.Tree("0", (GameObject)Resources.Load("UI/Pet/PetFront" + pet.id), 0, 0);
+		Fresh.Tree("0", (GameObject)Resources.Load("pets/" + pet.model), 2, 3);
 		page.AddComponent<BookPageController>();
 		CardBookSelfControl card = new GameObject("card").AddComponent<CardBookSelfControl>();
 		PetBookSelfControl petCard = new GameObject("pet").AddComponent<PetBookSelfControl>();

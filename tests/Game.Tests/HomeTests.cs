@@ -9,15 +9,6 @@ using Xunit;
 
 public class HomeTests
 {
-	static void FreshSave()
-	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
-		// A new factory, so the services read the empty save.
-		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		MyButton.isFreeze = false;
-	}
-
 	static GameObject Go(string name, GameObject parent, params Type[] components)
 	{
 		GameObject go = new GameObject(name);
@@ -63,7 +54,7 @@ public class HomeTests
 	[Fact]
 	public void HomeButtonGoesToThePageAndBackHome()
 	{
-		FreshSave();
+		Fresh.Save();
 		GameObject page = ToolBuyScene();
 		GameObject home = Go("HomePage", null, typeof(HomeControler));
 		Go("HomeActive", home);
@@ -84,7 +75,7 @@ public class HomeTests
 	[Fact]
 	public void CardsChosenAsFoodInTheBagAndCancelled()
 	{
-		FreshSave();
+		Fresh.Save();
 		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
 		cards.CreateTargetCard(1, 1, 2);
 		cards.CreateTargetCard(2, 1, 2);
@@ -119,7 +110,7 @@ public class HomeTests
 	[Fact]
 	public void TeamListRowPutsItsCardIntoTheSlot()
 	{
-		FreshSave();
+		Fresh.Save();
 		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
 		int cardId = cards.CreateTargetCard(2, 1, 2);
 		PlayerListDisplay.cardButtonNumber = 1;
@@ -133,7 +124,7 @@ public class HomeTests
 	[Fact]
 	public void MusicAndSoundSwitchAndTheCheatSequenceRaisesTheBadge()
 	{
-		FreshSave();
+		Fresh.Save();
 		Go("GeneralControler", null, typeof(GeneralControler));
 		GameObject audio = Go("UIAudioController", null, typeof(AudioSource));
 		UIAudioController controller = audio.AddComponent<UIAudioController>();
@@ -166,7 +157,7 @@ public class HomeTests
 	[Fact]
 	public void StartButtonStartsAClassicRun()
 	{
-		FreshSave();
+		Fresh.Save();
 		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
 		string asked = null;
 		Engine.LevelLoader = name => asked = name;

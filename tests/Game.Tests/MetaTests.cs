@@ -14,17 +14,9 @@ public class MetaTests
 
 	static ServiceFactory FreshSave()
 	{
-		Engine.Reset();
-		dir = Path.Combine(Path.GetTempPath(), "meta-" + Guid.NewGuid().ToString("N"));
-		Application.persistentDataPath = dir;
-		NewFactory();
-		MyButton.isFreeze = false;
-		return ServiceFactory.SharedFactory;
-	}
-
-	static void NewFactory()
-	{
-		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ServiceFactory sf = Fresh.Save();
+		dir = Application.persistentDataPath;
+		return sf;
 	}
 
 	// Writes the save, reads it back from the file and builds the services anew on it.
@@ -34,18 +26,7 @@ public class MetaTests
 		Application.persistentDataPath = dir + "-other";
 		PreviewLabs.PlayerPrefs.HasKey("x");
 		Application.persistentDataPath = dir;
-		NewFactory();
-		return ServiceFactory.SharedFactory;
-	}
-
-	// A page prefab stand-in: every node has `width` children down to `depth`, each with a label.
-	static GameObject Tree(string name, GameObject parent, int width, int depth)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.AddComponent<UILabel>();
-		for (int i = 0; depth > 0 && i < width; i++) Tree(i.ToString(), go, width, depth - 1);
-		return go;
+		return Fresh.Factory();
 	}
 
 	static int PetLevels(IPetService pets)
@@ -60,7 +41,7 @@ public class MetaTests
 	{
 		IUserInfoService info = FreshSave().GetUserInfoService();
 		info.AddCoinCount(3000 - info.GetCoinCount());
-		GameObject root = Tree("ToolBuy", null, 2, 2);
+		GameObject root = Fresh.Tree("ToolBuy", null, 2, 2);
 		root.transform.GetChild(0).gameObject.SetActive(false);
 		GameObject list = root.transform.GetChild(1).gameObject;
 		MarketToolBuy box = new GameObject("Buy") { transform = { parent = new GameObject("t000") { transform = { parent = list.transform } }.transform } }.AddComponent<MarketToolBuy>();
@@ -107,7 +88,7 @@ public class MetaTests
 		info.AddFreeDiamondCardCount(-info.GetFreeDiamondCardCount(), true);
 		info.AddCoinCount(30000 - info.GetCoinCount());
 		info.AddDiamondCount(600 - info.GetDiamondCount());
-		MarketCardController market = Tree("MarketCard", null, 4, 4).AddComponent<MarketCardController>();
+		MarketCardController market = Fresh.Tree("MarketCard", null, 4, 4).AddComponent<MarketCardController>();
 		Engine.Step();
 		int count = cards.GetAllCards().Count;
 
@@ -132,7 +113,7 @@ public class MetaTests
 		IPetService pets = ServiceFactory.SharedFactory.GetPetDataService();
 		info.AddCoinCount(18888 - info.GetCoinCount());
 		info.AddFreeDiamondPetCount(1 - info.GetFreeDiamondPetCount(), true);
-		GameObject page = Tree("MarketPet", null, 11, 3);
+		GameObject page = Fresh.Tree("MarketPet", null, 11, 3);
 		for (int i = 0; i < 4; i++) page.transform.GetChild(1).GetChild(i).gameObject.AddComponent<MyButton>();
 		MarketPetController market = page.AddComponent<MarketPetController>();
 		Engine.Step();
@@ -229,13 +210,13 @@ public class MetaTests
 		ServiceFactory f = FreshSave();
 		GameObject audio = new GameObject("UIAudioController");
 		audio.AddComponent<UIAudioController>().badgeUpgradeAudio = audio.AddComponent<AudioSource>();
-		Tree("huizhangLevelUpEffect", null, 1, 1);
+		Fresh.Tree("huizhangLevelUpEffect", null, 1, 1);
 		// Child 0 holds the message (a label under it), the two badge sprites and the sure button.
 		GameObject page = new GameObject("UpdateBadgeLevelPage");
-		GameObject panel = Tree("0", page, 1, 0);
-		Tree("0", Tree("Message", panel, 0, 0), 1, 0);
+		GameObject panel = Fresh.Tree("0", page, 1, 0);
+		Fresh.Tree("0", Fresh.Tree("Message", panel, 0, 0), 1, 0);
 		for (int i = 0; i < 2; i++) new GameObject("Badge") { transform = { parent = panel.transform } }.AddComponent<UISprite>();
-		Tree("Sure", panel, 0, 0);
+		Fresh.Tree("Sure", panel, 0, 0);
 		page.AddComponent<UpdateBadgeLevelPageController>();
 		Engine.Step();
 		Assert.False(f.GetLineUpService().GetSlotStatusIsUnLock(1));

@@ -9,7 +9,7 @@ public class RunJobTests
 	// A fresh factory over RunTests' bare player rig, so the services read an empty save.
 	static Player Rig(params Type[] tools)
 	{
-		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Fresh.Factory();
 		Player player = RunTests.Rig(tools);
 		player.roadFollower.speed = player.roadFollower.speedBackup = 25;
 		return player;

@@ -10,14 +10,6 @@ using Xunit;
 
 public class TaskEventTests
 {
-	static ServiceFactory FreshSave()
-	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "task-" + Guid.NewGuid().ToString("N"));
-		typeof(ServiceFactory).GetField("_sharedFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		return ServiceFactory.SharedFactory;
-	}
-
 	// A button under a parent whose name is the slot or mail index, as the rows are built.
 	static T Row<T>(string index) where T : Component
 	{
@@ -54,7 +46,7 @@ public class TaskEventTests
 	[Fact]
 	public void AKpiCompletesTheMainTaskItsRewardIsTakenAndTheDailyTasksAreRepicked()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		Prefab("PagePrefab/TaskPageContainer", "main", "main/title", "main/title/disc:UILabel", "main/title/count:UILabel", "main/title/bar:UISprite",
 			"main/rewards", "main/go", "main/claim", "daily", "daily/scroll", "daily/scroll/rows",
 			"mainOn", "mainOn/tip", "mainOff", "mainOff/tip", "dailyOn", "dailyOn/tip", "dailyOff", "dailyOff/tip");
@@ -109,7 +101,7 @@ public class TaskEventTests
 	[Fact]
 	public void RewardCodesGiveCoinsCardPetAndTail()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		IRewardService reward = sf.GetRewardService();
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		int cards = sf.GetCardService().GetAllCards().Count;
@@ -127,7 +119,7 @@ public class TaskEventTests
 	[Fact]
 	public void SignInPaysTheDaysPrizeOnceADay()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		Prefab("PagePrefab/SignInPageContainer", "list", "button", "labels", "labels/month:UILabel", "labels/days:UILabel", "effect");
 		Prefab("UI/UIPrefab/SignInRow", "prize:UISprite", "got", "count:UILabel", "mark", "today", "today/count:UILabel", "today/light");
 		SignInPageController page = new GameObject("SignInPage").AddComponent<SignInPageController>();
@@ -146,7 +138,7 @@ public class TaskEventTests
 	[Fact]
 	public void FriendAndSystemMailGiftsAreCollectedAndTheNoticeIsRead()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		IMailService mail = sf.GetMailService();
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		int diamonds = sf.GetUserInfoService().GetDiamondCount();
@@ -168,7 +160,7 @@ public class TaskEventTests
 	[Fact]
 	public void AReachedEventMilestonePaysItsPrizeOnce()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		EventInfo ev = new EventInfo { eventId = 7, markType = TaskService.TARGET_TYPE_SCORE,
 			startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), limitType = 0 };
 		ev.eventLandMarkPrize = new List<EventLandMarkPrize>();
@@ -204,7 +196,7 @@ public class TaskEventTests
 	[Fact]
 	public void TheEventShopSellsItsPetForEventCoins()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
 		sf.GetUserInfoService().AddEventCoinCount(400);
 		EventMarketBuy buy = Row<EventMarketBuy>("2");
@@ -220,7 +212,7 @@ public class TaskEventTests
 	[Fact]
 	public void ADiamondPackIsNotPaidAndGivesNothing()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		PayWatcher watcher = new GameObject("watcher").AddComponent<PayWatcher>();
 		NotificationCenter.DefaultCenter.AddObserver(watcher, NotificationConstant.UI_SDK_PAY_FAIL);
 		int diamonds = sf.GetUserInfoService().GetDiamondCount();
@@ -237,7 +229,7 @@ public class TaskEventTests
 	[Fact]
 	public void TheInRunCheatSequenceCompletesTheMainTask()
 	{
-		ServiceFactory sf = FreshSave();
+		ServiceFactory sf = Fresh.Save();
 		new GameObject("GeneralControler").AddComponent<GeneralControler>();
 		InGameCheats cheats = new GameObject("cheats").AddComponent<InGameCheats>();
 		Engine.Step();
