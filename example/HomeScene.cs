@@ -60,7 +60,7 @@ public static class HomeScene
 		foreach (string panel in new[] { "CoinShortage", "DiamondShortage", "StaminaShortage" }) Add(panel, payor).SetActive(false);
 	}
 
-	internal static GameObject Add(string name, GameObject parent, params System.Type[] components)
+	public static GameObject Add(string name, GameObject parent, params System.Type[] components)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;

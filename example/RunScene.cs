@@ -125,7 +125,7 @@ public static class RunScene
 	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
 	// rank, coin, multiplier): child 0 the item offers (each with its bar), child 1 the diamond offer
 	// (the ring, and the price label at 1/0/0).
-	static void RebirthPage(GameObject panel)
+	public static void RebirthPage(GameObject panel)
 	{
 		GameObject hud = panel.transform.GetChild(1).gameObject;
 		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" }) Child(hud, n);
@@ -219,7 +219,7 @@ public static class RunScene
 
 	// A road: child 0 holds the Path (a straight 100 m mesh along local y, vertex pairs, one point a pair) and
 	// RoadTrigger at its start.
-	static GameObject Road(GameObject road, string asset)
+	public static GameObject Road(GameObject road, string asset)
 	{
 		if (road.transform.childCount > 0) return road;
 		GameObject pathObj = Part(road, "path", asset);

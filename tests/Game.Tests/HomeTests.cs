@@ -9,17 +9,9 @@ using Xunit;
 
 public class HomeTests
 {
-	static GameObject Go(string name, GameObject parent, params Type[] components)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-
 	static GameObject Button(string name, GameObject parent, GameObject target, string method, params Type[] components)
 	{
-		GameObject go = Go(name, parent, components);
+		GameObject go = HomeScene.Add(name, parent, components);
 		MyButton button = go.AddComponent<MyButton>();
 		button.target = target ?? go;
 		button.onClickName = method;
@@ -43,10 +35,10 @@ public class HomeTests
 	// The tool-buy page and what starting a run from it finds by name.
 	static GameObject ToolBuyScene()
 	{
-		Go("LoadingScreen", Go("UIPreLoader", null, typeof(UIPreloader)));
-		Go("NavigationController", null, typeof(NavigationController));
-		Go("TotalWater", null);
-		GameObject page = Go("ToolBuyPageController", null, typeof(ToolBuyPageController));
+		HomeScene.Add("LoadingScreen", HomeScene.Add("UIPreLoader", null, typeof(UIPreloader)));
+		HomeScene.Add("NavigationController", null, typeof(NavigationController));
+		HomeScene.Add("TotalWater", null);
+		GameObject page = HomeScene.Add("ToolBuyPageController", null, typeof(ToolBuyPageController));
 		Engine.Step();
 		return page;
 	}
@@ -56,8 +48,8 @@ public class HomeTests
 	{
 		Fresh.Save();
 		GameObject page = ToolBuyScene();
-		GameObject home = Go("HomePage", null, typeof(HomeControler));
-		Go("HomeActive", home);
+		GameObject home = HomeScene.Add("HomePage", null, typeof(HomeControler));
+		HomeScene.Add("HomeActive", home);
 		GameObject toolBuy = Button("HomeGotoToolBuy", home.transform.GetChild(0).gameObject, home, "HomeGotoToolBuy");
 		int freeCards = ServiceFactory.SharedFactory.GetUserInfoService().GetFreeCoinCardCount();
 		for (int i = 0; i < 3; i++) Engine.Step();
@@ -82,12 +74,12 @@ public class HomeTests
 		// The bag's card cell: CardSelfControl with its children 0 to 13.
 		GameObject cell = (GameObject)Resources.Load("UI/Player/PlayerCard");
 		cell.AddComponent<CardSelfControl>();
-		for (int i = 0; i < 14; i++) Go(i.ToString(), cell, i == 3 ? typeof(UILabel) : typeof(UISprite));
-		Go("GeneralControler", null, typeof(GeneralControler));
-		GameObject playerPage = Go("PlayerPage", null);
-		Go("Bag", Go("Scroll", playerPage, typeof(UIPanel)), typeof(PlayerPageBag));
-		GameObject upgrade = Go("Upgrade", playerPage, typeof(CardUpgrade));
-		for (int i = 0; i < 4; i++) Go(i.ToString(), upgrade);
+		for (int i = 0; i < 14; i++) HomeScene.Add(i.ToString(), cell, i == 3 ? typeof(UILabel) : typeof(UISprite));
+		HomeScene.Add("GeneralControler", null, typeof(GeneralControler));
+		GameObject playerPage = HomeScene.Add("PlayerPage", null);
+		HomeScene.Add("Bag", HomeScene.Add("Scroll", playerPage, typeof(UIPanel)), typeof(PlayerPageBag));
+		GameObject upgrade = HomeScene.Add("Upgrade", playerPage, typeof(CardUpgrade));
+		for (int i = 0; i < 4; i++) HomeScene.Add(i.ToString(), upgrade);
 		Engine.Step();
 
 		upgrade.GetComponent<CardUpgrade>().RefreshUpdatepageUpdate();
@@ -114,8 +106,8 @@ public class HomeTests
 		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
 		int cardId = cards.CreateTargetCard(2, 1, 2);
 		PlayerListDisplay.cardButtonNumber = 1;
-		GameObject row = Go(cardId.ToString(), null);
-		Go("Select", row, typeof(PlayerListSelect));
+		GameObject row = HomeScene.Add(cardId.ToString(), null);
+		HomeScene.Add("Select", row, typeof(PlayerListSelect));
 		Engine.Step();
 		row.transform.GetChild(0).gameObject.SendMessage("Clicked");
 		Assert.Equal(cardId, ServiceFactory.SharedFactory.GetLineUpService().GetLineUp()[1]);
@@ -125,17 +117,17 @@ public class HomeTests
 	public void MusicAndSoundSwitchAndTheCheatSequenceRaisesTheBadge()
 	{
 		Fresh.Save();
-		Go("GeneralControler", null, typeof(GeneralControler));
-		GameObject audio = Go("UIAudioController", null, typeof(AudioSource));
+		HomeScene.Add("GeneralControler", null, typeof(GeneralControler));
+		GameObject audio = HomeScene.Add("UIAudioController", null, typeof(AudioSource));
 		UIAudioController controller = audio.AddComponent<UIAudioController>();
 		foreach (var f in typeof(UIAudioController).GetFields())
-			if (f.FieldType == typeof(AudioSource)) f.SetValue(controller, Go(f.Name, audio, typeof(AudioSource)).GetComponent<AudioSource>());
-		GameObject settings = Go("Setting", Go("SettingPanel", null, typeof(SettingPanelActive)));
+			if (f.FieldType == typeof(AudioSource)) f.SetValue(controller, HomeScene.Add(f.Name, audio, typeof(AudioSource)).GetComponent<AudioSource>());
+		GameObject settings = HomeScene.Add("Setting", HomeScene.Add("SettingPanel", null, typeof(SettingPanelActive)));
 		settings.SetActive(false);
-		GameObject music = Go("Music", settings, typeof(MusicActive));
+		GameObject music = HomeScene.Add("Music", settings, typeof(MusicActive));
 		GameObject musicOn = Button("MusicOn", music, null, "CloseMusic", typeof(MusicSetingControl));
 		GameObject musicOff = Button("MusicOff", music, null, "OpenMusic", typeof(MusicSetingControl));
-		GameObject sound = Go("Audio", settings, typeof(AudioActive));
+		GameObject sound = HomeScene.Add("Audio", settings, typeof(AudioActive));
 		GameObject soundOn = Button("AudioOn", sound, null, "CloseAudio", typeof(AudioSettingControl));
 		GameObject soundOff = Button("AudioOff", sound, null, "OpenAudio", typeof(AudioSettingControl));
 		GameObject show = Button("SettingButton", null, null, "ClickThis", typeof(SettingShow));

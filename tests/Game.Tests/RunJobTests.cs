@@ -15,13 +15,6 @@ public class RunJobTests
 		return player;
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject o = new GameObject(name);
-		o.transform.parent = parent.transform;
-		return o;
-	}
-
 	// A trigger where the player swims, carrying the pickup script T.
 	static T Pickup<T>(Player player) where T : Component
 	{
@@ -34,8 +27,8 @@ public class RunJobTests
 	// A start-of-run button: its child 0 holds the countdown bar at 0/0/0/0.
 	static T StartButton<T>() where T : Component
 	{
-		GameObject button = Child(new GameObject("startTools"), "button");
-		Child(Child(Child(Child(button, "content"), "bar"), "bg"), "fill").AddComponent<UISprite>();
+		GameObject button = HomeScene.Add("button", new GameObject("startTools"));
+		HomeScene.Add("fill", HomeScene.Add("bg", HomeScene.Add("bar", HomeScene.Add("content", button)))).AddComponent<UISprite>();
 		T t = button.AddComponent<T>();
 		Engine.Step();
 		Assert.True(button.transform.GetChild(0).gameObject.activeSelf);
@@ -99,9 +92,9 @@ public class RunJobTests
 	{
 		Player player = Rig();
 		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
-		Child(Child(Child(new GameObject("PopUpUIRoot"), "a"), "b"), "preloader");
+		HomeScene.Add("preloader", HomeScene.Add("b", HomeScene.Add("a", new GameObject("PopUpUIRoot"))));
 		GameObject page = new GameObject("PausePage");
-		Child(page, "content").SetActive(false);
+		HomeScene.Add("content", page).SetActive(false);
 		page.AddComponent<PausePageController>();
 		GameObject button = new GameObject("pause");
 		button.AddComponent<BoxCollider>();
@@ -125,10 +118,10 @@ public class RunJobTests
 		Player player = Rig();
 		// PlayingUI/Camera/hud holds the HUD pieces the page checks by index (7 and 8).
 		GameObject hud = GameObject.Find("hud");
-		for (int i = 0; i < 9; i++) Child(hud, "item" + i);
-		Child(hud.transform.GetChild(7).gameObject, "shown");
+		for (int i = 0; i < 9; i++) HomeScene.Add("item" + i, hud);
+		HomeScene.Add("shown", hud.transform.GetChild(7).gameObject);
 		GameObject page = new GameObject("ChallengeSucceed");
-		Child(page, "content").SetActive(false);
+		HomeScene.Add("content", page).SetActive(false);
 		page.AddComponent<InGameChallengeSucceedController>();
 		Engine.Step();
 		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();

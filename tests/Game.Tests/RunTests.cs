@@ -18,13 +18,13 @@ public class RunTests
 		body.AddComponent<InGameStats>();
 		body.AddComponent<BoxCollider>();
 		body.AddComponent<Rigidbody>();
-		for (int i = 0; i < 3; i++) Child(body, "part" + i);
+		for (int i = 0; i < 3; i++) HomeScene.Add("part" + i, body);
 		// Child 3 holds the model, whose 0/0/2 is the effects anchor; child 4 the effects.
-		GameObject avatar = Child(Child(Child(body, "model"), "role"), "avatar");
-		for (int i = 0; i < 3; i++) Child(avatar, "anchor" + i);
-		Child(body, "effects");
-		Child(body, "MagnetTrigger").AddComponent<BoxCollider>().enabled = false;
-		Child(Child(new GameObject("PlayingUI"), "Camera"), "hud");
+		GameObject avatar = HomeScene.Add("avatar", HomeScene.Add("role", HomeScene.Add("model", body)));
+		for (int i = 0; i < 3; i++) HomeScene.Add("anchor" + i, avatar);
+		HomeScene.Add("effects", body);
+		HomeScene.Add("MagnetTrigger", body).AddComponent<BoxCollider>().enabled = false;
+		HomeScene.Add("hud", HomeScene.Add("Camera", new GameObject("PlayingUI")));
 		Player player = body.AddComponent<Player>();
 		player.roadFollower = body.AddComponent<RoadFollower>();
 		player.roadFollower.enabled = false;
@@ -106,18 +106,10 @@ public class RunTests
 	{
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
-		// A straight 100 m road along its local y, turned to run along world z.
-		GameObject road = new GameObject("road-vvv");
-		GameObject pathObj = new GameObject("path");
-		pathObj.transform.parent = road.transform;
+		// The run level's straight 100 m road along its local y, turned to run along world z.
+		GameObject road = RunScene.Road(new GameObject("road-vvv"), null);
 		road.transform.rotation = Quaternion.Euler(90, 0, 0);
-		Vector3[] v = new Vector3[42];
-		for (int i = 0; i < 21; i++) { v[i * 2] = new Vector3(0, i * 5f, 0); v[i * 2 + 1] = new Vector3(1, i * 5f, 0); }
-		v[3] = Vector3.zero; v[1] = new Vector3(0, 5, 0);
-		Mesh mesh = new Mesh();
-		mesh.vertices = v;
-		pathObj.AddComponent<MeshFilter>().sharedMesh = mesh;
-		Path path = pathObj.AddComponent<Path>();
+		Path path = road.GetComponentInChildren<Path>();
 		GameObject momo = new GameObject("Momo");
 		GameObject body = new GameObject("PlayerNoumenon");
 		body.transform.parent = momo.transform;
@@ -161,33 +153,16 @@ public class RunTests
 		Assert.Equal(25f, follower.speed, 3);
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject o = new GameObject(name);
-		o.transform.parent = parent.transform;
-		return o;
-	}
-
 	[Fact]
 	public void AnUnpaidRebirthOfferEndsTheRun()
 	{
 		Player player = Rig();
 		// The rebirth page beside the HUD it hides, as the run level holds it.
 		GameObject panel = new GameObject("PlayingUIPanel");
-		Child(panel, "item0");
-		GameObject hud = Child(panel, "item1");
-		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" }) Child(hud, n);
-		GameObject page = Child(panel, "RebirthPage");
-		GameObject offers = Child(page, "normal");
-		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
-		Child(Child(offers, "toolDierush"), "bar").AddComponent<UISprite>();
-		GameObject diamond = Child(page, "diamond");
-		GameObject ring = Child(diamond, "ring");
-		ring.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-		ring.AddComponent<IconCutOffBlendModifier>();
-		Child(Child(Child(diamond, "button"), "price"), "label").AddComponent<UILabel>();
-		diamond.SetActive(false);
-		page.AddComponent<RebirthPageController>();
+		HomeScene.Add("item0", panel);
+		GameObject hud = HomeScene.Add("item1", panel);
+		RunScene.RebirthPage(panel);
+		GameObject diamond = panel.transform.Find("RebirthPage/diamond").gameObject;
 		player.score = 50;
 		GameObject obstacle = new GameObject("Obstacle");
 		obstacle.AddComponent<BoxCollider>().isTrigger = true;
