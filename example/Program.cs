@@ -7,7 +7,7 @@ using UnityEngine;
 
 static class Program
 {
-	const string Help = "commands: click <object path> | gui <button label> | key <KeyCode> | swipe left|right|up|down | run <frames> | show | quit";
+	const string Help = "commands: click <object path> | gui <button label> | key <KeyCode> | swipe left|right|up|down | run <frames> | add <script> | show | quit";
 
 	static void Main()
 	{
@@ -44,6 +44,13 @@ static class Program
 					break;
 				case "swipe": Swipe(arg); break;
 				case "run": Engine.Run(arg == "" ? 1 : int.Parse(arg)); break;
+				case "add":
+					// As one drops a script on a new object in the editor and presses play.
+					Type script = typeof(GameSceneLoader).Assembly.GetType(arg);
+					if (script == null || !typeof(MonoBehaviour).IsAssignableFrom(script)) { Console.WriteLine("no script " + arg); break; }
+					new GameObject(arg).AddComponent(script);
+					Engine.Step();
+					break;
 				case "show": foreach (GameObject root in Engine.RootObjects()) Show(root.transform, 0); break;
 				case "quit": return;
 				default: Console.WriteLine(Help); break;

@@ -13,15 +13,22 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        // A file <path>.<any extension> gives a TextAsset; otherwise a placeholder of the asked type
-        // (a prefab, kept out of the scene, when any object will do).
+        // A layout file <path>.layout gives the prefab it describes (see Layout), kept out of the scene;
+        // another file <path>.<any extension> gives a TextAsset; otherwise a placeholder of the asked
+        // type (a prefab, kept out of the scene, when any object will do).
         public static Object Load(string path, Type type)
         {
             string key = type.FullName + ":" + path;
             if (loaded.TryGetValue(key, out Object o)) return o;
             string shortName = path.Substring(path.LastIndexOf('/') + 1);
             string file = Find(path);
-            if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
+            if (file != null && file.EndsWith(".layout"))
+            {
+                if (!loaded.TryGetValue("layout:" + path, out Object prefab)) loaded["layout:" + path] = prefab = Layout.Build(shortName, file);
+                GameObject go = (GameObject)prefab;
+                o = type.IsAssignableFrom(typeof(GameObject)) ? go : go.GetComponent(type) ?? (typeof(Component).IsAssignableFrom(type) ? go.AddComponent(type) : null);
+            }
+            else if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 o = new TextAsset(File.ReadAllBytes(file)) { name = shortName };
             else if (type == typeof(Object) || type == typeof(GameObject))
                 o = new GameObject(shortName, true, null, true);
