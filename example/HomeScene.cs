@@ -58,6 +58,114 @@ public static class HomeScene
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));
 		foreach (string panel in new[] { "CoinShortage", "DiamondShortage", "StaminaShortage" }) Add(panel, payor).SetActive(false);
+
+		HomeLevel(root, home);
+	}
+
+	// The home level's own widgets: the counts, the team and its list, the pops, the loading label.
+	static void HomeLevel(GameObject root, GameObject home)
+	{
+		// The coin and diamond counts; the stamina count (child 0) and its water dots (child 1) on
+		// TotalWater, where the start of a run drops its effect; the team's score.
+		Add("TotalCoin", home, typeof(UILabel), typeof(UITotalCoin));
+		Add("TotalDiamond", home, typeof(UILabel), typeof(UITotalDiamond));
+		GameObject water = home.transform.Find("TotalWater").gameObject;
+		Add("WaterTime", water, typeof(UILabel));
+		Add("WaterPanel", water);
+		water.AddComponent<UIStaminaControl>();
+		Add("TeamScore", home, typeof(UILabel), typeof(HomeTeamScore));
+		// The pet button's child 0 is its lock.
+		GameObject pet = home.transform.Find("HomeGotoPet").gameObject;
+		Add("Lock", pet);
+		pet.AddComponent<PetButtonRefresh>();
+
+		// The team: PlayerSelectUI's children 0..2 are the slots, named by their index for the button
+		// that opens the list (0 back, 1 name, 2 stars, 3 lock (0: add and lock marks, 1 tip),
+		// 4 level (0 label), 5 score, 6 selection mark, 7 model holder).
+		GameObject team = Add("RolePanel", Add("RolePanelContainer", home));
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject slot = Button(i.ToString(), team, null, "ClickThis");
+			Add("Back", slot);
+			Add("Name", slot, typeof(UILabel));
+			Add("Stars", slot, typeof(UISprite));
+			GameObject lockMark = Add("Lock", slot);
+			GameObject marks = Add("Marks", lockMark);
+			Add("Add", marks);
+			Add("Locked", marks);
+			Add("Tip", lockMark, typeof(UILabel));
+			Add("Label", Add("Level", slot), typeof(UILabel));
+			Add("Score", slot);
+			Add("Selected", slot);
+			Add("Model", slot);
+			slot.AddComponent<PlayerListPanelButten>();
+		}
+		team.AddComponent<PlayerSelectUI>();
+
+		// The team list, moved on screen by PlayerListPanelShow: its header (0 slot sprite, 1 slot
+		// number, 2 clear button, 3 close button, 4 title) and body (1 the scroll view with the list
+		// of rows, 2 the row of the card in the slot, a PlayerRow).
+		GameObject listController = Add("PlayerListController", root);
+		GameObject listPanel = Add("PlayerListPanel", listController);
+		GameObject header = Add("Header", listPanel);
+		Add("SlotSprite", header, typeof(UISprite));
+		Add("SlotNumber", header, typeof(UILabel));
+		GameObject clear = Add("Clear", header);
+		Button("Close", header, listController, "TeamListHide");
+		Add("Title", header);
+		GameObject body = Add("Body", listPanel);
+		Add("Frame", body);
+		GameObject scroll = Add("Scroll", body, typeof(UIPanel), typeof(UIScrollView));
+		GameObject list = Add("List", scroll);
+		GameObject row = Object.Instantiate((GameObject)Resources.Load("UI/Homepage/PlayerRow"));
+		GameObject current = row.transform.GetChild(0).gameObject;
+		current.transform.parent = body.transform;
+		Object.Destroy(row);
+		current.name = "CurrentSlotRow";
+		MyButton clearButton = clear.AddComponent<MyButton>();
+		clearButton.target = current.transform.Find("Fixed").gameObject;
+		clearButton.onClickName = "Clicked";
+		list.AddComponent<PlayerListDisplay>();
+		listController.AddComponent<PlayerListPanelShow>();
+
+		// The pops: child 0 the message box (its label and close button), child 1 the toast
+		// (0: label and background).
+		GameObject pop = Add("ConmonPop", root);
+		GameObject box = Add("GeneralPop", pop);
+		Add("Label", box, typeof(UILabel));
+		Button("Close", box, pop, "GeneralPopClose");
+		box.SetActive(false);
+		GameObject toast = Add("SimplePanel", pop);
+		GameObject toastContent = Add("Content", toast);
+		Add("Label", toastContent, typeof(UILabel));
+		Add("Background", toastContent, typeof(UISprite));
+		toast.SetActive(false);
+		pop.AddComponent<ConmonPop>();
+
+		// The system announcement: child 0 the panel, its text at 1/1, and a close button.
+		GameObject announcement = Add("SystemAnnouncement", root);
+		GameObject announcementPanel = Add("Panel", announcement);
+		Add("Back", announcementPanel);
+		GameObject announcementContent = Add("Content", announcementPanel);
+		Add("Title", announcementContent, typeof(UILabel));
+		Add("Text", announcementContent, typeof(UILabel));
+		Button("Close", announcementPanel, announcement, "SystemAnnouncementHide");
+		announcementPanel.SetActive(false);
+		announcement.AddComponent<SystemAnnouncementController>();
+
+		// The operator's about and more buttons, shown by CTCCUIController.
+		GameObject ctcc = Add("CTCCUI", root);
+		GameObject ctccPanel = Add("Panel", ctcc);
+		Button("About", ctccPanel, ctcc, "AboutClick");
+		Button("More", ctccPanel, ctcc, "MoreClick");
+		ctccPanel.SetActive(false);
+		ctcc.AddComponent<CTCCUIController>();
+
+		// The loading screen's label rocks the screen's child 1.
+		GameObject loading = root.transform.Find("UIPreLoader/LoadingScreen").gameObject;
+		GameObject loadingLabel = Add("Label", Add("Loading", loading), typeof(UILabel));
+		Add("Fish", loading);
+		loadingLabel.AddComponent<LoadingLabel>().rotate = new Vector3(0, 0, 10);
 	}
 
 	public static GameObject Add(string name, GameObject parent, params System.Type[] components)
