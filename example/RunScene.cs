@@ -103,6 +103,8 @@ public static class RunScene
 
 		// The UI roots the run's scripts walk by child index.
 		GameObject playingUI = new GameObject("PlayingUI");
+		// The badge challenge's progress, drawn in the badge challenge mode only.
+		playingUI.AddComponent<BadgeTasksProgress>();
 		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
 		for (int i = 0; i < 9; i++) Child(panel, "item" + i).SetActive(i < 7);
 		Child(panel.transform.GetChild(0).gameObject, "hud").SetActive(false);
