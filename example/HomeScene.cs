@@ -32,6 +32,7 @@ public static class HomeScene
 		foreach (MethodInfo m in typeof(HomeControler).GetMethods())
 			if (m.Name.StartsWith("HomeGo") && m.GetParameters().Length == 0) Button(m.Name, home, homePage, m.Name);
 		Button("SettingButton", home, null, "ClickThis").AddComponent<SettingShow>();
+		Button("SignInButton", home, null, "ClickThis").AddComponent<SignInpageShow>();
 
 		// Settings: child 0 is the panel; music and sound each show child 0 when on, child 1 when off.
 		GameObject settings = Add("Setting", Add("SettingPanel", root, typeof(SettingPanelActive)));
@@ -54,6 +55,49 @@ public static class HomeScene
 		Add("PlayerBookPageController", root, typeof(PlayerBookPageController));
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
+		Add("SignInPageController", root, typeof(SignInPageController));
+
+		// The badge level-up page: child 0 holds 0 the reward message, 1 and 2 the old and new badge, 3 the
+		// confirm button; its effect is found by name.
+		GameObject badgeUp = Add("UpdateBadgeLevelPage", root);
+		GameObject badgeUpPanel = Add("Panel", badgeUp);
+		badgeUpPanel.SetActive(false);
+		Add("Reward", Add("Message", badgeUpPanel), typeof(UILabel));
+		Add("OldBadge", badgeUpPanel, typeof(UISprite));
+		Add("NewBadge", badgeUpPanel, typeof(UISprite));
+		Button("Sure", badgeUpPanel, badgeUp, "UpdateBadgeLevel");
+		badgeUp.AddComponent<UpdateBadgeLevelPageController>();
+		Add("Effect", Add("huizhangLevelUpEffect", root));
+
+		// Mail: child 0 holds 0 and 1 the friend and system lists, 2 and 3 their tabs (0 chosen, 1 not,
+		// 2 the count badge with its label), 4 close, 5 and 6 take-all for each list.
+		GameObject mail = Add("MailActiveController", root);
+		GameObject mailPage = Add("MailPage", mail);
+		mailPage.SetActive(false);
+		Add("FriendList", mailPage);
+		Add("SystemList", mailPage);
+		foreach (string tab in new[] { "friendMailsShow", "systemMailsShow" })
+		{
+			GameObject button = Button(tab, mailPage, mail, tab);
+			Add("On", button);
+			Add("Off", button);
+			Add("Label", Add("Count", button), typeof(UILabel));
+		}
+		Button("Close", mailPage, mail, "MailPanelHide");
+		Button("ReceiveAllFriendMail", mailPage, mail, "ReceiveAllFriendMail");
+		Button("ReceiveAllSystemMail", mailPage, mail, "ReceiveAllSystemMail");
+		mail.AddComponent<MailActiveController>();
+
+		// A notice mail's text: child 0 is the pop, whose child 1 holds the text as child 1.
+		GameObject notice = Add("SystemAnnouncement", root);
+		GameObject noticePop = Add("Announcement", notice);
+		noticePop.SetActive(false);
+		Add("Background", noticePop);
+		GameObject noticeContent = Add("Content", noticePop);
+		Add("Title", noticeContent, typeof(UILabel));
+		Add("Text", noticeContent, typeof(UILabel));
+		Button("Close", noticePop, notice, "SystemAnnouncementHide");
+		notice.AddComponent<SystemAnnouncementController>();
 
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));

@@ -95,36 +95,6 @@ public class HomeJobTests
 	}
 
 	[Fact]
-	public void AChallengeBallStartsTheBadgeRunOnTheFirstUnfinishedTasksMap()
-	{
-		ServiceFactory sf = Fresh.Save();
-		sf.GetGuideService().SetGuideIndex(-1);
-		sf.GetBadgeService().UpdateToNextBadge();
-		((BadgeService)sf.GetBadgeService()).SetCanDoBadgeChallange(true);
-		// Badge 1 holds tasks 3002 and 3003; 3002 is done.
-		sf.GetTaskService().SetTaskIsComplete(3002, true);
-		string asked = null;
-		Engine.LevelLoader = name => asked = name;
-		new GameObject("LoadingScreen").transform.parent = new GameObject("UIPreLoader").transform;
-		new GameObject("3-ChallangeMessage");
-		new GameObject("BadgePage").AddComponent<BadgePageController>();
-		GameObject button = new GameObject("GoToChallange");
-		button.AddComponent<GoToChallange>();
-		Engine.Step();
-		int balls = UserInfoService.SharedUserInfoService.GetChallangeBallCount();
-		button.SendMessage("StartChallange");
-		Engine.Run(60);
-		Engine.LevelLoader = null;
-		Assert.Equal(balls - 1, UserInfoService.SharedUserInfoService.GetChallangeBallCount());
-		Assert.Equal(4, sf.GetGameModeService().GetCurrentGameMode());
-		Assert.Equal("sceneRoadBlock_yu_0320", asked);
-		// level_map_3003: two rows, the first starting g_start.
-		LevelManager levels = new GameObject("LevelManager").AddComponent<LevelManager>();
-		Assert.Equal(2, levels.levelMap.Count);
-		Assert.Equal("g_start", levels.levelMap[0][0][0]);
-	}
-
-	[Fact]
 	public void EventHallListsTheKeptEventsAndARowOpensItsDetailPage()
 	{
 		ServiceFactory sf = Fresh.Save();

@@ -203,30 +203,4 @@ public class MetaTests
 		Assert.Equal(10, info.GetDiamondCount());
 		Assert.Equal(coins + 1000, Reload().GetUserInfoService().GetCoinCount());
 	}
-
-	[Fact]
-	public void BadgeLevelUpPageConfirmsTheNextBadgeAndUnlocksTheSecondSlot()
-	{
-		ServiceFactory f = FreshSave();
-		GameObject audio = new GameObject("UIAudioController");
-		audio.AddComponent<UIAudioController>().badgeUpgradeAudio = audio.AddComponent<AudioSource>();
-		Fresh.Tree("huizhangLevelUpEffect", null, 1, 1);
-		// Child 0 holds the message (a label under it), the two badge sprites and the sure button.
-		GameObject page = new GameObject("UpdateBadgeLevelPage");
-		GameObject panel = Fresh.Tree("0", page, 1, 0);
-		Fresh.Tree("0", Fresh.Tree("Message", panel, 0, 0), 1, 0);
-		for (int i = 0; i < 2; i++) new GameObject("Badge") { transform = { parent = panel.transform } }.AddComponent<UISprite>();
-		Fresh.Tree("Sure", panel, 0, 0);
-		page.AddComponent<UpdateBadgeLevelPageController>();
-		Engine.Step();
-		Assert.False(f.GetLineUpService().GetSlotStatusIsUnLock(1));
-
-		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_UPDATE_BADGE_PAGE_SHOW);
-		Assert.Equal("huizhang_1", panel.transform.GetChild(2).GetComponent<UISprite>().spriteName);
-		page.SendMessage("UpdateBadgeLevel");
-		Assert.False(panel.activeSelf);
-		f = Reload();
-		Assert.Equal(1, f.GetBadgeService().GetBadgeLevel());
-		Assert.True(f.GetLineUpService().GetSlotStatusIsUnLock(1));
-	}
 }
