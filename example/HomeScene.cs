@@ -76,9 +76,9 @@ public static class HomeScene
 		mailPage.SetActive(false);
 		Add("FriendList", mailPage);
 		Add("SystemList", mailPage);
-		foreach (string tab in new[] { "friendMailsShow", "systemMailsShow" })
+		foreach (string tab in new[] { "Friend", "System" })
 		{
-			GameObject button = Button(tab, mailPage, mail, tab);
+			GameObject button = Button(tab + "Tab", mailPage, mail, tab.ToLower() + "MailsShow");
 			Add("On", button);
 			Add("Off", button);
 			Add("Label", Add("Count", button), typeof(UILabel));

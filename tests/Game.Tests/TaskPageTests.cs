@@ -178,30 +178,30 @@ public class TaskPageTests
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		int diamonds = sf.GetUserInfoService().GetDiamondCount();
 		Click("UI Root/HomePage/HomeActive/HomeGoToMail");
-		Assert.Equal("8", Label(MailPage + "friendMailsShow/Count/Label"));
+		Assert.Equal("8", Label(MailPage + "FriendTab/Count/Label"));
 		Assert.Equal("x500", Label(MailPage + "FriendList/0/count"));
 
 		// Friend mail 0 gives 500 coins.
 		Click(MailPage + "FriendList/0/take");
 		Assert.Equal(coins + 500, sf.GetUserInfoService().GetCoinCount());
-		Assert.Equal("7", Label(MailPage + "friendMailsShow/Count/Label"));
+		Assert.Equal("7", Label(MailPage + "FriendTab/Count/Label"));
 
 		// System mail 0 is a notice: read, it opens the text; mail 2 gives 10 diamonds.
-		Click(MailPage + "systemMailsShow");
-		Assert.Equal("4", Label(MailPage + "systemMailsShow/Count/Label"));
+		Click(MailPage + "SystemTab");
+		Assert.Equal("4", Label(MailPage + "SystemTab/Count/Label"));
 		Click(MailPage + "SystemList/0/open");
 		Assert.Equal(sf.GetMailService().GetSystemMail(0).text, Label("UI Root/SystemAnnouncement/Announcement/Content/Text"));
-		Assert.Equal("3", Label(MailPage + "systemMailsShow/Count/Label"));
+		Assert.Equal("3", Label(MailPage + "SystemTab/Count/Label"));
 		Click("UI Root/SystemAnnouncement/Announcement/Close");
 		Click(MailPage + "SystemList/2/open");
 		Assert.Equal(diamonds + 10, sf.GetUserInfoService().GetDiamondCount());
 		Assert.Null(sf.GetMailService().GetSystemMail(2));
 
 		// Take-all empties the friend list.
-		Click(MailPage + "friendMailsShow");
+		Click(MailPage + "FriendTab");
 		Click(MailPage + "ReceiveAllFriendMail");
 		Assert.Empty(sf.GetMailService().GetFriendMails());
-		Assert.Null(GameObject.Find(MailPage + "friendMailsShow/Count"));
+		Assert.Null(GameObject.Find(MailPage + "FriendTab/Count"));
 		Click(MailPage + "Close");
 		Assert.Null(GameObject.Find(MailPage.TrimEnd('/')));
 	}
