@@ -103,6 +103,6 @@ public class HomeLevelTests
 		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_SHOW_CHALLANGE_BALL, data);
 		Assert.Equal(1f, balls.GetChild(0).GetChild(2).GetComponent<IconCutOffBlendModifier>().alpha);
 		Assert.Equal(0.25f, balls.GetChild(1).GetChild(2).GetComponent<IconCutOffBlendModifier>().alpha, 2);
-		Assert.Equal("45", row.transform.Find("row/3-ChallangeMessage/Time").GetComponent<UILabel>().text);
+		Assert.Equal("45", row.transform.Find("row/3-ChallangeMessage/time").GetComponent<UILabel>().text);
 	}
 }
