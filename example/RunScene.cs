@@ -4,35 +4,8 @@ using UnityEngine;
 
 public static class RunScene
 {
-	// Roads the level lists name, as the road prefabs are: a straight piece with a path mesh.
-	static readonly string[] roads = { "road-vvv", "road-seaaaa", "road-sea-start", "road-curve-left-long",
-		"road-curve-right-long", "road-split", "road-split-right", "road-kaikuodongxue", "road-kaikuodongxue-exit",
-		"road-cave-start", "road-cave", "road-cave-end-short", "road-xiang-left", "road-xiang-exit-left" };
-
 	public static void Build()
 	{
-		// The pool clones the road prefabs (blank placeholders); the least a road needs is filled in:
-		// its parts are loaded placeholders too, so they stay out of the scene like the prefab.
-		foreach (string r in roads) Road((GameObject)Resources.Load("PrimitiveObjects/" + r), "PrimitiveObjects/" + r + "/");
-
-		// The coin effect prefab: its first child holds the particles that ObjectPreloader warms up.
-		Resources.Load<ParticleSystem>("PrimitiveObjects/coinEffect/particles").transform.parent =
-			((GameObject)Resources.Load("PrimitiveObjects/coinEffect")).transform;
-
-		// The pool prefabs the patterns name: a coin (its model, double-coin mark and effect at
-		// children 0..2) and an obstacle, each a trigger.
-		GameObject coin = (GameObject)Resources.Load("PrimitiveObjects/Coin");
-		if (coin.GetComponent<Coin>() == null)
-		{
-			foreach (string n in new[] { "model", "double", "effect" }) Part(coin, n, "PrimitiveObjects/Coin/");
-			coin.AddComponent<BoxCollider>().isTrigger = true;
-			coin.AddComponent<Magnet>();
-			coin.AddComponent<Coin>();
-			BoxCollider block = ((GameObject)Resources.Load("PrimitiveObjects/Obstacle")).AddComponent<BoxCollider>();
-			block.isTrigger = true;
-			block.size = new Vector3(2, 3, 1);
-		}
-
 		// The obstacle managers, off until the warm-up (under Container) or a split road (under
 		// roadblockSelector) turns them on, and one pattern a level (named after it): a row of
 		// coins in the middle lane, then an obstacle in the right one.
@@ -64,17 +37,19 @@ public static class RunScene
 		for (int i = 1; i < 5; i++) Child(momo, "follower" + i);
 		Child(Child(momo, "Boss"), "boss");
 		Child(Child(Child(momo, "fish-far"), "far"), "light").AddComponent<ParticleSystem>();
-		// The player's children: 3 holds the model (3/0/0/2 the effects anchor), 4 the effects.
+		// The player's children: 3 holds the model (3/0/0/2 the effects anchor, 3/0 the role that
+		// SelectCharacter puts the swimming character in), 4 the effects.
 		for (int i = 0; i < 3; i++) Child(body, "part" + i);
 		GameObject model = Child(body, "model");
 		model.AddComponent<Animation>();
 		GameObject role = Child(Child(model, "role"), "avatar");
 		for (int i = 0; i < 3; i++) Child(role, "anchor" + i);
 		Child(model, "tailContainer");
-		Child(body, "effects");
+		Child(body, "effects").AddComponent<InvincibleFlash>();
 		GameObject magnet = Child(body, "MagnetTrigger");
 		magnet.AddComponent<BoxCollider>().isTrigger = true;
 		magnet.GetComponent<BoxCollider>().enabled = false;
+		magnet.AddComponent<MagnetTrigger>();
 		body.AddComponent<BoxCollider>();
 		body.AddComponent<Rigidbody>();
 		body.AddComponent<InGameStats>();
@@ -86,68 +61,183 @@ public static class RunScene
 		body.AddComponent<PatternManager>();
 		FollowCamera follow = body.AddComponent<FollowCamera>();
 		follow.targetObject = body;
+		body.AddComponent<FollowCameraOffSet>();
 		body.AddComponent<TurningCamera>();
 		RoadFollower follower = body.AddComponent<RoadFollower>();
 		follower.speed = follower.speedBackup = 25;
 		foreach (System.Type t in new[] { typeof(ToolParticleActiveManager), typeof(Shield), typeof(MagnetManager),
 			typeof(DoubleCoinManager), typeof(Enlarge), typeof(SpeedManager), typeof(FlightStatus), typeof(Skip),
-			typeof(ObstacleFlyaway), typeof(TailPositionFix), typeof(PetPositionFix), typeof(ElfPositionFix) })
+			typeof(ObstacleFlyaway), typeof(TailPositionFix), typeof(PetPositionFix), typeof(ElfPositionFix), typeof(SelectCharacter) })
 			body.AddComponent(t);
 		player.roadFollower = follower;
 
 		// The first road, enabled by ObjectPreloader when the warm-up is done.
-		GameObject first = Road(new GameObject("road-vvv"), null);
+		GameObject first = (GameObject)Object.Instantiate(Resources.Load("PrimitiveObjects/road-vvv"));
+		first.name = "road-vvv";
 		// Road models run along their local y (RoadConnector turns each next road's up to the path).
 		first.transform.rotation = Quaternion.Euler(90, 0, 0);
 		first.AddComponent<FirstRoadBootstrap>().enabled = false;
 
-		// The UI roots the run's scripts walk by child index.
-		GameObject playingUI = new GameObject("PlayingUI");
-		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
-		for (int i = 0; i < 9; i++) Child(panel, "item" + i).SetActive(i < 7);
-		Child(panel.transform.GetChild(0).gameObject, "hud").SetActive(false);
-		RebirthPage(panel);
+		PlayingUI();
 		Child(new GameObject("SkipScoreAnchor"), "label").AddComponent<UILabel>();
-		GameObject popUp = new GameObject("PopUpUIRoot");
-		GameObject anchor = Child(Child(popUp, "Camera"), "Anchor");
-		Child(anchor, "Preloader").SetActive(false);
-		// The opening: a cover until the warm-up is done, then the count-down hands over control.
-		Child(anchor, "LoadingCover");
-		GameObject countDown = Child(anchor, "StartGameCountDown");
-		Child(countDown, "readyGo");
-		countDown.AddComponent<UIStartGameCountDown>();
 		GameObject result = new GameObject("ResultControl");
 		ResultPage(Child(result, "ResultPage"));
 		result.AddComponent<ResultControl>().enabled = false;
 		new GameObject("ObjectPreloader").AddComponent<ObjectPreloader>();
 	}
 
+	// The run's screens. PlayingUI/Camera/PlayingUIPanel: 0 the start offers (shown when the
+	// count-down ends), 1 the HUD (pause button, score, rank, coin, multiplier), 2 the power-up
+	// timers, 3 the mileage banner, 4 the flight energy, 5 the pause page, 6 blank, 7 and 8 the
+	// badge challenge's win and lose pages, then the rebirth page. PopUpUIRoot/Camera/Anchor: 0 the
+	// preloader shown while leaving, the loading cover, the count-down and the old pause window.
+	public static GameObject PlayingUI()
+	{
+		GameObject playingUI = new GameObject("PlayingUI");
+		GameObject panel = Child(Child(playingUI, "Camera"), "PlayingUIPanel");
+
+		GameObject offers = Child(Child(panel, "startTools"), "offers");
+		offers.SetActive(false);
+		Offer(offers, "startRush", typeof(StartRushController), "StartRushToGo");
+		Offer(offers, "gradeUp", typeof(GradeUpControl), "GradeUpToGo");
+
+		GameObject hud = Child(panel, "hud");
+		// The pause button: its first two children are turned off during a guide.
+		GameObject pause = Button(hud, "Button", null, "TogglePause");
+		pause.AddComponent<UIPause>();
+		Child(pause, "icon");
+		Child(pause, "frame");
+		Label(hud, "score", typeof(UIScore));
+		Child(hud, "rank");
+		Label(hud, "coin", typeof(UICoin));
+		// The multiplier, its flash replayed on each refresh; the running "x" value; the next member's.
+		Child(Label(hud, "beiShou", typeof(UIScoreMultiplier)), "flash");
+		Label(hud, "multiplier", typeof(UIMultiplier));
+		Label(hud, "nextMultiplier", typeof(UIMultiplierDelta));
+
+		// A timer a power-up (double coin, enlarge, magnet, shield): 1 the fading mask, 2 the
+		// shrinking line, 4 the seconds left.
+		GameObject slots = Child(Child(panel, "toolTimer"), "slots");
+		slots.transform.parent.gameObject.AddComponent<ToolTimerController>();
+		foreach (string n in new[] { "doubleCoin", "enlarge", "magnet", "shield" })
+		{
+			GameObject slot = Child(slots, n);
+			Child(slot, "icon");
+			Ring(Child(slot, "mask"));
+			Child(slot, "line").AddComponent<UISprite>();
+			Child(slot, "frame");
+			Child(slot, "time").AddComponent<UILabel>();
+			slot.AddComponent<ToolTimerSelfControl>();
+			slot.SetActive(false);
+		}
+
+		GameObject mileage = Child(panel, "mileage");
+		Child(mileage, "label").AddComponent<UILabel>();
+		mileage.AddComponent<MileageLabelControl>();
+		Ring(Child(panel, "flyEnergy")).AddComponent<FlyEnergyUI>();
+
+		// The pause page: resume, restart and back to the menu, sent to the pause button, and the
+		// two hidden cheat taps.
+		GameObject pausePage = Child(panel, "pausePage");
+		GameObject page = Child(pausePage, "page");
+		page.SetActive(false);
+		Button(page, "resume", pause, "TogglePause");
+		Button(page, "restart", pause, "Restart");
+		Button(page, "menu", pause, "BackToMenu");
+		page.AddComponent<InGameCheats>();
+		Button(page, "cheat0", page, "cheat_0");
+		Button(page, "cheat1", page, "cheat_1");
+		pausePage.AddComponent<PausePageController>();
+
+		Child(panel, "item6");
+		// The badge challenge's win and lose pages, each going back to the menu.
+		foreach (System.Type t in new[] { typeof(InGameChallengeSucceedController), typeof(InGameChallengeDefeatController) })
+		{
+			GameObject challenge = Child(panel, t == typeof(InGameChallengeSucceedController) ? "challengeSucceed" : "challengeDefeat");
+			GameObject content = Child(challenge, "page");
+			content.SetActive(false);
+			Button(content, "menu", pause, "BackToMenu");
+			challenge.AddComponent(t);
+		}
+		RebirthPage(panel);
+
+		GameObject popUp = new GameObject("PopUpUIRoot");
+		GameObject anchor = Child(Child(popUp, "Camera"), "Anchor");
+		// Named as GameStarter finds the loading screen when the pause page restarts the run.
+		GameObject preloader = Child(anchor, "UIPreLoader");
+		Child(preloader, "LoadingScreen");
+		preloader.SetActive(false);
+		// The opening: a cover until the warm-up is done, then the count-down hands over control.
+		Child(anchor, "LoadingCover");
+		GameObject countDown = Child(anchor, "StartGameCountDown");
+		Child(countDown, "readyGo");
+		countDown.AddComponent<UIStartGameCountDown>();
+		// The older pause window, which nothing in the run opens.
+		GameObject window = Child(anchor, "WindowAnchor");
+		Child(window, "return").AddComponent<UIReturnGame>();
+		Child(window, "restart").AddComponent<UIRestartGame>();
+		Child(window, "menu").AddComponent<UIReturnToMenu>();
+		window.SetActive(false);
+		return playingUI;
+	}
+
+	// A start offer: child 0 the button (its countdown bar at 0/0/0/0) that sends method to it.
+	static void Offer(GameObject parent, string name, System.Type controller, string method)
+	{
+		GameObject offer = Child(parent, name);
+		GameObject button = Button(offer, "button", offer, method);
+		Child(Child(Child(button, "bar"), "bg"), "fill").AddComponent<UISprite>();
+		offer.AddComponent(controller);
+	}
+
+	static GameObject Label(GameObject parent, string name, System.Type script)
+	{
+		GameObject label = Child(parent, name);
+		label.AddComponent<UILabel>();
+		label.AddComponent(script);
+		return label;
+	}
+
+	static GameObject Button(GameObject parent, string name, GameObject target, string method)
+	{
+		GameObject go = Child(parent, name);
+		go.AddComponent<BoxCollider>();
+		MyButton button = go.AddComponent<MyButton>();
+		button.target = target ?? go;
+		button.onClickName = method;
+		return go;
+	}
+
+	// A ring or mask drawn by a cut-off material.
+	static GameObject Ring(GameObject go)
+	{
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+		go.AddComponent<IconCutOffBlendModifier>();
+		return go;
+	}
+
 	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
 	// rank, coin, multiplier): child 0 the item offers (each with its bar), child 1 the diamond offer
-	// (the ring, and the price label at 1/0/0).
-	public static void RebirthPage(GameObject panel)
+	// (the ring, the price label at 1/0/0, and its close button).
+	static void RebirthPage(GameObject panel)
 	{
-		GameObject hud = panel.transform.GetChild(1).gameObject;
-		foreach (string n in new[] { "pause", "score", "rank", "coin", "beiShou" }) Child(hud, n);
 		GameObject page = Child(panel, "RebirthPage");
 		GameObject offers = Child(page, "normal");
 		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
 		Child(Child(offers, "toolDierush"), "bar").AddComponent<UISprite>();
 		GameObject diamond = Child(page, "diamond");
-		GameObject ring = Child(diamond, "ring");
-		ring.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-		ring.AddComponent<IconCutOffBlendModifier>();
+		Ring(Child(diamond, "ring"));
 		Child(Child(Child(diamond, "button"), "price"), "label").AddComponent<UILabel>();
+		Child(diamond, "close").AddComponent<ResuigenceClose>();
 		offers.SetActive(false);
 		diamond.SetActive(false);
 		page.AddComponent<RebirthPageController>();
 	}
 
 	// The results page: 0 the three model slots, 1 the panel (score, coin with its icon and mode,
-	// reward, record mark, record effect), 2 a card info a slot (0 the bar at 0 and level at 1/0,
-	// up to 7; 1 the name; 2 the level and exp labels), 3 the fireworks, 4 the team marks, 5..7 the
-	// home, again and skip buttons. Also the prefabs it loads: the retry page (buttons at 1 and 2)
-	// and the models of every character.
+	// best score, record mark, and the run's own score counted up when the count starts), 2 a card
+	// info a slot (0 the bar at 0 and level at 1/0, up to 7; 1 the name; 2 the level and exp
+	// labels), 3 the fireworks, 4 the team marks, 5..7 the home, again and skip buttons.
 	static void ResultPage(GameObject page)
 	{
 		GameObject slots = Child(page, "players");
@@ -170,9 +260,11 @@ public static class RunScene
 		coin.AddComponent<UILabel>();
 		Child(coin, "icon").AddComponent<tk2dSprite>();
 		Child(coin, "mode").AddComponent<UILabel>();
-		Child(panel, "reward").AddComponent<UILabel>();
+		Child(panel, "best").AddComponent<UILabel>();
 		Child(panel, "record");
-		Child(panel, "recordEffect").SetActive(false);
+		GameObject count = Label(panel, "count", typeof(ResultScore));
+		count.AddComponent<ResultDistance>();
+		count.SetActive(false);
 		Child(Child(page, "fireworks"), "fireworks").SetActive(false);
 		GameObject team = Child(page, "team");
 		Child(team, "two").SetActive(false);
@@ -183,70 +275,10 @@ public static class RunScene
 			button.target = page.transform.parent.gameObject;
 			button.onClickName = n == "homeButton" ? "ResultGoToHome" : n == "skipButton" ? "Finish" : null;
 		}
-		GameObject retry = (GameObject)Resources.Load("PagePrefab/ConnectTimeOutpageController");
-		if (retry.transform.childCount > 0) return;
-		foreach (string n in new[] { "label", "retry", "cancel" })
-		{
-			GameObject part = Part(retry, n, "PagePrefab/ConnectTimeOutpageController/");
-			if (n != "label") part.AddComponent<MyButton>();
-		}
-		LitJson.JsonData players = PlayerDataProvider.getPlayers();
-		for (int id = 0; id < players.Count; id++)
-		{
-			if (players[id] == null) continue;
-			Part((GameObject)Resources.Load("UI/Homepage/" + players[id]["3dmodel"]), "model", "UI/Homepage/model" + id + "/");
-			string path = "PrimitiveObjects/InGameCharacters/character" + id;
-			GameObject cha = (GameObject)Resources.Load(path);
-			Part(cha, "effect", path + "/");
-			Part(Part(Part(Part(cha, "body", path + "/"), "root", path + "/body/"), "mesh", path + "/body/root/"), "bone", path + "/body/root/mesh/");
-			Part(cha.transform.GetChild(1).GetChild(0).GetChild(0).gameObject, "face", path + "/body/root/mesh/");
-			Part(cha, "shadow", path + "/");
-		}
 	}
 
 	static GameObject Child(GameObject parent, string name)
 	{
 		return HomeScene.Add(name, parent);
-	}
-
-	static GameObject Part(GameObject road, string name, string asset)
-	{
-		if (asset == null) return Child(road, name);
-		GameObject o = (GameObject)Resources.Load(asset + name);
-		o.transform.parent = road.transform;
-		return o;
-	}
-
-	// A road: child 0 holds the Path (a straight 100 m mesh along local y, vertex pairs, one point a pair) and
-	// RoadTrigger at its start.
-	public static GameObject Road(GameObject road, string asset)
-	{
-		if (road.transform.childCount > 0) return road;
-		GameObject pathObj = Part(road, "path", asset);
-		Mesh mesh = new Mesh();
-		// A strip: even vertices on the line, roadWidth left of the road's origin (where RoadConnector
-		// puts the next road), odd ones 1 m to the right; indices 0..2 of a path read vertices 3, 1
-		// and 4, so those two sit on the line too.
-		float x = -RoadFollower.roadWidth;
-		Vector3[] v = new Vector3[42];
-		int[] tri = new int[63];
-		for (int i = 0; i < 21; i++)
-		{
-			v[i * 2] = new Vector3(x, i * 5f, 0);
-			v[i * 2 + 1] = new Vector3(x + 1, i * 5f, 0);
-		}
-		v[3] = new Vector3(x, 0, 0); v[1] = new Vector3(x, 5, 0);
-		for (int i = 0; i < 20; i++) { tri[i * 3] = i * 2; tri[i * 3 + 1] = i * 2 + 2; tri[i * 3 + 2] = i * 2 + 1; }
-		tri[60] = 3; tri[61] = 1; tri[62] = 5;
-		mesh.vertices = v;
-		mesh.triangles = tri;
-		pathObj.AddComponent<MeshFilter>().sharedMesh = mesh;
-		pathObj.AddComponent<Path>();
-		GameObject trigger = Part(road, "RoadTrigger", asset);
-		BoxCollider box = trigger.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		// Across the whole road and deep enough to be met a little before the previous road runs out.
-		box.size = new Vector3(30, 10, 8);
-		return road;
 	}
 }

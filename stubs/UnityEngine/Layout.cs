@@ -12,7 +12,8 @@
 // (localPosition=0,1,2). Values: numbers, true/false, enum names, "quoted text", x,y,z vectors
 // (colours r,g,b,a; rotations as Euler angles), @path for an object of the same prefab (the object,
 // its transform or its component of the field's type; @ alone is the root), $path for another
-// resource; arrays and lists are comma lists, or ";" lists of vectors.
+// resource; arrays and lists are comma lists, or ";" lists of vectors; a Mesh is its vertices
+// (a ";" list of vectors), "|", then its triangles (a comma list of indices).
 // "#" starts a comment line. A missing parent on a path is made as it is met.
 using System;
 using System.Collections;
@@ -125,6 +126,11 @@ namespace UnityEngine
             }
             if (value.StartsWith("$")) return Resources.Load(value.Substring(1), type);
             if (type.IsEnum) return Enum.Parse(type, value);
+            if (type == typeof(Mesh))
+            {
+                string[] parts = value.Split('|');
+                return new Mesh { vertices = (Vector3[])Value(root, typeof(Vector3[]), parts[0]), triangles = (int[])Value(root, typeof(int[]), parts[1]) };
+            }
             if (!Vector(type)) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             float[] n = Array.ConvertAll(value.Split(','), x => float.Parse(x, CultureInfo.InvariantCulture));
             if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);

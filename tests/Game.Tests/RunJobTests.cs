@@ -24,15 +24,15 @@ public class RunJobTests
 		return o.AddComponent<T>();
 	}
 
-	// A start-of-run button: its child 0 holds the countdown bar at 0/0/0/0.
-	static T StartButton<T>() where T : Component
+	// A start-of-run offer of the run level's screens, shown as the count-down ends: its button
+	// (child 0) is on when the tool is owned.
+	static GameObject Offer(string name)
 	{
-		GameObject button = HomeScene.Add("button", new GameObject("startTools"));
-		HomeScene.Add("fill", HomeScene.Add("bg", HomeScene.Add("bar", HomeScene.Add("content", button)))).AddComponent<UISprite>();
-		T t = button.AddComponent<T>();
+		GameObject offer = GameObject.Find("PlayingUIPanel").transform.Find("startTools/offers/" + name).gameObject;
+		offer.transform.parent.gameObject.SetActive(true);
 		Engine.Step();
-		Assert.True(button.transform.GetChild(0).gameObject.activeSelf);
-		return t;
+		Assert.True(offer.transform.GetChild(0).gameObject.activeSelf);
+		return offer.transform.GetChild(0).gameObject;
 	}
 
 	[Fact]
@@ -41,7 +41,7 @@ public class RunJobTests
 		Player player = Rig(typeof(ToolParticleActiveManager));
 		IToolService tools = ServiceFactory.SharedFactory.GetToolService();
 		tools.AddToolCount(TOOL_TYPE.DIE_RUSH, 1);
-		StartButton<StartRushController>().StartRushToGo();
+		UICamera.Notify(Offer("startRush"), "OnClick", null);
 		Engine.Step();
 		Assert.True(player.isInvincible());
 		Assert.Equal(50f, player.roadFollower.speed, 3);
@@ -55,7 +55,7 @@ public class RunJobTests
 		IToolService tools = ServiceFactory.SharedFactory.GetToolService();
 		tools.AddToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP, 1);
 		float before = player.currentScoreMultiplier;
-		StartButton<GradeUpControl>().GradeUpToGo();
+		UICamera.Notify(Offer("gradeUp"), "OnClick", null);
 		Engine.Run(5);
 		Assert.Equal(before + 1f, player.currentScoreMultiplier, 3);
 		Assert.Equal(0, tools.GetToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP));
@@ -92,18 +92,13 @@ public class RunJobTests
 	{
 		Player player = Rig();
 		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
-		HomeScene.Add("preloader", HomeScene.Add("b", HomeScene.Add("a", new GameObject("PopUpUIRoot"))));
-		GameObject page = new GameObject("PausePage");
-		HomeScene.Add("content", page).SetActive(false);
-		page.AddComponent<PausePageController>();
-		GameObject button = new GameObject("pause");
-		button.AddComponent<BoxCollider>();
-		button.AddComponent<UIPause>();
+		GameObject page = GameObject.Find("PlayingUIPanel").transform.Find("pausePage").gameObject;
+		GameObject button = GameObject.Find("PlayingUIPanel").transform.Find("hud/Button").gameObject;
+		UICamera.Notify(button, "OnClick", null);
 		Engine.Step();
-		button.SendMessage("TogglePause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(player.isPause && page.transform.GetChild(0).gameObject.activeSelf);
-		button.SendMessage("TogglePause");
+		UICamera.Notify(page.transform.Find("page/resume").gameObject, "OnClick", null);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(page.transform.GetChild(0).gameObject.activeSelf);
 		Engine.Run(30);
@@ -116,14 +111,9 @@ public class RunJobTests
 	public void ABadgeChallengeWinCreditsTheRunsCoins()
 	{
 		Player player = Rig();
-		// PlayingUI/Camera/hud holds the HUD pieces the page checks by index (7 and 8).
-		GameObject hud = GameObject.Find("hud");
-		for (int i = 0; i < 9; i++) HomeScene.Add("item" + i, hud);
-		HomeScene.Add("shown", hud.transform.GetChild(7).gameObject);
-		GameObject page = new GameObject("ChallengeSucceed");
-		HomeScene.Add("content", page).SetActive(false);
-		page.AddComponent<InGameChallengeSucceedController>();
-		Engine.Step();
+		// The win page (7) hides the lose page (8) beside it.
+		GameObject panel = GameObject.Find("PlayingUIPanel");
+		GameObject page = panel.transform.GetChild(7).gameObject;
 		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
 		int coins = user.GetCoinCount();
 		player.coin = 40;
@@ -131,6 +121,6 @@ public class RunJobTests
 		Assert.Equal(coins + 40, user.GetCoinCount());
 		Assert.False(player.isControl);
 		Assert.True(page.transform.GetChild(0).gameObject.activeSelf);
-		Assert.False(hud.transform.GetChild(8).gameObject.activeSelf);
+		Assert.False(panel.transform.GetChild(8).gameObject.activeSelf);
 	}
 }

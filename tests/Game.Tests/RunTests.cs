@@ -7,7 +7,7 @@ using Xunit;
 public class RunTests
 {
 	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body, the power-up scripts
-	// asked for, and the children they reach by index), with control given.
+	// asked for, and the children they reach by index), the run level's screens, with control given.
 	internal static Player Rig(params Type[] tools)
 	{
 		Engine.Reset();
@@ -24,7 +24,7 @@ public class RunTests
 		for (int i = 0; i < 3; i++) HomeScene.Add("anchor" + i, avatar);
 		HomeScene.Add("effects", body);
 		HomeScene.Add("MagnetTrigger", body).AddComponent<BoxCollider>().enabled = false;
-		HomeScene.Add("hud", HomeScene.Add("Camera", new GameObject("PlayingUI")));
+		RunScene.PlayingUI();
 		Player player = body.AddComponent<Player>();
 		player.roadFollower = body.AddComponent<RoadFollower>();
 		player.roadFollower.enabled = false;
@@ -107,7 +107,7 @@ public class RunTests
 		Engine.Reset();
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
 		// The run level's straight 100 m road along its local y, turned to run along world z.
-		GameObject road = RunScene.Road(new GameObject("road-vvv"), null);
+		GameObject road = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrimitiveObjects/road-vvv"));
 		road.transform.rotation = Quaternion.Euler(90, 0, 0);
 		Path path = road.GetComponentInChildren<Path>();
 		GameObject momo = new GameObject("Momo");
@@ -158,10 +158,8 @@ public class RunTests
 	{
 		Player player = Rig();
 		// The rebirth page beside the HUD it hides, as the run level holds it.
-		GameObject panel = new GameObject("PlayingUIPanel");
-		HomeScene.Add("item0", panel);
-		GameObject hud = HomeScene.Add("item1", panel);
-		RunScene.RebirthPage(panel);
+		GameObject panel = GameObject.Find("PlayingUIPanel");
+		GameObject hud = panel.transform.GetChild(1).gameObject;
 		GameObject diamond = panel.transform.Find("RebirthPage/diamond").gameObject;
 		player.score = 50;
 		GameObject obstacle = new GameObject("Obstacle");
