@@ -31,9 +31,10 @@ namespace Holoville.HOTween
 			for (int i = items.Count - 1; i >= 0; i--)
 				if (items[i].Key > t)
 					items[i].Value.Rewind();
+			// At the sequence's end each tween is at its own end (t - start can fall a float step short).
 			foreach (var item in items)
 				if (item.Key <= t)
-					item.Value.GoTo(t - item.Key);
+					item.Value.GoTo(t >= duration ? item.Value.Total : t - item.Key);
 		}
 
 		internal override void RewindValues()

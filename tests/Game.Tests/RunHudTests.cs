@@ -1,0 +1,82 @@
+namespace GameTests;
+
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class RunHudTests
+{
+	// A classic run (mode 2) in the run level as the start puts it in, on a clean save; the levels
+	// it asks for are noted.
+	static List<string> Level()
+	{
+		Fresh.Save().GetGameModeService().SetCurrentGameMode(2);
+		List<string> loads = new List<string>();
+		Engine.LevelLoader = loads.Add;
+		RunScene.Build();
+		return loads;
+	}
+
+	static string Label(string path)
+	{
+		return GameObject.Find("PlayingUIPanel").transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void TheHudCountsTheRunsScoreCoinsAndMultiplier()
+	{
+		Level();
+		Engine.Run(200);
+		int first = int.Parse(Label("hud/score").Replace(",", ""));
+		Engine.Run(100);
+		int score = int.Parse(Label("hud/score").Replace(",", ""));
+		Assert.True(first > 0 && score > first, first + " then " + score);
+		Assert.Equal((int)Player.sharedPlayer().score, score);
+		Assert.Equal("5", Label("hud/coin"));
+		Assert.Equal("x1.0", Label("hud/multiplier"));
+	}
+
+	[Fact]
+	public void ThePausePageResumesAndGoesBackToTheMenu()
+	{
+		List<string> loads = Level();
+		Engine.Run(300);
+		GameObject page = GameObject.Find("PlayingUIPanel").transform.Find("pausePage/page").gameObject;
+		Click(GameObject.Find("PlayingUIPanel/hud/Button"));
+		Assert.True(Player.sharedPlayer().isPause && page.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Click(page.transform.Find("resume").gameObject);
+		Assert.False(page.activeSelf);
+		Engine.Run(70);
+		Assert.False(Player.sharedPlayer().isPause);
+		Click(GameObject.Find("PlayingUIPanel/hud/Button"));
+		Click(page.transform.Find("menu").gameObject);
+		Engine.Run(5);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("UI_0320_Final", loads);
+	}
+
+	[Fact]
+	public void ACrashEndsTheRunOnTheResultsWithItsScoreAndCoins()
+	{
+		Level();
+		Engine.Run(200);
+		// An obstacle where the player swims; no rebirth is paid.
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(400);
+		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
+		Transform panel = GameObject.Find("ResultControl/ResultPage/upPanel").transform;
+		Assert.True(Player.sharedPlayer().isStop);
+		Assert.Equal(user.GetLatestScore().ToString(), panel.Find("score").GetComponent<UILabel>().text);
+		Assert.Equal("得分:" + user.GetLatestScore(), panel.Find("count").GetComponent<UILabel>().text);
+		Assert.Equal(user.GetLastGameGainCion().ToString(), panel.Find("coin").GetComponent<UILabel>().text);
+	}
+}
