@@ -54,6 +54,9 @@ public static class HomeScene
 		Add("PlayerBookPageController", root, typeof(PlayerBookPageController));
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
+		// The card and pet draws' result page, and the pages' back button (NavigationController.Back: home again).
+		Add("BuyCardPageController", root, typeof(BuyCardPageController));
+		Button("BackButton", root, root.transform.Find("NavigationController").gameObject, "Back");
 
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));

@@ -39,4 +39,14 @@ public class NavigationController : MonoBehaviour
 		currentStatus = status;
 		NotificationCenter.DefaultCenter.PostNotification(this, UI_NAVIGATION_SHOW + status.navigationStep, status.data);
 	}
+
+	/// <summary>
+	/// The back button's handler: hides the page shown, so the home page is left.
+	/// </summary>
+	public void Back()
+	{
+		Hashtable data = new Hashtable();
+		data.Add(CURRENT_NAVIGATION_KEY, NavigationStep.NONE);
+		NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, data);
+	}
 }
