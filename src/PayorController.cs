@@ -80,7 +80,10 @@ public class PayorController : MonoBehaviour
 						for (int i = 3; i < transform.childCount; i++) {
 								Destroy (transform.GetChild (i).gameObject);
 						}
-						transform.DetachChildren (); 
+						// Only the old panels are detached; the shortage panels 0 to 2 stay its children.
+						while (transform.childCount > 3) {
+								transform.GetChild (3).parent = null;
+						}
 				}
 		
 				GameObject pay_success = Instantiate (Resources.Load ("PagePrefab/3-PaySuccessPanel")) as GameObject;

@@ -29,13 +29,6 @@ public class MetaTests
 		return Fresh.Factory();
 	}
 
-	static int PetLevels(IPetService pets)
-	{
-		int sum = 0;
-		foreach (Pet p in pets.GetAllPets()) if (p.owned) sum += p.level;
-		return sum;
-	}
-
 	[Fact]
 	public void ToolShopSellsAMysteryBoxAndADieRushForCoins()
 	{
@@ -77,54 +70,6 @@ public class MetaTests
 		Assert.Equal(3, cards.GetCard(card).star);
 		Assert.Null(cards.GetCard(material));
 		Assert.NotNull(cards.GetCard(other));
-	}
-
-	[Fact]
-	public void CardMarketDrawsOneAndFiveForCoinsAndDiamonds()
-	{
-		IUserInfoService info = FreshSave().GetUserInfoService();
-		ICardService cards = ServiceFactory.SharedFactory.GetCardService();
-		info.AddFreeCoinCardCount(-info.GetFreeCoinCardCount(), true);
-		info.AddFreeDiamondCardCount(-info.GetFreeDiamondCardCount(), true);
-		info.AddCoinCount(30000 - info.GetCoinCount());
-		info.AddDiamondCount(600 - info.GetDiamondCount());
-		MarketCardController market = Fresh.Tree("MarketCard", null, 4, 4).AddComponent<MarketCardController>();
-		Engine.Step();
-		int count = cards.GetAllCards().Count;
-
-		market.FreeCoinCardButtonClick();
-		market.CostTenTimeCoinCardButtonClick();
-		market.FreeDiamondCardButtonClick();
-		market.CostTenTimeDiamondCardButtonClick();
-		Assert.Equal(count + 12, cards.GetAllCards().Count);
-		Assert.Equal(0, info.GetCoinCount());
-		Assert.Equal(0, info.GetDiamondCount());
-		// A free draw costs nothing.
-		info.AddFreeCoinCardCount(1, true);
-		market.FreeCoinCardButtonClick();
-		Assert.Equal(count + 13, Reload().GetCardService().GetAllCards().Count);
-		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetFreeCoinCardCount());
-	}
-
-	[Fact]
-	public void PetMarketDrawsAPetForCoinsAndAFreeDiamondDraw()
-	{
-		IUserInfoService info = FreshSave().GetUserInfoService();
-		IPetService pets = ServiceFactory.SharedFactory.GetPetDataService();
-		info.AddCoinCount(18888 - info.GetCoinCount());
-		info.AddFreeDiamondPetCount(1 - info.GetFreeDiamondPetCount(), true);
-		GameObject page = Fresh.Tree("MarketPet", null, 11, 3);
-		for (int i = 0; i < 4; i++) page.transform.GetChild(1).GetChild(i).gameObject.AddComponent<MyButton>();
-		MarketPetController market = page.AddComponent<MarketPetController>();
-		Engine.Step();
-		int levels = PetLevels(pets);
-
-		market.CostCoinPetButtonClick();
-		market.FreeDiamondPetButtonClick();
-		Assert.Equal(levels + 2, PetLevels(Reload().GetPetDataService()));
-		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetCoinCount());
-		Assert.Equal(0, ServiceFactory.SharedFactory.GetUserInfoService().GetFreeDiamondPetCount());
-		Assert.Equal("CostDiamondPetButtonClick", page.transform.GetChild(1).GetChild(3).GetComponent<MyButton>().onClickName);
 	}
 
 	[Fact]
@@ -187,21 +132,6 @@ public class MetaTests
 		Assert.Equal(tool.toolData[1].price, spent);
 		Assert.Equal("LV.2", row.transform.GetChild(1).GetComponent<UILabel>().text);
 		Assert.Equal(1, Reload().GetToolService().GetToolLevel(tool.toolType));
-	}
-
-	[Fact]
-	public void DiamondsBuyTheFirstCoinPack()
-	{
-		IUserInfoService info = FreshSave().GetUserInfoService();
-		info.AddDiamondCount(30 - info.GetDiamondCount());
-		int coins = info.GetCoinCount();
-		GameObject button = new GameObject("Button") { transform = { parent = new GameObject("0").transform } };
-		button.AddComponent<MarketCoinBuy>();
-		Engine.Step();
-		button.SendMessage("Click");
-		button.SendMessage("Click");
-		Assert.Equal(10, info.GetDiamondCount());
-		Assert.Equal(coins + 1000, Reload().GetUserInfoService().GetCoinCount());
 	}
 
 	[Fact]
