@@ -99,6 +99,10 @@ public static class HomeScene
 		Button("Close", noticePop, notice, "SystemAnnouncementHide");
 		notice.AddComponent<SystemAnnouncementController>();
 
+		// The card and pet draws' result page, and the pages' back button (NavigationController.Back: home again).
+		Add("BuyCardPageController", root, typeof(BuyCardPageController));
+		Button("BackButton", root, root.transform.Find("NavigationController").gameObject, "Back");
+
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));
 		foreach (string panel in new[] { "CoinShortage", "DiamondShortage", "StaminaShortage" }) Add(panel, payor).SetActive(false);
