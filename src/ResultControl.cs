@@ -437,6 +437,7 @@ public class ResultControl : MonoBehaviour {
 		}
 
 		isFiretAccExp = true;
+		RecordGameData();
 		Transform expRoot = transform.GetChild (0).GetChild (2);
 
 
@@ -450,7 +451,6 @@ public class ResultControl : MonoBehaviour {
 			Card card = ServiceFactory.SharedFactory.GetCardService ().GetCard (continuousLinup [i]);
 			int levelTop = ServiceFactory.SharedFactory.GetGameDataService ().GetTopLevelForStar (card.star);
 			// Cards already at top level get no experience and keep the full bar set in SetPlayer.
-			// They also skip RecordGameData.
 			if (card.level == levelTop) {
 				continue;
 			}
@@ -461,7 +461,6 @@ public class ResultControl : MonoBehaviour {
 			
 			//将经验存储个服务器
 			ServiceFactory.SharedFactory.GetCardService().SetCardExp(card.id,rewardsExp);
-			RecordGameData();
 			
 			int stageExpEnd  = card.exp;
 			int levelDif = card.level - stageStartLv;

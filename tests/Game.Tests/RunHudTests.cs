@@ -78,5 +78,8 @@ public class RunHudTests
 		Assert.Equal(user.GetLatestScore().ToString(), panel.Find("score").GetComponent<UILabel>().text);
 		Assert.Equal("得分:" + user.GetLatestScore(), panel.Find("count").GetComponent<UILabel>().text);
 		Assert.Equal(user.GetLastGameGainCion().ToString(), panel.Find("coin").GetComponent<UILabel>().text);
+		// The run's coins are saved once, whatever the team's size.
+		Assert.True(user.GetLastGameGainCion() > 0);
+		Assert.Equal(user.GetLastGameGainCion(), Fresh.Factory().GetUserInfoService().GetCoinCount());
 	}
 }
