@@ -16,6 +16,7 @@ static class Program
 		{
 			Console.WriteLine("level loaded: " + level);
 			HomeScene.Build(level);
+			CheckScenes.Build(level);
 			if (level == "sceneRoadBlock_yu_0320") RunScene.Build();
 		};
 		new GameObject("GameSceneLoader").AddComponent<GameSceneLoader>();
@@ -48,7 +49,7 @@ static class Program
 					// As one drops a script on a new object in the editor and presses play.
 					Type script = typeof(GameSceneLoader).Assembly.GetType(arg);
 					if (script == null || !typeof(MonoBehaviour).IsAssignableFrom(script)) { Console.WriteLine("no script " + arg); break; }
-					new GameObject(arg).AddComponent(script);
+					CheckScenes.Around(new GameObject(arg).AddComponent(script));
 					Engine.Step();
 					break;
 				case "show": foreach (GameObject root in Engine.RootObjects()) Show(root.transform, 0); break;
