@@ -120,6 +120,25 @@ public static class RunScene
 		ResultPage(Child(result, "ResultPage"));
 		result.AddComponent<ResultControl>().enabled = false;
 		new GameObject("ObjectPreloader").AddComponent<ObjectPreloader>();
+
+		// --- Scene helpers of the run level (issue 15) ---
+		// The skyboxes (child 0 the normal one, child 1 the tunnel's) and the camera that draws them.
+		GameObject skybox = new GameObject("Skybox");
+		Child(skybox, "normal");
+		Child(skybox, "tunnel").SetActive(false);
+		GameObject skyCamera = Child(skybox, "SkyboxCamera");
+		skyCamera.AddComponent<Camera>();
+		skyCamera.AddComponent<SkyboxCamera>();
+		skybox.AddComponent<SkyboxSwitcher>();
+		// The light over the player (Momo's fish-far, a sibling of the player) stays one unit below it.
+		momo.transform.Find("fish-far").gameObject.AddComponent<TianguangHeight>();
+		// The cloud effect at the end of a flight shows on the playing UI's camera.
+		playingUI.transform.GetChild(0).gameObject.AddComponent<CloudEffectsControl>();
+		// The sea's surface: its waves move with the run and stop on pause.
+		GameObject water = new GameObject("Water");
+		water.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+		water.AddComponent<WaterSimple>();
+		// --- end of the scene helpers ---
 	}
 
 	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
