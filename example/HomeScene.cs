@@ -49,9 +49,23 @@ public static class HomeScene
 		Add("ToolUpgradeController", root, typeof(ToolUpgradeController));
 		Add("MarketActiveControler", root, typeof(MarketActiveControler));
 		Add("PetPageActiveController", root, typeof(PetPageActiveController));
-		Add("PetBookPageActiveController", root, typeof(PetBookPageActiveController));
-		Add("TailPageActiveController", root, typeof(TailPageActiveController));
-		Add("PlayerBookPageController", root, typeof(PlayerBookPageController));
+		// The books list their cards' ids by group, as set in the inspector: characters by top star,
+		// pets by quality (S, A, B, C).
+		PetBookPageActiveController petBook = Add("PetBookPageActiveController", root).AddComponent<PetBookPageActiveController>();
+		petBook.star5 = new[] { 15, 16, 17, 18, 19 };
+		petBook.star4 = new[] { 9, 10, 12, 13, 14 };
+		petBook.star3 = new[] { 4, 5, 6, 7, 8 };
+		petBook.star2 = new[] { 0, 1, 2, 3, 11 };
+		// The tail page shows its particle (a level object) while it is open.
+		GameObject tailPage = Add("TailPageActiveController", root);
+		GameObject tailParticle = Add("TailParticle", root);
+		tailParticle.SetActive(false);
+		tailPage.AddComponent<TailPageActiveController>().tailParticle = tailParticle;
+		PlayerBookPageController playerBook = Add("PlayerBookPageController", root).AddComponent<PlayerBookPageController>();
+		playerBook.star5 = new[] { 9, 22, 23, 24, 25, 27, 28, 29 };
+		playerBook.star4 = new[] { 6, 8, 10, 15, 16, 17, 20, 21, 26 };
+		playerBook.star3 = new[] { 4, 5, 7, 13, 14, 19 };
+		playerBook.star2 = new[] { 0, 1, 2, 3, 12 };
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
 

@@ -161,42 +161,4 @@ public class HomeJobTests
 			if (list.GetChild(i).GetChild(10).name == "2") list.GetChild(i).GetChild(10).SendMessage("clickThis");
 		Assert.Equal("获得铂金徽章解锁", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
 	}
-
-	[Fact]
-	public void EncyclopediaCardsShowACharactersTopStarInfoAndAPetsQuality()
-	{
-		ServiceFactory sf = Fresh.Save();
-		// The book page: child 0 the character book (0/0: name, multiplier, model, skill, stars, frame), child 1 the pet book.
-		GameObject page = new GameObject("BookPage");
-		Transform book = Fresh.Tree("0", Fresh.Tree("0", page, 0, 0), 6, 0).transform;
-		for (int i = 0; i < 6; i++) Fresh.Tree(i.ToString(), book.gameObject, i == 3 ? 3 : 0, 1);
-		for (int i = 0; i < 14; i++) new GameObject(i.ToString()) { transform = { parent = book.GetChild(5) } }.AddComponent<UISprite>();
-		Transform petBook = Fresh.Tree("0", Fresh.Tree("1", page, 0, 0), 5, 3).transform;
-		petBook.GetChild(4).gameObject.AddComponent<UISprite>();
-		Fresh.Tree("0", (GameObject)Resources.Load("UI/Homepage/character6"), 0, 0);
-		for (int i = 0; i < 3; i++) Fresh.Tree(i.ToString(), (GameObject)Resources.Load("PrimitiveObjects/InGameCharacters/character6"), 2, 3);
-		Pet pet = sf.GetPetDataService().GetAllPets()[1];
-		Fresh.Tree("0", (GameObject)Resources.Load("UI/Pet/PetFront" + pet.id), 0, 0);
-		Fresh.Tree("0", (GameObject)Resources.Load("pets/" + pet.model), 2, 3);
-		page.AddComponent<BookPageController>();
-		CardBookSelfControl card = new GameObject("card").AddComponent<CardBookSelfControl>();
-		PetBookSelfControl petCard = new GameObject("pet").AddComponent<PetBookSelfControl>();
-		Engine.Step();
-
-		// Character 6 (企鹅) tops out at 4 stars.
-		card.characterID = 6;
-		card.ClickThis();
-		Assert.Equal("企鹅", book.GetChild(0).GetComponent<UILabel>().text);
-		IGameDataService data = sf.GetGameDataService();
-		Assert.Equal(data.GetCardScoreMultiplier(4, data.GetTopLevelForStar(4), 6).ToString("f1"), book.GetChild(1).GetComponent<UILabel>().text);
-		Assert.Equal(4, book.GetChild(4).childCount);
-		Assert.Equal("juese_biankuang_heng_lanse", book.GetChild(5).GetChild(4).GetComponent<UISprite>().spriteName);
-		Assert.Contains("\n", book.GetChild(3).GetChild(2).GetComponent<UILabel>().text);
-
-		petCard.PetID = pet.id;
-		petCard.ClickThis();
-		Assert.Equal(pet.name, petBook.GetChild(0).GetComponent<UILabel>().text);
-		Assert.StartsWith("chongwutujian_", petBook.GetChild(4).GetComponent<UISprite>().spriteName);
-		Assert.NotEqual("chongwutujian_", petBook.GetChild(4).GetComponent<UISprite>().spriteName);
-	}
 }

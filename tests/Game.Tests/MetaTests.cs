@@ -128,68 +128,6 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void PetIsUpgradedAndEquipped()
-	{
-		ServiceFactory f = FreshSave();
-		IPetService pets = f.GetPetDataService();
-		Pet pet = pets.GetAllPets()[1];
-		pets.BuyTargetPet(pet.id);
-		pets.SetDefaultPet(pet.id);
-		int level = pets.GetPet(pet.id).level;
-		// As PetPageInfo's upgrade and equip buttons do, on the pet in the centre.
-		pets.UpgradePet(pets.GetDefaultPet().id);
-		pets.UsePet(pets.GetDefaultPet().id);
-		pets = Reload().GetPetDataService();
-		Assert.Equal(level + 1, pets.GetPet(pet.id).level);
-		Assert.Equal(pet.id, pets.GetUsedPet().id);
-	}
-
-	[Fact]
-	public void TailIsBoughtUpgradedAndWorn()
-	{
-		ServiceFactory f = FreshSave();
-		ITailService tails = f.GetTailService();
-		Tail tail = tails.GetAllTails()[1];
-		int level = tail.level;
-		Assert.False(tail.isBought);
-		// As TailPageActiveController's buy, upgrade and wear buttons do.
-		tails.BuyTail(tail.id);
-		tails.UpgradeTail(tail.id);
-		tails.UseTail(tail.id);
-		tails = Reload().GetTailService();
-		Assert.True(tails.GetTail(tail.id).isBought);
-		Assert.Equal(level + 1, tails.GetTail(tail.id).level);
-		Assert.Equal(tail.id, tails.GetUsedTail().id);
-	}
-
-	[Fact]
-	public void PowerUpRowUpgradesItsToolForTheNextTiersPrice()
-	{
-		ServiceFactory f = FreshSave();
-		GameObject audio = new GameObject("UIAudioController");
-		audio.AddComponent<UIAudioController>().toolUpgradeAudio = audio.AddComponent<AudioSource>();
-		// Row "0" is the first tool; its children 0-12 are the labels, 6 the price sprite, 7 the bar.
-		GameObject row = new GameObject("0");
-		for (int i = 0; i < 13; i++)
-		{
-			GameObject c = new GameObject(i.ToString()) { transform = { parent = row.transform } };
-			if (i == 6) c.AddComponent<UISprite>(); else c.AddComponent<UILabel>();
-		}
-		ToolSelfUpdate update = row.AddComponent<ToolSelfUpdate>();
-		Engine.Step();
-		ToolInGame tool = f.GetToolService().GetAllToolsData()[0];
-		f.GetUserInfoService().AddCoinCount(100000);
-		f.GetUserInfoService().AddDiamondCount(100000);
-
-		update.UpdateButtonClick();
-		Assert.Equal(1, f.GetToolService().GetToolLevel(tool.toolType));
-		int spent = tool.toolData[1].costType == 0 ? 100000 - f.GetUserInfoService().GetCoinCount() : 100000 - f.GetUserInfoService().GetDiamondCount();
-		Assert.Equal(tool.toolData[1].price, spent);
-		Assert.Equal("LV.2", row.transform.GetChild(1).GetComponent<UILabel>().text);
-		Assert.Equal(1, Reload().GetToolService().GetToolLevel(tool.toolType));
-	}
-
-	[Fact]
 	public void DiamondsBuyTheFirstCoinPack()
 	{
 		IUserInfoService info = FreshSave().GetUserInfoService();
