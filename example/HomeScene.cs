@@ -69,6 +69,44 @@ public static class HomeScene
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
 
+		// The card page is part of the level, hidden until navigation shows it. Its child 0 "Main" holds
+		// the bag (0/0 under a scroll panel), the evolution pair (1/0, its cards under 1/0/0, 1/1 the
+		// effect's place) and the upgrade/evolution buttons (2: CardUpgrade shows 0/1 or the confirm
+		// pairs 2/3); 1 the material list (its child 0 panel, 0/0 the scroll, 0/0/0 the rows); 2 the
+		// card's properties (3 the rank view); 8 the lower slide (its panel: 1 confirm, 2 cancel, 3 price).
+		GameObject playerPage = Add("PlayerPage", Add("PlayerPageController", root, typeof(PlayerPageController)));
+		playerPage.SetActive(false);
+		GameObject main = Add("Main", playerPage);
+		Add("Bag", Add("Scroll", main, typeof(UIPanel)), typeof(PlayerPageBag));
+		GameObject evolution = Add("Evolution", main);
+		Add("Cards", Add("EvolutionBag", evolution, typeof(PlayerPageEvolutionBag))).SetActive(false);
+		Add("Effect", evolution).SetActive(false);
+		GameObject upgrade = Add("Upgrade", main, typeof(CardUpgrade));
+		Button("UpgradeButton", upgrade, upgrade, "RefreshUpdatepageUpdate");
+		Button("EvolutionButton", upgrade, upgrade, "Evolution");
+		GameObject upgrading = Add("Upgrading", upgrade);
+		upgrading.SetActive(false);
+		Button("Confirm", upgrading, upgrade, "Confirm");
+		Button("Cancel", upgrading, upgrade, "Cancel");
+		GameObject evolving = Add("Evolving", upgrade);
+		evolving.SetActive(false);
+		Button("Confirm", evolving, upgrade, "Confirm");
+		Button("Cancel", evolving, upgrade, "Cancel");
+		GameObject materials = Add("Panel", Add("EvolutionList", playerPage, typeof(EvolutionListController)));
+		materials.SetActive(false);
+		Add("List", Add("Scroll", materials, typeof(UIPanel), typeof(UIScrollView)), typeof(PlayerEvolutionListDisplay));
+		GameObject property = Add("Property", playerPage, typeof(PropertyControler), typeof(PossessedPlayer));
+		for (int i = 0; i < 4; i++) Add(i.ToString(), property).SetActive(i < 3);
+		for (int i = 3; i < 8; i++) Add(i.ToString(), playerPage);
+		GameObject slide = Add("Panel", Add("DownSlid", playerPage, typeof(DownPanelControl)));
+		slide.transform.localPosition = new Vector3(0, -469, 0);
+		Add("Title", slide, typeof(UILabel)).GetComponent<UILabel>().text = "升级";
+		Button("Confirm", slide, upgrade, "Confirm");
+		Button("Cancel", slide, upgrade, "Cancel");
+		GameObject price = Add("Price", slide, typeof(UpgradePrice));
+		Add("Coin", price, typeof(UILabel));
+		Add("Hint", price, typeof(UILabel));
+
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));
 		foreach (string panel in new[] { "CoinShortage", "DiamondShortage", "StaminaShortage" }) Add(panel, payor).SetActive(false);

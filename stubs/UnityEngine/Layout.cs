@@ -85,7 +85,12 @@ namespace UnityEngine
                 foreach (Type t in a.GetTypes())
                     if (t.Name == name && (t.Namespace == null || t.Namespace == "UnityEngine") && typeof(Component).IsAssignableFrom(t))
                         return types[name] = t;
-            return null;
+            // A plug-in's assembly is loaded only once code that uses it has run; load the ones referenced and look again.
+            int loaded = AppDomain.CurrentDomain.GetAssemblies().Length;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                    try { Assembly.Load(r); } catch (Exception) { }
+            return AppDomain.CurrentDomain.GetAssemblies().Length > loaded ? FindType(name) : null;
         }
 
         static void Set(GameObject root, object target, string assignment)

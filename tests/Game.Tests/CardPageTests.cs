@@ -148,4 +148,64 @@ public class CardPageTests
 		GoHome();
 		Assert.Null(GameObject.Find("PlayerBookPageContainer(Clone)"));
 	}
+	const string CardPage = "UI Root/PlayerPageController/PlayerPage/";
+
+	[Fact]
+	public void CardPageFeedsAChosenCardToTheSelectedOneForItsPrice()
+	{
+		ServiceFactory sf = Home();
+		ICardService cards = sf.GetCardService();
+		Card target = cards.GetCard(cards.CreateTargetCard(1, 1, 2));
+		int exp = target.exp;
+		int food = cards.CreateTargetCard(2, 1, 2);
+		sf.GetUserInfoService().AddCoinCount(100000);
+		Click("UI Root/HomePage/HomeActive/HomeGoToPlayer");
+		Assert.Equal("Lv.1", Label(CardPage + "Main/Scroll/Bag/0/" + target.id + "/level"));
+		Click(CardPage + "Main/Scroll/Bag/0/" + target.id);
+
+		Click(CardPage + "Main/Upgrade/UpgradeButton");
+		Assert.Equal(BagStatus.UPGRADE, GeneralControler.bagStatus);
+		Click(CardPage + "Main/Scroll/Bag/0/" + food);
+		int cost = sf.GetGameDataService().GetCostOfFeedCard(2, 1);
+		Assert.Equal(cost.ToString(), Label(CardPage + "DownSlid/Panel/Price/Coin"));
+		Click(CardPage + "DownSlid/Panel/Confirm");
+		Assert.Null(cards.GetCard(food));
+		Assert.True(cards.GetCard(target.id).exp > exp || cards.GetCard(target.id).level > 1);
+		Assert.Equal(100000 - cost, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal(BagStatus.NORMAL, GeneralControler.bagStatus);
+		Assert.Null(GameObject.Find(CardPage + "Main/Scroll/Bag/0/" + food));
+		GoHome();
+		Assert.Null(GameObject.Find(CardPage));
+	}
+
+	[Fact]
+	public void CardPageEvolvesTheSelectedCardWithAPickedMaterial()
+	{
+		ServiceFactory sf = Home();
+		ICardService cards = sf.GetCardService();
+		// Character 4 tops out at 3 stars; the card is at the top level of its 2 stars.
+		int card = cards.CreateTargetCard(4, sf.GetGameDataService().GetTopLevelForStar(2), 2);
+		int material = cards.CreateTargetCard(4, 1, 2);
+		Click("UI Root/HomePage/HomeActive/HomeGoToPlayer");
+		Click(CardPage + "Main/Scroll/Bag/0/" + card);
+		Assert.Equal(card, cards.GetDefaultCard().id);
+
+		Click(CardPage + "Main/Upgrade/EvolutionButton");
+		const string pair = CardPage + "Main/Evolution/EvolutionBag/Cards/";
+		Assert.Equal(cards.GetCard(card).level.ToString(), Label(pair + card + "/card/level"));
+		Click(pair + "-1");
+		Engine.Step();
+		const string list = CardPage + "EvolutionList/Panel/Scroll/List/PlayerRow(Clone)/";
+		Assert.Equal("海马", Label(list + material + "/name"));
+		Click(list + material + "/select");
+		Assert.Null(GameObject.Find(CardPage + "EvolutionList/Panel"));
+		Assert.NotNull(GameObject.Find(pair + material));
+
+		Click(CardPage + "Main/Upgrade/Evolving/Confirm");
+		Engine.Run(150);
+		Assert.Equal(3, cards.GetCard(card).star);
+		Assert.Null(cards.GetCard(material));
+		Assert.Equal(BagStatus.NORMAL, GeneralControler.bagStatus);
+		Assert.NotNull(GameObject.Find(CardPage + "Main/Scroll/Bag"));
+	}
 }

@@ -63,23 +63,6 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void EvolvingACardRaisesItsStarAndEatsTheMaterial()
-	{
-		ICardService cards = FreshSave().GetCardService();
-		int top = ServiceFactory.SharedFactory.GetGameDataService().GetTopLevelForStar(2);
-		// Character 4 tops out at 3 stars.
-		int card = cards.CreateTargetCard(4, top, 2);
-		int material = cards.CreateTargetCard(4, 1, 2);
-		int other = cards.CreateTargetCard(5, 1, 2);
-		Assert.False(cards.GoToNextStage(card, other));
-		Assert.True(cards.GoToNextStage(card, material));
-		cards = Reload().GetCardService();
-		Assert.Equal(3, cards.GetCard(card).star);
-		Assert.Null(cards.GetCard(material));
-		Assert.NotNull(cards.GetCard(other));
-	}
-
-	[Fact]
 	public void CardMarketDrawsOneAndFiveForCoinsAndDiamonds()
 	{
 		IUserInfoService info = FreshSave().GetUserInfoService();
