@@ -50,9 +50,23 @@ public static class HomeScene
 		Add("ToolUpgradeController", root, typeof(ToolUpgradeController));
 		Add("MarketActiveControler", root, typeof(MarketActiveControler));
 		Add("PetPageActiveController", root, typeof(PetPageActiveController));
-		Add("PetBookPageActiveController", root, typeof(PetBookPageActiveController));
-		Add("TailPageActiveController", root, typeof(TailPageActiveController));
-		Add("PlayerBookPageController", root, typeof(PlayerBookPageController));
+		// The books list their cards' ids by group, as set in the inspector: characters by top star,
+		// pets by quality (S, A, B, C).
+		PetBookPageActiveController petBook = Add("PetBookPageActiveController", root).AddComponent<PetBookPageActiveController>();
+		petBook.star5 = new[] { 15, 16, 17, 18, 19 };
+		petBook.star4 = new[] { 9, 10, 12, 13, 14 };
+		petBook.star3 = new[] { 4, 5, 6, 7, 8 };
+		petBook.star2 = new[] { 0, 1, 2, 3, 11 };
+		// The tail page shows its particle (a level object) while it is open.
+		GameObject tailPage = Add("TailPageActiveController", root);
+		GameObject tailParticle = Add("TailParticle", root);
+		tailParticle.SetActive(false);
+		tailPage.AddComponent<TailPageActiveController>().tailParticle = tailParticle;
+		PlayerBookPageController playerBook = Add("PlayerBookPageController", root).AddComponent<PlayerBookPageController>();
+		playerBook.star5 = new[] { 9, 22, 23, 24, 25, 27, 28, 29 };
+		playerBook.star4 = new[] { 6, 8, 10, 15, 16, 17, 20, 21, 26 };
+		playerBook.star3 = new[] { 4, 5, 7, 13, 14, 19 };
+		playerBook.star2 = new[] { 0, 1, 2, 3, 12 };
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
 		Add("SignInPageController", root, typeof(SignInPageController));
@@ -102,6 +116,44 @@ public static class HomeScene
 		// The card and pet draws' result page, and the pages' back button (NavigationController.Back: home again).
 		Add("BuyCardPageController", root, typeof(BuyCardPageController));
 		Button("BackButton", root, root.transform.Find("NavigationController").gameObject, "Back");
+
+		// The card page is part of the level, hidden until navigation shows it. Its child 0 "Main" holds
+		// the bag (0/0 under a scroll panel), the evolution pair (1/0, its cards under 1/0/0, 1/1 the
+		// effect's place) and the upgrade/evolution buttons (2: CardUpgrade shows 0/1 or the confirm
+		// pairs 2/3); 1 the material list (its child 0 panel, 0/0 the scroll, 0/0/0 the rows); 2 the
+		// card's properties (3 the rank view); 8 the lower slide (its panel: 1 confirm, 2 cancel, 3 price).
+		GameObject playerPage = Add("PlayerPage", Add("PlayerPageController", root, typeof(PlayerPageController)));
+		playerPage.SetActive(false);
+		GameObject main = Add("Main", playerPage);
+		Add("Bag", Add("Scroll", main, typeof(UIPanel)), typeof(PlayerPageBag));
+		GameObject evolution = Add("Evolution", main);
+		Add("Cards", Add("EvolutionBag", evolution, typeof(PlayerPageEvolutionBag))).SetActive(false);
+		Add("Effect", evolution).SetActive(false);
+		GameObject upgrade = Add("Upgrade", main, typeof(CardUpgrade));
+		Button("UpgradeButton", upgrade, upgrade, "RefreshUpdatepageUpdate");
+		Button("EvolutionButton", upgrade, upgrade, "Evolution");
+		GameObject upgrading = Add("Upgrading", upgrade);
+		upgrading.SetActive(false);
+		Button("Confirm", upgrading, upgrade, "Confirm");
+		Button("Cancel", upgrading, upgrade, "Cancel");
+		GameObject evolving = Add("Evolving", upgrade);
+		evolving.SetActive(false);
+		Button("Confirm", evolving, upgrade, "Confirm");
+		Button("Cancel", evolving, upgrade, "Cancel");
+		GameObject materials = Add("Panel", Add("EvolutionList", playerPage, typeof(EvolutionListController)));
+		materials.SetActive(false);
+		Add("List", Add("Scroll", materials, typeof(UIPanel), typeof(UIScrollView)), typeof(PlayerEvolutionListDisplay));
+		GameObject property = Add("Property", playerPage, typeof(PropertyControler), typeof(PossessedPlayer));
+		for (int i = 0; i < 4; i++) Add(i.ToString(), property).SetActive(i < 3);
+		for (int i = 3; i < 8; i++) Add(i.ToString(), playerPage);
+		GameObject slide = Add("Panel", Add("DownSlid", playerPage, typeof(DownPanelControl)));
+		slide.transform.localPosition = new Vector3(0, -469, 0);
+		Add("Title", slide, typeof(UILabel)).GetComponent<UILabel>().text = "升级";
+		Button("Confirm", slide, upgrade, "Confirm");
+		Button("Cancel", slide, upgrade, "Cancel");
+		GameObject price = Add("Price", slide, typeof(UpgradePrice));
+		Add("Coin", price, typeof(UILabel));
+		Add("Hint", price, typeof(UILabel));
 
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));
@@ -171,7 +223,7 @@ public static class HomeScene
 		Object.Destroy(row);
 		current.name = "CurrentSlotRow";
 		MyButton clearButton = clear.AddComponent<MyButton>();
-		clearButton.target = current.transform.Find("Fixed").gameObject;
+		clearButton.target = current.transform.Find("fixed").gameObject;
 		clearButton.onClickName = "Clicked";
 		list.AddComponent<PlayerListDisplay>();
 		listController.AddComponent<PlayerListPanelShow>();

@@ -62,7 +62,7 @@ public class HomeLevelTests
 		Assert.Equal("2", Label("UI Root/PlayerListController/PlayerListPanel/Header/SlotNumber"));
 		Assert.Equal(Vector3.zero, GameObject.Find("UI Root/PlayerListController/PlayerListPanel").transform.localPosition);
 
-		Click("UI Root/PlayerListController/PlayerListPanel/Body/Scroll/List/PlayerRow(Clone)/" + cardId + "/Join");
+		Click("UI Root/PlayerListController/PlayerListPanel/Body/Scroll/List/PlayerRow(Clone)/" + cardId + "/add");
 		Assert.Equal(cardId, ServiceFactory.SharedFactory.GetLineUpService().GetLineUp()[1]);
 		Assert.Equal((string)PlayerDataProvider.getPlayers()[5]["name"], Label(Team + "1/Name"));
 		Assert.Equal("Lv.3", Label(Team + "1/Level/Label"));
