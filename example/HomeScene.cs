@@ -15,7 +15,8 @@ public static class HomeScene
 		camera.AddComponent<UICamera>();
 
 		Add("LoadingScreen", Add("UIPreLoader", root, typeof(UIPreloader)));
-		Add("NavigationController", root, typeof(NavigationController));
+		GameObject navigation = Add("NavigationController", root, typeof(NavigationController));
+		Button("Back", navigation, navigation, "NavigationBack");
 		Add("GeneralControler", root, typeof(GeneralControler));
 		Add("DoOnMainThread", root, typeof(DoOnMainThread));
 
@@ -54,6 +55,18 @@ public static class HomeScene
 		Add("PlayerBookPageController", root, typeof(PlayerBookPageController));
 		Add("BadgePageController", root, typeof(BadgePageController));
 		Add("TaskPageController", root, typeof(TaskPageController));
+		Add("EventPageActiveController", root, typeof(EventPageActiveController));
+		Add("EventDetailActiveController", root, typeof(EventDetailActiveController));
+		Add("EventMarketActiveController", root, typeof(EventMarketActiveController));
+		Add("EventRankPanelActiveController", root, typeof(EventRankPanelActiveController));
+
+		// The event prize pop: child 0 the panel (off), with its close button and the prize slots 1 and 2.
+		GameObject prizePop = Add("EventPrizeRewardPageController", root);
+		GameObject prizePanel = Add("Panel", prizePop);
+		Button("Close", prizePanel, prizePop, "GetRewardPanelHide");
+		for (int i = 1; i < 3; i++) Add("count", Add("Prize" + i, prizePanel, typeof(UISprite)), typeof(UILabel));
+		prizePanel.SetActive(false);
+		prizePop.AddComponent<EventPrizeRewardPageController>();
 
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));

@@ -338,9 +338,16 @@ public class HomeControler : MonoBehaviour
     public void HomeGoToEvent()
     {
         Hashtable data = new Hashtable();
-        // Always shows the locked message and never navigates.
-        data.Add(ConmonPop.GENERAL_MESSAGE_KEY, "还未解锁白银徽章，无法参加赛事");
-        NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_GENERAL_POP, data);
+        if (ServiceFactory.SharedFactory.GetBadgeService().GetBadgeLevel() < 2)
+        {
+            data.Add(ConmonPop.GENERAL_MESSAGE_KEY, "还未解锁白银徽章，无法参加赛事");
+            NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_GENERAL_POP, data);
+        }
+        else
+        {
+            data.Add(NavigationController.CURRENT_NAVIGATION_KEY, NavigationStep.EVENT_PAGE);
+            NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, data);
+        }
     }
 
     /// <summary>

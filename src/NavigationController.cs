@@ -26,6 +26,14 @@ public class NavigationController : MonoBehaviour
 		NotificationCenter.DefaultCenter.AddObserver(this, NotificationConstant.UI_NAVIGATION_PAGE_SHOW);
 	}
 
+	// The pages' back button: the page shown is hidden and home shows no navigation page.
+	void NavigationBack()
+	{
+		Hashtable data = new Hashtable();
+		data.Add(CURRENT_NAVIGATION_KEY, NavigationStep.NONE);
+		NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, data);
+	}
+
 	void NavigationPageShow(Notification notif)
 	{
 		NavigationStatus status = new NavigationStatus();
