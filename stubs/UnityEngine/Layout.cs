@@ -10,7 +10,7 @@
 //
 // A field before any component is the object's own (active, tag, layer) or its transform's
 // (localPosition=0,1,2). Values: numbers, true/false, enum names, "quoted text", x,y,z vectors
-// (colours r,g,b,a; rotations as Euler angles), @path for an object of the same prefab (the object,
+// (colours r,g,b,a; a panel's clip region x,y,width,height; rotations as Euler angles), @path for an object of the same prefab (the object,
 // its transform or its component of the field's type; @ alone is the root), $path for another
 // resource; arrays and lists are comma lists, or ";" lists of vectors.
 // "#" starts a comment line. A missing parent on a path is made as it is met.
@@ -129,10 +129,11 @@ namespace UnityEngine
             float[] n = Array.ConvertAll(value.Split(','), x => float.Parse(x, CultureInfo.InvariantCulture));
             if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
             if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+            if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
             if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
             return Quaternion.Euler(n[0], n[1], n[2]);
         }
 
-        static bool Vector(Type t) { return t == typeof(Vector3) || t == typeof(Vector2) || t == typeof(Color) || t == typeof(Quaternion); }
+        static bool Vector(Type t) { return t == typeof(Vector3) || t == typeof(Vector2) || t == typeof(Vector4) || t == typeof(Color) || t == typeof(Quaternion); }
     }
 }

@@ -125,44 +125,6 @@ public class HomeJobTests
 	}
 
 	[Fact]
-	public void EventHallListsTheKeptEventsAndARowOpensItsDetailPage()
-	{
-		ServiceFactory sf = Fresh.Save();
-		sf.GetBadgeService().UpdateToNextBadge();
-		sf.GetBadgeService().UpdateToNextBadge();
-		List<EventInfo> events = new List<EventInfo>();
-		for (int type = 0; type < 3; type++)
-			events.Add(new EventInfo { eventId = type + 1, eventType = type, name = "e" + type, limitCount = 3, eventBackGroundName = "bg",
-				startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), eventLandMarkPrize = new List<EventLandMarkPrize>() });
-		sf.GetEventLocalService().SetEventList(events);
-		// The container: the list (child 0), the event-coin label (1/0) and the badge holder (3).
-		GameObject container = (GameObject)Resources.Load("PagePrefab/EventPageContainer");
-		for (int i = 0; i < 4; i++) Fresh.Tree(i.ToString(), container, i == 0 ? 0 : 1, 1);
-		GameObject panel = (GameObject)Resources.Load("UI/Event/EventPanel");
-		for (int i = 0; i < 11; i++) Fresh.Tree(i.ToString(), panel, 4, 1);
-		panel.transform.GetChild(1).gameObject.AddComponent<UITexture>();
-		panel.transform.GetChild(10).gameObject.AddComponent<EventPanelButton>();
-		GameObject page = new GameObject("EventPage");
-		page.AddComponent<EventPageActiveController>();
-		HomeJobWatcher w = HomeJobWatcher.Make();
-		Engine.Step();
-		NotificationCenter.DefaultCenter.PostNotification(null, NavigationController.UI_NAVIGATION_SHOW + NavigationStep.EVENT_PAGE);
-		Transform list = page.transform.GetChild(0).GetChild(0);
-		Assert.Equal(3, list.childCount);
-		Transform daily = list.Find("MyDailyEvent");
-		Assert.Equal("日常赛", daily.GetChild(2).GetComponent<UILabel>().text);
-		Assert.True(daily.GetChild(6).gameObject.activeSelf);
-
-		daily.GetChild(10).SendMessage("clickThis");
-		Assert.Equal(NavigationStep.EVENT_DETAIL_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
-		Assert.Equal(1, w.last[EventPageActiveController.EVENT_ID_KEY]);
-		// The weekly (silver) event needs the platinum badge.
-		for (int i = 0; i < 3; i++)
-			if (list.GetChild(i).GetChild(10).name == "2") list.GetChild(i).GetChild(10).SendMessage("clickThis");
-		Assert.Equal("获得铂金徽章解锁", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
-	}
-
-	[Fact]
 	public void EncyclopediaCardsShowACharactersTopStarInfoAndAPetsQuality()
 	{
 		ServiceFactory sf = Fresh.Save();

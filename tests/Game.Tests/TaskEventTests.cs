@@ -158,58 +158,6 @@ public class TaskEventTests
 	}
 
 	[Fact]
-	public void AReachedEventMilestonePaysItsPrizeOnce()
-	{
-		ServiceFactory sf = Fresh.Save();
-		EventInfo ev = new EventInfo { eventId = 7, markType = TaskService.TARGET_TYPE_SCORE,
-			startDate = DateTime.Now.AddDays(-1), endDate = DateTime.Now.AddDays(1), limitType = 0 };
-		ev.eventLandMarkPrize = new List<EventLandMarkPrize>();
-		foreach (int m in new[] { 500, 1000 })
-			ev.eventLandMarkPrize.Add(new EventLandMarkPrize { markCount = m, markPrize = new List<EventPrize> { new EventPrize("t008", m) } });
-		IEventLocalService events = sf.GetEventLocalService();
-		events.SetEventList(new List<EventInfo> { ev });
-		// An event run: its milestone tasks are active in event mode and the run scores 600.
-		// (Score, not meters: a meters KPI also reaches the in-flight daily task 1012, which reads the run's Player.)
-		sf.GetGameModeService().SetCurrentGameMode(GameModeService.EVENT_MODE);
-		for (int i = 0; i < 2; i++) sf.GetTaskService().AddEventMilestoneTask(events.GetAssignEventTask(events.GetEventTaskIdByEventId(7, i)));
-		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 600);
-
-		Prefab("UI/Event/scaleMark", "meters:UILabel", "check", "prize:UISprite", "line", "count:UILabel");
-		GameObject bar = new GameObject("milestones");
-		foreach (string n in new[] { "marks", "fill", "hint", "x", "hint2" }) new GameObject(n).transform.parent = bar.transform;
-		new GameObject("sprite").AddComponent<UISprite>().transform.parent = bar.transform.GetChild(1);
-		bar.transform.GetChild(2).gameObject.AddComponent<UILabel>();
-		EventMilestoneRefresh refresh = bar.AddComponent<EventMilestoneRefresh>();
-		int coins = sf.GetUserInfoService().GetCoinCount();
-		refresh.RefreshMilestone(ev, false);
-		Assert.Equal(coins, sf.GetUserInfoService().GetCoinCount());
-		Transform marks = bar.transform.GetChild(0);
-		Assert.True(marks.GetChild(0).GetChild(1).gameObject.activeSelf);
-		Assert.False(marks.GetChild(1).GetChild(1).gameObject.activeSelf);
-		refresh.RefreshMilestone(ev, true);
-		refresh.RefreshMilestone(ev, true);
-		Assert.Equal(coins + 500, sf.GetUserInfoService().GetCoinCount());
-		Assert.True(sf.GetTaskService().GetTaskIsGetReward(70000));
-		Assert.Equal("奔跑1000米", bar.transform.GetChild(2).GetComponent<UILabel>().text);
-	}
-
-	[Fact]
-	public void TheEventShopSellsItsPetForEventCoins()
-	{
-		ServiceFactory sf = Fresh.Save();
-		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
-		sf.GetUserInfoService().AddEventCoinCount(400);
-		EventMarketBuy buy = Row<EventMarketBuy>("2");
-		// The price label, as the shop page writes it from ExchangeList (p3: 300).
-		GameObject label = new GameObject("price");
-		label.transform.parent = buy.transform;
-		label.AddComponent<UILabel>().text = "300";
-		buy.SendMessage("ActualEventMarketBuy");
-		Assert.Equal(100, sf.GetUserInfoService().GetEventCoinCount());
-		Assert.True(sf.GetPetDataService().GetPet(3).owned);
-	}
-
-	[Fact]
 	public void ADiamondPackIsNotPaidAndGivesNothing()
 	{
 		ServiceFactory sf = Fresh.Save();

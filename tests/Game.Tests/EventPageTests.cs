@@ -1,0 +1,197 @@
+namespace GameTests;
+
+// Imported inside the namespace, so xunit's Assert and System.IO's Path win over src's own.
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The event pages as the start runs them: the home level, the event list and pictures from the
+// stand-in game server (on a free loopback port), the pages' layouts and their own buttons.
+public class EventPageTests : IDisposable
+{
+	const string Hall = "UI Root/EventPageActiveController/EventPageContainer(Clone)";
+	const string Detail = "UI Root/EventDetailActiveController/EventDetailPageContainer(Clone)";
+	const string Shop = "UI Root/EventMarketActiveController/EventMarketPageContainer(Clone)";
+	const string Board = "UI Root/EventRankPanelActiveController/EventRankPageContainer(Clone)";
+	readonly GameServer server = new GameServer(0);
+
+	public EventPageTests()
+	{
+		server.Start();
+		JFSocket.serverIp = "127.0.0.1";
+		JFSocket.serverPort = server.Port;
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+	}
+
+	// The home level of a save at that badge, once HomeControler has kept the server's event list
+	// (and sent the score a run left unsent, if any).
+	static ServiceFactory Home(int badge, UpdateScoreParamJson unsent = null)
+	{
+		ServiceFactory sf = Fresh.Save();
+		while (sf.GetBadgeService().GetBadgeLevel() < badge) sf.GetBadgeService().UpdateToNextBadge();
+		if (unsent != null) sf.GetEventLocalService().SaveUpdateScoreParm(unsent);
+		HomeScene.Build("UI_0320_Final");
+		Func<bool> done = () => sf.GetEventLocalService().GetAllEvents() != null && (unsent == null || sf.GetEventLocalService().GetLastUpdateScoreParmSuccess());
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			Engine.Step();
+			Thread.Sleep(10);
+		}
+		Assert.True(done(), "no event list");
+		sf.GetGuideService().SetGuideIndex(-1);
+		return sf;
+	}
+
+	static GameObject Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Assert.NotNull(go);
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+		return go;
+	}
+
+	static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void TheEventButtonPopsBelowTheSilverBadgeAndOpensTheHallFromIt()
+	{
+		Home(1);
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Assert.Equal("还未解锁白银徽章，无法参加赛事", w.last[ConmonPop.GENERAL_MESSAGE_KEY]);
+		Assert.Null(GameObject.Find(Hall));
+		ServiceFactory.SharedFactory.GetBadgeService().UpdateToNextBadge();
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Assert.NotNull(GameObject.Find(Hall));
+	}
+
+	[Fact]
+	public void TheHallListsTheEventsAndTheDetailPageJoinsTheDailyEvent()
+	{
+		ServiceFactory sf = Home(2);
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		string asked = null;
+		Engine.LevelLoader = name => asked = name;
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Assert.Equal("每日赛事", Label(Hall + "/list/MyDailyEvent/name"));
+		Assert.Equal("日常赛", Label(Hall + "/list/MyDailyEvent/kind"));
+		Assert.Equal(2, GameObject.Find(Hall + "/list").transform.childCount);
+		// The weekly (silver) event needs the platinum badge.
+		Click(Hall + "/list/EventPanel(Clone)/2");
+		Assert.Equal("获得铂金徽章解锁", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+		Assert.NotNull(GameObject.Find(Hall));
+
+		Click(Hall + "/list/MyDailyEvent/1");
+		Assert.Null(GameObject.Find(Hall));
+		Assert.Equal("5/5", Label(Detail + "/limit/0-limitCount"));
+		Assert.Equal("未上榜", Label(Detail + "/details/rank/number"));
+		Assert.Equal("1,000米", Label(Detail + "/details/milestones/marks/1000/meters"));
+		// Not joined yet: no rank board.
+		Click(Detail + "/details/rank/1");
+		Assert.Equal("必须要参加一次赛事才能查看排名哦", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+
+		Click(Detail + "/normalButtons/start");
+		Assert.Equal("赛事道具", Label(Detail + "/title"));
+		Click(Detail + "/goButtons/go");
+		Engine.Run(30);
+		Engine.LevelLoader = null;
+		Assert.Equal("sceneRoadBlock_yu_0320", asked);
+		Assert.Equal(8, sf.GetGameModeService().GetCurrentGameMode());
+		Assert.Equal(1, sf.GetEventLocalService().ReadLastUnderwayEventId());
+		Assert.Equal(4, sf.GetEventLocalService().GetEventLimitCount(sf.GetEventLocalService().GetAssignEventInfo(1)));
+	}
+
+	[Fact]
+	public void AScoreSentWhenTheListComesShowsOnTheRankBoard()
+	{
+		server.AddSamplePlayers(1, 12); // users 0 to 11 with scores 0 to 11
+		// A run's score that could not be sent: the home sends it once the event list has come.
+		ServiceFactory sf = Home(2, new UpdateScoreParamJson { userId = 0, eventId = 1, score = 500, scoreMultiple = 1500, member1 = 3, member2 = -1, member3 = -1, member4 = -1 });
+		Assert.Equal(1, sf.GetEventLocalService().GetUserRankInEvent(1));
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Click(Hall + "/list/MyDailyEvent/1");
+		Click(Detail + "/details/rank/1");
+		for (int i = 0; i < 200 && GameObject.Find(Board + "/normal/scroll/list/0") == null; i++)
+		{
+			Engine.Step();
+			Thread.Sleep(10);
+		}
+		Engine.Run(5);
+		string row = Board + "/normal/scroll/list/";
+		Assert.Equal("500", Label(row + "0/score"));
+		Assert.Equal("1.5", Label(row + "0/multiple/star/value"));
+		Assert.NotNull(GameObject.Find(row + "0/self/me"));
+		Assert.Equal("saishipaihang_jinpai", GameObject.Find(row + "0/rank/medal").GetComponent<UISprite>().spriteName);
+		Assert.NotNull(GameObject.Find(row + "0/team/0"));
+		Assert.Equal("11", Label(row + "1/score"));
+		Assert.Equal("4", Label(row + "3/rank/number"));
+		Assert.Null(GameObject.Find(row + "3/rank/medal"));
+
+		Click("UI Root/NavigationController/Back");
+		Assert.Null(GameObject.Find(Board));
+		Assert.Equal(NavigationStep.NONE, NavigationController.GetCurrentNavigationStatus().navigationStep);
+	}
+
+	[Fact]
+	public void TheEventShopSellsItsPetForEventCoinsAndSaysWhenTheyAreShort()
+	{
+		ServiceFactory sf = Home(3);
+		HomeJobWatcher w = HomeJobWatcher.Make();
+		sf.GetUserInfoService().AddEventCoinCount(400);
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Click(Hall + "/market");
+		Assert.Equal("400", Label(Shop + "/coins/count"));
+		// ExchangeList: slot 2 is pet 3 for 300, slot 3 pet 9 for 600; slots 0 and 1 are to come.
+		Assert.Equal("300", Label(Shop + "/items/2/buy/price"));
+		Click(Shop + "/items/2/buy");
+		Assert.Equal(100, sf.GetUserInfoService().GetEventCoinCount());
+		Assert.True(sf.GetPetDataService().GetPet(3).owned);
+		Click(Shop + "/items/3/buy");
+		Assert.Equal("赛事货币不足", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+		Assert.Equal("100", Label(Shop + "/coins/count"));
+		Click(Shop + "/items/0/buy");
+		Assert.Equal("敬请期待", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
+		Assert.Equal(100, sf.GetUserInfoService().GetEventCoinCount());
+
+		Click("UI Root/NavigationController/Back");
+		Assert.Null(GameObject.Find(Shop));
+	}
+
+	[Fact]
+	public void AReachedMilestonePaysOnceOnTheDetailPageAndItsPrizePops()
+	{
+		ServiceFactory sf = Home(2);
+		IEventLocalService events = sf.GetEventLocalService();
+		// An event run of event 1 that scored 1500: its first milestone (1000, 100 coins) is reached.
+		sf.GetGameModeService().SetCurrentGameMode(GameModeService.EVENT_MODE);
+		for (int i = 0; i < 3; i++) sf.GetTaskService().AddEventMilestoneTask(events.GetAssignEventTask(events.GetEventTaskIdByEventId(1, i)));
+		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 1500);
+		sf.GetGameModeService().SetCurrentGameMode(GameModeService.UI_MODE);
+		int coins = sf.GetUserInfoService().GetCoinCount();
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Click(Hall + "/list/MyDailyEvent/1");
+		Engine.Run(45);
+		Assert.Equal(coins + 100, sf.GetUserInfoService().GetCoinCount());
+		Assert.Equal("X100", Label("UI Root/EventPrizeRewardPageController/Panel/Prize1/count"));
+		Assert.NotNull(GameObject.Find(Detail + "/details/milestones/marks/1000/check"));
+		Assert.Null(GameObject.Find(Detail + "/details/milestones/marks/2000/check"));
+		Assert.Equal("奔跑2000米", Label(Detail + "/details/milestones/hint"));
+
+		Click("UI Root/EventPrizeRewardPageController/Panel/Close");
+		Assert.Null(GameObject.Find("UI Root/EventPrizeRewardPageController/Panel"));
+		Click("UI Root/NavigationController/Back");
+		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
+		Click(Hall + "/list/MyDailyEvent/1");
+		Engine.Run(45);
+		Assert.Equal(coins + 100, sf.GetUserInfoService().GetCoinCount());
+	}
+}
