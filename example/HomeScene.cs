@@ -15,7 +15,8 @@ public static class HomeScene
 		camera.AddComponent<UICamera>();
 
 		Add("LoadingScreen", Add("UIPreLoader", root, typeof(UIPreloader)));
-		Add("NavigationController", root, typeof(NavigationController));
+		GameObject navigation = Add("NavigationController", root, typeof(NavigationController));
+		Button("Back", navigation, navigation, "NavigationBack");
 		Add("GeneralControler", root, typeof(GeneralControler));
 		Add("DoOnMainThread", root, typeof(DoOnMainThread));
 
@@ -113,9 +114,8 @@ public static class HomeScene
 		Button("Close", noticePop, notice, "SystemAnnouncementHide");
 		notice.AddComponent<SystemAnnouncementController>();
 
-		// The card and pet draws' result page, and the pages' back button (NavigationController.Back: home again).
+		// The card and pet draws' result page.
 		Add("BuyCardPageController", root, typeof(BuyCardPageController));
-		Button("BackButton", root, root.transform.Find("NavigationController").gameObject, "Back");
 
 		// The card page is part of the level, hidden until navigation shows it. Its child 0 "Main" holds
 		// the bag (0/0 under a scroll panel), the evolution pair (1/0, its cards under 1/0/0, 1/1 the
@@ -154,6 +154,19 @@ public static class HomeScene
 		GameObject price = Add("Price", slide, typeof(UpgradePrice));
 		Add("Coin", price, typeof(UILabel));
 		Add("Hint", price, typeof(UILabel));
+
+		Add("EventPageActiveController", root, typeof(EventPageActiveController));
+		Add("EventDetailActiveController", root, typeof(EventDetailActiveController));
+		Add("EventMarketActiveController", root, typeof(EventMarketActiveController));
+		Add("EventRankPanelActiveController", root, typeof(EventRankPanelActiveController));
+
+		// The event prize pop: child 0 the panel (off), with its close button and the prize slots 1 and 2.
+		GameObject prizePop = Add("EventPrizeRewardPageController", root);
+		GameObject prizePanel = Add("Panel", prizePop);
+		Button("Close", prizePanel, prizePop, "GetRewardPanelHide");
+		for (int i = 1; i < 3; i++) Add("count", Add("Prize" + i, prizePanel, typeof(UISprite)), typeof(UILabel));
+		prizePanel.SetActive(false);
+		prizePop.AddComponent<EventPrizeRewardPageController>();
 
 		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));

@@ -104,6 +104,7 @@ public class EventMarketBuy : MonoBehaviour
 					toPopHash.Add(MarketCardController.CARD_ID+0, petId);
 					toPopHash.Add(MarketCardController.IS_PLAYER, false);
 					toPopHash.Add(MarketCardController.IS_FROM_RECRUIT, false);
+					toPopHash.Add(MarketCardController.LEFT_FREE_COUNT, 0);
 					MarketPetController.PET_TYPE = false;
 					NotificationCenter.DefaultCenter.PostNotification(
 					this, NotificationConstant.UI_BUY_CARD_PANEL_SHOW, toPopHash);
@@ -132,6 +133,7 @@ public class EventMarketBuy : MonoBehaviour
 					toPopHash.Add(MarketCardController.CARD_ID+0, petId);
 					toPopHash.Add(MarketCardController.IS_PLAYER, false);
 					toPopHash.Add(MarketCardController.IS_FROM_RECRUIT, false);
+					toPopHash.Add(MarketCardController.LEFT_FREE_COUNT, 0);
 					MarketPetController.PET_TYPE = false;
 					NotificationCenter.DefaultCenter.PostNotification(
 					this, NotificationConstant.UI_BUY_CARD_PANEL_SHOW, toPopHash);

@@ -47,7 +47,7 @@ public class MarketPageTests
 
 	static void Back()
 	{
-		Click("UI Root/BackButton");
+		Click("UI Root/NavigationController/Back");
 		Assert.Equal(NavigationStep.NONE, NavigationController.GetCurrentNavigationStatus().navigationStep);
 		Assert.Equal(0, Find("UI Root/MarketActiveControler").transform.childCount);
 	}
