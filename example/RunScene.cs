@@ -43,14 +43,7 @@ public static class RunScene
 			manager.AddComponent<RoadBlockSelector>();
 			manager.AddComponent<ObstacleManager>();
 		}
-		foreach (string line in ((TextAsset)Resources.Load("level_details", typeof(TextAsset))).text.Split('\n'))
-		{
-			if (line.Trim() == "") continue;
-			GameObject pattern = new GameObject(line.Split(' ')[0]);
-			for (int i = 0; i < 5; i++) Child(pattern, "Coin").transform.localPosition = new Vector3(0, -1, 20 + i * 5);
-			Child(pattern, "Obstacle").transform.localPosition = new Vector3(Player.WIDTH_RIGHT, -1, 70);
-			pattern.AddComponent<ObstacleSorter>().childIndices = new[] { 0, 1, 2, 3, 4, 5 };
-		}
+		RunPatterns.Build();
 
 		GameObject cameraRig = new GameObject("CameraRig");
 		GameObject cam = Child(cameraRig, "Main Camera");

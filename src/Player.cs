@@ -194,6 +194,8 @@ public class Player : MonoBehaviour {
 
 	void Update () {
 		dt = Time.deltaTime * clockScale;
+		// A return to the road (TransmitToRoad) holds the obstacle manager back for one frame only.
+		justReturnedToRoad = false;
 		if (isPause || isStop || !alive) {
 			return;
 		}

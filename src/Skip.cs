@@ -39,6 +39,11 @@ public class Skip : MonoBehaviour
 		// Arrays are references, so flyPath shares path's storage.
 		flyPath = path;
 		pathLength = path.Length;		
+		// The first hop's coins start on the road the player is on.
+		coinSkipGenerationResult = new CoinSkipGenerationResult ();
+		coinSkipGenerationResult.path = Player.sharedPlayer ().roadFollower.pathScript;
+		coinSkipGenerationResult.index = -1;
+		playerHeightAboveWaypointBackup = Player.sharedPlayer ().getHeightAboveWaypoint ();
 	}
 	// Update is called once per frame
 	void Update()

@@ -1,0 +1,55 @@
+// The run level's patterns: one scene object a level of level_details, named after it, whose children
+// (named after the pool prefabs in Resources/PrimitiveObjects) ObstacleManager lays along the road in
+// the order of its ObstacleSorter. Each level carries a row of coins in the middle lane, an obstacle
+// in the right one, and its pick-ups or set pieces; the two levels of a level group carry the same
+// ones, so a run meets each in its first round of the map.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class RunPatterns
+{
+	// A level's pieces: pool name, lane offset x, height y, distance z along the pattern.
+	static readonly Dictionary<string, object[][]> pieces = new Dictionary<string, object[][]>
+	{
+		{ "lv_001", new[] { P("Magnet", 0, -1, 10), P("DoubleCoin", 0, -1, 50) } },
+		{ "lv_002", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
+		{ "lv_003", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
+		{ "lv_004", new[] { P("Accelerator", 0, -1, 50) } },
+		{ "lv_005", new[] { P("Accelerator", 0, -1, 50) } },
+		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55) } },
+	};
+
+	static object[] P(string name, float x, float y, float z)
+	{
+		return new object[] { name, x, y, z };
+	}
+
+	public static void Build()
+	{
+		foreach (string line in ((TextAsset)Resources.Load("level_details", typeof(TextAsset))).text.Split('\n'))
+		{
+			if (line.Trim() == "") continue;
+			string level = line.Split(' ')[0];
+			GameObject pattern = new GameObject(level);
+			List<float> z = new List<float>();
+			for (int i = 0; i < 5; i++) Put(pattern, "Coin", 0, -1, 20 + i * 5, z);
+			Put(pattern, "Obstacle", Player.WIDTH_RIGHT, -1, 70, z);
+			object[][] extra;
+			if (pieces.TryGetValue(level, out extra))
+				foreach (object[] p in extra) Put(pattern, (string)p[0], (float)p[1], (float)p[2], (float)p[3], z);
+			// The sorter's order: the children by their distance along the pattern.
+			int[] order = new int[z.Count];
+			for (int i = 0; i < order.Length; i++) order[i] = i;
+			System.Array.Sort(order, (a, b) => z[a].CompareTo(z[b]));
+			pattern.AddComponent<ObstacleSorter>().childIndices = order;
+		}
+	}
+
+	static void Put(GameObject pattern, string name, float x, float y, float z, List<float> zs)
+	{
+		GameObject o = new GameObject(name);
+		o.transform.parent = pattern.transform;
+		o.transform.localPosition = new Vector3(x, y, z);
+		zs.Add(z);
+	}
+}
