@@ -165,9 +165,13 @@ public static class RunScene
 
 		GameObject popUp = new GameObject("PopUpUIRoot");
 		GameObject anchor = Child(Child(popUp, "Camera"), "Anchor");
-		// Named as GameStarter finds the loading screen when the pause page restarts the run.
+		// Named as GameStarter finds the loading screen when the pause page restarts the run; shown
+		// before it, it holds the stamina drops and the start button where a classic restart (out of
+		// the guide) plays its drop effects, found by these names.
 		GameObject preloader = Child(anchor, "UIPreLoader");
 		Child(preloader, "LoadingScreen");
+		Child(preloader, "TotalWater");
+		Child(preloader, "1-startButton");
 		preloader.SetActive(false);
 		// The opening: a cover until the warm-up is done, then the count-down hands over control.
 		Child(anchor, "LoadingCover");

@@ -133,6 +133,9 @@ public class UIPause : MonoBehaviour
 		pauseCenter.PostNotification (this, NotificationConstant.INGAME_PAUSE_PAGE_HIDE);
 
 		preloader.SetActive (true);
+
+		// As in BackToMenu: the pause left timeScale at 0, and the next load waits on scaled time.
+		Time.timeScale = 1;
 		
 		int gameMode = ServiceFactory.SharedFactory.GetGameModeService ().GetCurrentGameMode ();
 		GameStarter.SharedGameStarter.StartGame (gameMode);

@@ -82,4 +82,18 @@ public class RunHudTests
 		Assert.True(user.GetLastGameGainCion() > 0);
 		Assert.Equal(user.GetLastGameGainCion(), Fresh.Factory().GetUserInfoService().GetCoinCount());
 	}
+
+	[Fact]
+	public void ThePausePageRestartsTheRun()
+	{
+		List<string> loads = Level();
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
+		Engine.Run(300);
+		Click(GameObject.Find("PlayingUIPanel/hud/Button"));
+		Click(GameObject.Find("PlayingUIPanel").transform.Find("pausePage/page/restart").gameObject);
+		Engine.Run(30);
+		Assert.Equal(new[] { "sceneRoadBlock_yu_0320" }, loads);
+		// Out of the guide, a classic restart spends a stamina drop.
+		Assert.Equal(4, ServiceFactory.SharedFactory.GetUserInfoService().GetStrengthCount());
+	}
 }
