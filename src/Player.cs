@@ -772,6 +772,13 @@ public class Player : MonoBehaviour {
 		SetGetCoinInGame();
 		GetComponent<InGameStats>().Resolve();
 		NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.INGAME_KILL_ALL_TOOLS);
+		// A badge challenge ends on its own pages, which credit the run's coins: a run that dies
+		// short of the target shows the lose page (the win page was shown when the task completed).
+		if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.CHALLANGE_MODE) {
+			if (!ServiceFactory.SharedFactory.GetBadgeService().JudgeCompleteBadgeTask())
+				NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.INGAME_CHALLENGE_DEFEAT_PAGE_SHOW);
+			return;
+		}
 		GameObject result = GameObject.Find("ResultControl");
 		if (result != null) {
 			result.transform.localPosition = Vector3.zero;

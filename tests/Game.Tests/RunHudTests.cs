@@ -96,4 +96,23 @@ public class RunHudTests
 		// Out of the guide, a classic restart spends a stamina drop.
 		Assert.Equal(4, ServiceFactory.SharedFactory.GetUserInfoService().GetStrengthCount());
 	}
+
+	[Fact]
+	public void ABadgeChallengeRunThatCrashesEndsOnItsLosePage()
+	{
+		Fresh.Save().GetGameModeService().SetCurrentGameMode(GameModeService.CHALLANGE_MODE);
+		RunScene.Build();
+		Engine.Run(200);
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(400);
+		Assert.True(Player.sharedPlayer().isStop);
+		Assert.True(GameObject.Find("PlayingUIPanel").transform.Find("challengeDefeat/page").gameObject.activeSelf);
+		// The lose page credits the run's coins; the results stay shut.
+		Assert.False(GameObject.Find("ResultControl").GetComponent<ResultControl>().enabled);
+		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
+		Assert.True(user.GetLastGameGainCion() > 0);
+		Assert.Equal(user.GetLastGameGainCion(), user.GetCoinCount());
+	}
 }
