@@ -32,6 +32,9 @@ static class Program
 				case "click":
 					GameObject go = GameObject.Find(arg);
 					if (go == null) { Console.WriteLine("no active object at " + arg); break; }
+					// UICamera hits only enabled colliders.
+					Collider hit = go.GetComponent<Collider>();
+					if (hit != null && !hit.enabled) { Console.WriteLine("nothing at " + arg + " takes a click"); break; }
 					UICamera.Notify(go, "OnClick", null);
 					Engine.Step();
 					break;
