@@ -115,4 +115,25 @@ public class RunHudTests
 		Assert.True(user.GetLastGameGainCion() > 0);
 		Assert.Equal(user.GetLastGameGainCion(), user.GetCoinCount());
 	}
+
+	[Fact]
+	public void TheOwnedStartToolsAreOfferedAfterTheCountDownAndTakeEffectOnAClick()
+	{
+		ServiceFactory sf = Fresh.Save();
+		sf.GetGameModeService().SetCurrentGameMode(2);
+		sf.GetGuideService().SetGuideIndex(-1);
+		IToolService tools = sf.GetToolService();
+		tools.AddToolCount(TOOL_TYPE.DIE_RUSH, 1);
+		tools.AddToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP, 1);
+		RunScene.Build();
+		Engine.Run(200);
+		Transform offers = GameObject.Find("PlayingUIPanel").transform.Find("startTools/offers");
+		Assert.True(offers.Find("startRush/button").gameObject.activeInHierarchy && offers.Find("gradeUp/button").gameObject.activeInHierarchy);
+		Click(offers.Find("startRush/button").gameObject);
+		Click(offers.Find("gradeUp/button").gameObject);
+		Engine.Run(10);
+		Assert.True(Player.sharedPlayer().isInvincible());
+		Assert.Equal("x2.0", Label("hud/multiplier"));
+		Assert.Equal(0, tools.GetToolCount(TOOL_TYPE.DIE_RUSH) + tools.GetToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP));
+	}
 }
