@@ -82,4 +82,58 @@ public class RunHudTests
 		Assert.True(user.GetLastGameGainCion() > 0);
 		Assert.Equal(user.GetLastGameGainCion(), Fresh.Factory().GetUserInfoService().GetCoinCount());
 	}
+
+	[Fact]
+	public void ThePausePageRestartsTheRun()
+	{
+		List<string> loads = Level();
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
+		Engine.Run(300);
+		Click(GameObject.Find("PlayingUIPanel/hud/Button"));
+		Click(GameObject.Find("PlayingUIPanel").transform.Find("pausePage/page/restart").gameObject);
+		Engine.Run(30);
+		Assert.Equal(new[] { "sceneRoadBlock_yu_0320" }, loads);
+		// Out of the guide, a classic restart spends a stamina drop.
+		Assert.Equal(4, ServiceFactory.SharedFactory.GetUserInfoService().GetStrengthCount());
+	}
+
+	[Fact]
+	public void ABadgeChallengeRunThatCrashesEndsOnItsLosePage()
+	{
+		Fresh.Save().GetGameModeService().SetCurrentGameMode(GameModeService.CHALLANGE_MODE);
+		RunScene.Build();
+		Engine.Run(200);
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(400);
+		Assert.True(Player.sharedPlayer().isStop);
+		Assert.True(GameObject.Find("PlayingUIPanel").transform.Find("challengeDefeat/page").gameObject.activeSelf);
+		// The lose page credits the run's coins; the results stay shut.
+		Assert.False(GameObject.Find("ResultControl").GetComponent<ResultControl>().enabled);
+		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
+		Assert.True(user.GetLastGameGainCion() > 0);
+		Assert.Equal(user.GetLastGameGainCion(), user.GetCoinCount());
+	}
+
+	[Fact]
+	public void TheOwnedStartToolsAreOfferedAfterTheCountDownAndTakeEffectOnAClick()
+	{
+		ServiceFactory sf = Fresh.Save();
+		sf.GetGameModeService().SetCurrentGameMode(2);
+		sf.GetGuideService().SetGuideIndex(-1);
+		IToolService tools = sf.GetToolService();
+		tools.AddToolCount(TOOL_TYPE.DIE_RUSH, 1);
+		tools.AddToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP, 1);
+		RunScene.Build();
+		Engine.Run(200);
+		Transform offers = GameObject.Find("PlayingUIPanel").transform.Find("startTools/offers");
+		Assert.True(offers.Find("startRush/button").gameObject.activeInHierarchy && offers.Find("gradeUp/button").gameObject.activeInHierarchy);
+		Click(offers.Find("startRush/button").gameObject);
+		Click(offers.Find("gradeUp/button").gameObject);
+		Engine.Run(10);
+		Assert.True(Player.sharedPlayer().isInvincible());
+		Assert.Equal("x2.0", Label("hud/multiplier"));
+		Assert.Equal(0, tools.GetToolCount(TOOL_TYPE.DIE_RUSH) + tools.GetToolCount(TOOL_TYPE.SCORE_MULTIPLIER_UP));
+	}
 }
