@@ -234,17 +234,17 @@ public static class RunScene
 	}
 
 	// The rebirth page, put in the panel whose second child holds the HUD it hides (pause, score,
-	// rank, coin, multiplier): child 0 the item offers (each with its bar), child 1 the diamond offer
-	// (the ring, the price label at 1/0/0, and its close button).
+	// rank, coin, multiplier): child 0 the item offers (each with its bar, a button to the page),
+	// child 1 the diamond offer (the ring, its button with the price label at 1/0/0, and its close button).
 	static void RebirthPage(GameObject panel)
 	{
 		GameObject page = Child(panel, "RebirthPage");
 		GameObject offers = Child(page, "normal");
-		Child(Child(offers, "toolRebirth"), "bar").AddComponent<UISprite>();
-		Child(Child(offers, "toolDierush"), "bar").AddComponent<UISprite>();
+		Child(Button(offers, "toolRebirth", page, "toolRebirthButtonClick"), "bar").AddComponent<UISprite>();
+		Child(Button(offers, "toolDierush", page, "toolDierushButtonClick"), "bar").AddComponent<UISprite>();
 		GameObject diamond = Child(page, "diamond");
 		Ring(Child(diamond, "ring"));
-		Child(Child(Child(diamond, "button"), "price"), "label").AddComponent<UILabel>();
+		Child(Child(Button(diamond, "button", page, "DiamondRebirthButtonClick"), "price"), "label").AddComponent<UILabel>();
 		Child(diamond, "close").AddComponent<ResuigenceClose>();
 		offers.SetActive(false);
 		diamond.SetActive(false);

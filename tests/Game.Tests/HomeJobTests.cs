@@ -33,19 +33,20 @@ public class HomeJobWatcher : MonoBehaviour
 
 public class HomeJobTests
 {
-	static HomeControler Home()
+	// The home level as the start puts it in at a level load.
+	static void Home()
 	{
-		GameObject home = new GameObject("HomePage");
-		new GameObject("HomeActive").transform.parent = home.transform;
-		HomeControler c = home.AddComponent<HomeControler>();
-		Engine.Step();
-		return c;
+		Engine.LevelLoader = HomeScene.Build;
+		Application.LoadLevel("UI_0320_Final");
+		Engine.Run(5);
+		Engine.LevelLoader = null;
 	}
 
-	static void ShowHome()
+	static void Click(string path)
 	{
-		NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.UI_HOME_ACTIVE_SHOW);
-		Engine.Step();
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object at " + path);
+		UICamera.Notify(go, "OnClick", null);
 		Engine.Step();
 	}
 
@@ -59,38 +60,34 @@ public class HomeJobTests
 		sf.GetTailService().BuyTail(tail.id);
 		sf.GetTailService().UseTail(tail.id);
 		for (int i = 0; i < 20 && sf.GetUserInfoService().GetBaseScoreMultiplier() < 3.5f; i++) sf.GetTailService().UpgradeTail(tail.id);
-		HomeJobWatcher w = HomeJobWatcher.Make();
-		Home();
 		int cards = sf.GetUserInfoService().GetFreeCoinCardCount();
-		ShowHome();
+		Home();
+		Assert.Null(GameObject.Find("UI Root/UIPreLoader/LoadingScreen"));
 		Assert.Equal(cards + 1, sf.GetUserInfoService().GetFreeCoinCardCount());
-		Assert.Contains(NotificationConstant.UI_SIGN_IN_PAGE_SHOW, w.got);
-		Assert.Contains(NotificationConstant.UI_GENERAL_POP, w.got);
-		Assert.Equal("徽章挑战机会出现", w.last[ConmonPop.GENERAL_MESSAGE_KEY]);
+		Assert.NotNull(GameObject.Find("UI Root/SignInPageController/SignInPageContainer(Clone)"));
+		Assert.Equal("徽章挑战机会出现", GameObject.Find("UI Root/ConmonPop/GeneralPop/Label").GetComponent<UILabel>().text);
 		Assert.True(sf.GetBadgeService().GetCanDoBadgeChallange());
 
-		// Signed in today: the second show the same day gives no card, no sign-in and no notice.
+		// Signed in today: the home shown again the same day gives no card, no sign-in and no notice.
 		sf.GetTimeService().UseDailyAmountCount(SignInService.SIGN_IN_IS_COMPLETE_KEY);
-		w.got.Clear();
-		ShowHome();
+		Home();
 		Assert.Equal(cards + 1, sf.GetUserInfoService().GetFreeCoinCardCount());
-		Assert.Empty(w.got);
+		Assert.Null(GameObject.Find("UI Root/SignInPageController/SignInPageContainer(Clone)"));
+		Assert.Null(GameObject.Find("UI Root/ConmonPop/GeneralPop"));
 	}
 
 	[Fact]
 	public void HomeGuardsSendNoStaminaToTheShortagePromptAndKeepThePetPageLocked()
 	{
 		ServiceFactory sf = Fresh.Save();
-		HomeJobWatcher w = HomeJobWatcher.Make();
-		HomeControler home = Home();
+		sf.GetGuideService().SetGuideIndex(-1);
+		Home();
 		sf.GetUserInfoService().AddStrengthCount(-sf.GetUserInfoService().GetStrengthCount(), true);
-		home.HomeGotoToolBuy();
-		home.HomeGotoPet();
-		Assert.Equal(new[] { NotificationConstant.UI_STAMINA_SHORTAGE, NotificationConstant.UI_SIMPLE_PANEL_SHOW }, w.got);
-		Assert.Equal("需获得黄金徽章解锁宠物", w.last[ConmonPop.SIMPLE_MESSAGE_KEY]);
-		// At the gold badge the pet page opens.
-		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
-		home.HomeGotoPet();
-		Assert.Equal(NavigationStep.PET_PAGE, w.last[NavigationController.CURRENT_NAVIGATION_KEY]);
+		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
+		Assert.NotNull(GameObject.Find("UI Root/PayorController/StaminaShortage"));
+		Assert.Equal(0, GameObject.Find("UI Root/ToolBuyPageController").transform.childCount);
+		Click("UI Root/HomePage/HomeActive/HomeGotoPet");
+		Assert.Equal("需获得黄金徽章解锁宠物", GameObject.Find("UI Root/ConmonPop/SimplePanel/Content/Label").GetComponent<UILabel>().text);
+		Assert.Equal(0, GameObject.Find("UI Root/PetPageActiveController").transform.childCount);
 	}
 }

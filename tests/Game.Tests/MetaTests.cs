@@ -29,28 +29,36 @@ public class MetaTests
 		return Fresh.Factory();
 	}
 
+	static void Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object at " + path);
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+	}
+
 	[Fact]
 	public void ToolShopSellsAMysteryBoxAndADieRushForCoins()
 	{
 		IUserInfoService info = FreshSave().GetUserInfoService();
 		info.AddCoinCount(3000 - info.GetCoinCount());
-		GameObject root = Fresh.Tree("ToolBuy", null, 2, 2);
-		root.transform.GetChild(0).gameObject.SetActive(false);
-		GameObject list = root.transform.GetChild(1).gameObject;
-		MarketToolBuy box = new GameObject("Buy") { transform = { parent = new GameObject("t000") { transform = { parent = list.transform } }.transform } }.AddComponent<MarketToolBuy>();
-		MarketToolBuy rush = new GameObject("Buy") { transform = { parent = new GameObject("t001") { transform = { parent = list.transform } }.transform } }.AddComponent<MarketToolBuy>();
-		Engine.Step();
+		HomeScene.Build("UI_0320_Final");
+		Engine.Run(5);
+		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
+		const string page = "UI Root/ToolBuyPageController/ToolBuyPageContainer(Clone)/";
+		Assert.Null(GameObject.Find(page + "MyseriousBoxPanel"));
 
-		box.ToolBuy();
-		rush.ToolBuy();
+		Click(page + "ToolList/t000/buy");
+		Click(page + "ToolList/t001/buy");
 		// Box 1000 and die-rush 1500 coins (MarketToolDataList).
 		Assert.Equal(500, info.GetCoinCount());
-		Assert.True(root.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal("1", GameObject.Find(page + "ToolList/t001/count/label").GetComponent<UILabel>().text);
+		string desc = GameObject.Find(page + "MyseriousBoxPanel/desc").GetComponent<UILabel>().text;
 		ServiceFactory f = Reload();
-		Assert.Equal(root.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text, f.GetToolService().GetActiveMyseriousBox().desc);
+		Assert.Equal(desc, f.GetToolService().GetActiveMyseriousBox().desc);
 		Assert.Equal(1, f.GetToolService().GetToolCount(TOOL_TYPE.DIE_RUSH));
 		// Too few coins for another: nothing is added.
-		rush.ToolBuy();
+		Click(page + "ToolList/t001/buy");
 		Assert.Equal(1, f.GetToolService().GetToolCount(TOOL_TYPE.DIE_RUSH));
 		Assert.Equal(500, f.GetUserInfoService().GetCoinCount());
 	}

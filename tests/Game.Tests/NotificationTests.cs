@@ -20,22 +20,6 @@ public class NtObserver : MonoBehaviour
 	}
 }
 
-public class NtPage : MonoBehaviour
-{
-	public Hashtable shownPlayer, shownTail;
-	public int playerHides;
-
-	void UiNavigationShowPLAYER_PAGE(Notification notif) { shownPlayer = notif.data; }
-	void UiNavigationHidePLAYER_PAGE() { playerHides++; }
-	void UiNavigationShowTAIL_PAGE(Notification notif) { shownTail = notif.data; }
-}
-
-public class NtTarget : MonoBehaviour
-{
-	public int clicks;
-	void Clicked() { clicks++; }
-}
-
 public class NotificationTests
 {
 	static T Make<T>() where T : Component
@@ -85,43 +69,42 @@ public class NotificationTests
 		Assert.Equal(2, o.step);
 	}
 
-	[Fact]
-	public void NavigationHidesShownPageAndShowsAskedOne()
+	// The home level as the start puts it in, past the first-run guide.
+	static void Home()
 	{
-		Engine.Reset();
-		Make<NavigationController>();
-		NtPage page = Make<NtPage>();
-		NotificationCenter.DefaultCenter.AddObserver(page, NavigationController.UI_NAVIGATION_SHOW + NavigationStep.PLAYER_PAGE);
-		NotificationCenter.DefaultCenter.AddObserver(page, NavigationController.UI_NAVIGATION_HIDE + NavigationStep.PLAYER_PAGE);
-		NotificationCenter.DefaultCenter.AddObserver(page, NavigationController.UI_NAVIGATION_SHOW + NavigationStep.TAIL_PAGE);
+		Fresh.Save().GetGuideService().SetGuideIndex(-1);
+		HomeScene.Build("UI_0320_Final");
+		Engine.Run(5);
+	}
 
-		Hashtable toPlayer = new Hashtable();
-		toPlayer.Add(NavigationController.CURRENT_NAVIGATION_KEY, NavigationStep.PLAYER_PAGE);
-		NotificationCenter.DefaultCenter.PostNotification(page, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, toPlayer);
-		Assert.Same(toPlayer, page.shownPlayer);
-		Assert.Equal(0, page.playerHides);
+	static void Click(string path)
+	{
+		UICamera.Notify(GameObject.Find(path), "OnClick", null);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void NavigationHidesTheShownPageAndShowsTheAskedOne()
+	{
+		Home();
+		Click("UI Root/HomePage/HomeActive/HomeGoToPlayer");
+		Assert.NotNull(GameObject.Find("UI Root/PlayerPageController/PlayerPage"));
 		Assert.Equal(NavigationStep.PLAYER_PAGE, NavigationController.GetCurrentNavigationStatus().navigationStep);
-
-		Hashtable toTail = new Hashtable();
-		toTail.Add(NavigationController.CURRENT_NAVIGATION_KEY, NavigationStep.TAIL_PAGE);
-		NotificationCenter.DefaultCenter.PostNotification(page, NotificationConstant.UI_NAVIGATION_PAGE_SHOW, toTail);
-		Assert.Equal(1, page.playerHides);
-		Assert.Same(toTail, page.shownTail);
+		Click("UI Root/HomePage/HomeActive/HomeGoToTail");
+		Assert.Null(GameObject.Find("UI Root/PlayerPageController/PlayerPage"));
+		Assert.Equal(1, GameObject.Find("UI Root/TailPageActiveController").transform.childCount);
 		Assert.Equal(NavigationStep.TAIL_PAGE, NavigationController.GetCurrentNavigationStatus().navigationStep);
 	}
 
 	[Fact]
-	public void MyButtonSendsOnClickNameUnlessFrozen()
+	public void AButtonSendsItsClickUnlessFrozen()
 	{
-		Engine.Reset();
-		NtTarget target = Make<NtTarget>();
-		MyButton button = Make<MyButton>();
-		button.target = target.gameObject;
-		button.onClickName = "Clicked";
-		button.SendMessage("OnClick");
+		Home();
 		MyButton.isFreeze = true;
-		button.SendMessage("OnClick");
+		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
+		Assert.Equal(0, GameObject.Find("UI Root/ToolBuyPageController").transform.childCount);
 		MyButton.isFreeze = false;
-		Assert.Equal(1, target.clicks);
+		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
+		Assert.Equal(1, GameObject.Find("UI Root/ToolBuyPageController").transform.childCount);
 	}
 }

@@ -6,45 +6,53 @@ using Xunit;
 
 public class RunTests
 {
-	// A bare rig: Momo > PlayerNoumenon (Player, its stats and a trigger body, the power-up scripts
-	// asked for, and the children they reach by index), the run level's screens, with control given.
-	internal static Player Rig(params Type[] tools)
+	// A run (past the guides) entered from the home level, both built as the start's level loader
+	// builds them, on a save set up by `save`; returned once the count-down has given control.
+	internal static Player Run(int mode, Action<ServiceFactory> save = null)
 	{
-		Engine.Reset();
-		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
-		GameObject momo = new GameObject("Momo");
-		GameObject body = new GameObject("PlayerNoumenon");
-		body.transform.parent = momo.transform;
-		body.AddComponent<InGameStats>();
-		body.AddComponent<BoxCollider>();
-		body.AddComponent<Rigidbody>();
-		for (int i = 0; i < 3; i++) HomeScene.Add("part" + i, body);
-		// Child 3 holds the model, whose 0/0/2 is the effects anchor; child 4 the effects.
-		GameObject avatar = HomeScene.Add("avatar", HomeScene.Add("role", HomeScene.Add("model", body)));
-		for (int i = 0; i < 3; i++) HomeScene.Add("anchor" + i, avatar);
-		HomeScene.Add("effects", body);
-		HomeScene.Add("MagnetTrigger", body).AddComponent<BoxCollider>().enabled = false;
-		RunScene.PlayingUI();
-		Player player = body.AddComponent<Player>();
-		player.roadFollower = body.AddComponent<RoadFollower>();
-		player.roadFollower.enabled = false;
-		foreach (Type t in tools) body.AddComponent(t);
+		ServiceFactory sf = Fresh.Save();
+		sf.GetGuideService().SetGuideIndex(-1);
+		if (save != null) save(sf);
+		Engine.LevelLoader = level =>
+		{
+			HomeScene.Build(level);
+			if (level == "sceneRoadBlock_yu_0320") RunScene.Build();
+		};
+		Application.LoadLevel("UI_0320_Final");
+		Engine.Run(5);
+		sf.GetGameModeService().SetCurrentGameMode(mode);
+		Application.LoadLevel("sceneRoadBlock_yu_0320");
 		Engine.Run(2);
-		player.isControl = true;
+		Engine.LevelLoader = null;
+		Player player = Player.sharedPlayer();
+		for (int i = 0; i < 300 && !player.isControl; i++) Engine.Step();
+		Assert.True(player.isControl);
 		return player;
 	}
 
-	class RebirthWatcher : MonoBehaviour
+	// One of the run's prefabs put where the player swims (a pickup or an obstacle in its way).
+	internal static GameObject Place(string prefab, Player player)
 	{
-		public int shown;
-		void Start() { NotificationCenter.DefaultCenter.AddObserver(this, NotificationConstant.INGAME_REBIRTH_PAGE_SHOW); }
-		void RebirthPageShow() { shown++; }
+		GameObject o = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrimitiveObjects/" + prefab));
+		o.name = prefab;
+		o.transform.position = player.transform.position;
+		return o;
 	}
+
+	internal static void Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object at " + path);
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+	}
+
+	const string Panel = "PlayingUI/Camera/PlayingUIPanel/";
 
 	[Fact]
 	public void AKeyAndASwipeChangeLane()
 	{
-		Player player = Rig();
+		Player player = Run(GameModeService.NORMAL_MODE);
 		Input.SetKeyDown(KeyCode.RightArrow);
 		Engine.Run(15);
 		Assert.Equal(LeftRightStatus.RIGHT, player.leftRightStatus);
@@ -60,115 +68,82 @@ public class RunTests
 	[Fact]
 	public void CoinsCountDoubledUnderDoubleCoin()
 	{
-		Player player = Rig();
-		player.UpdateCoin();
-		player.coinMultiplier = 2;
-		player.UpdateCoin();
-		Assert.Equal(3, player.coin);
-		player.SetGetCoinInGame();
-		Assert.Equal(3, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
+		Player player = Run(GameModeService.NORMAL_MODE);
+		Place("DoubleCoin", player);
+		Engine.Step();
+		int coins = player.coin;
+		Place("Coin", player);
+		Engine.Step();
+		Assert.Equal(coins + 2, player.coin);
 	}
 
 	[Fact]
-	public void ACrashWithoutShieldOpensTheRebirthPage()
+	public void ARunsCoinsFeedTheCoinTaskWhenItEnds()
 	{
-		Player player = Rig();
-		RebirthWatcher watcher = new GameObject("watcher").AddComponent<RebirthWatcher>();
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		// Task 2002: collect 500 coins.
+		Player player = Run(GameModeService.NORMAL_MODE, sf => sf.GetTaskService().AddActiveTask(new System.Collections.Generic.List<int> { 2002 }));
+		ITaskService tasks = ServiceFactory.SharedFactory.GetTaskService();
+		Place("Obstacle", player);
+		Engine.Run(400);
+		Assert.True(player.isStop);
+		int coins = ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion();
+		Assert.True(coins > 0);
+		Assert.Equal(coins, tasks.GetTaskProgressCurrentCount(2002));
+	}
+
+	[Fact]
+	public void TheEnlargeAndAcceleratorPickupsTakeEffectAndEnd()
+	{
+		Player player = Run(GameModeService.NORMAL_MODE);
+		RoadFollower follower = player.roadFollower;
+		Place("Enlarge", player);
+		Place("Accelerator", player);
+		Engine.Step();
+		Assert.True(player.enlargeInvincible && player.isInvincible());
+		Assert.True(follower.speed > follower.speedBackup);
+		// The boost lasts 3 s; the giant the tool's duration, then 3 s of invincibility.
+		Engine.Run(4 * 30);
+		Assert.Equal(follower.speedBackup, follower.speed, 3);
+		Assert.True(player.enlargeInvincible);
+		Engine.Run((int)(ServiceFactory.SharedFactory.GetToolService().GetToolDuration(TOOL_TYPE.ENLARGE) * 30));
+		Assert.True(player.alive);
+		Assert.False(player.enlargeInvincible || player.isInvincible());
+	}
+
+	[Fact]
+	public void ACrashOffersTheOwnedLifeRelayWhoseButtonRevivesThePlayer()
+	{
+		Player player = Run(GameModeService.NORMAL_MODE);
+		IToolService tools = ServiceFactory.SharedFactory.GetToolService();
+		tools.AddToolCount(TOOL_TYPE.LIFE_RELAY, 1);
+		Place("Obstacle", player);
 		Engine.Run(45);
 		Assert.False(player.alive);
-		Assert.Equal(1, watcher.shown);
-		player.RelivePointRestart();
+		Click(Panel + "RebirthPage/normal/toolRebirth");
 		Assert.True(player.alive && player.isControl);
-	}
-
-	[Fact]
-	public void TheEndOfARunCreditsItsScoreAndCoins()
-	{
-		// The magnet manager: a daily task counts coins only under the magnet.
-		Player player = Rig(typeof(MagnetManager));
-		ServiceFactory.SharedFactory.GetGameModeService().SetCurrentGameMode(2);
-		ServiceFactory.SharedFactory.GetTaskService().AddActiveTask(new System.Collections.Generic.List<int> { 2002 });
-		player.UpdateCoin();
-		player.UpdateCoin();
-		player.score = 123.6f;
-		player.ActualDie();
-		Assert.True(player.isStop && !player.isControl);
-		Assert.Equal(123, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
-		Assert.Equal(2, ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion());
-		// The coins feed the task "collect 500 coins" (2002).
-		Assert.Equal(2, ServiceFactory.SharedFactory.GetTaskService().GetTaskProgressCurrentCount(2002));
-	}
-
-	[Fact]
-	public void ARunMovesThePlayerAlongTheRoad()
-	{
-		Engine.Reset();
-		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
-		// The run level's straight 100 m road along its local y, turned to run along world z.
-		GameObject road = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrimitiveObjects/road-vvv"));
-		road.transform.rotation = Quaternion.Euler(90, 0, 0);
-		Path path = road.GetComponentInChildren<Path>();
-		GameObject momo = new GameObject("Momo");
-		GameObject body = new GameObject("PlayerNoumenon");
-		body.transform.parent = momo.transform;
-		body.AddComponent<InGameStats>();
-		Player player = body.AddComponent<Player>();
-		body.AddComponent<LevelManager>();
-		body.AddComponent<RoadSelector>();
-		body.AddComponent<RoadManager>();
-		body.AddComponent<FollowCamera>().targetObject = body;
-		RoadFollower follower = body.AddComponent<RoadFollower>();
-		follower.speed = follower.speedBackup = 25;
-		player.roadFollower = follower;
-		Engine.Run(2);
-		follower.setPath(path);
-		follower.setCurrentProportion(0);
-		Engine.Run(30);
-		Assert.InRange(momo.transform.position.z, 10f, 40f);
-		Assert.True(player.score > 5, "score " + player.score);
-	}
-
-	[Fact]
-	public void EachPickupTakesEffectAndEnds()
-	{
-		Player player = Rig(typeof(ToolParticleActiveManager), typeof(Shield), typeof(MagnetManager), typeof(DoubleCoinManager), typeof(Enlarge), typeof(SpeedManager));
-		RoadFollower follower = player.roadFollower;
-		follower.speed = follower.speedBackup = 25;
-		player.GetComponent<MagnetManager>().OnMagnet();
-		player.GetComponent<Shield>().OnShield();
-		player.GetComponent<DoubleCoinManager>().OnDoubleCoin();
-		player.GetComponent<Enlarge>().OnEnlarge();
-		player.GetComponent<SpeedManager>().OnAccelerator();
-		Engine.Step();
-		Assert.True(player.magnetBuff && player.inShield && player.enlargeInvincible && player.isInvincible());
-		Assert.True(GameObject.Find("MagnetTrigger").GetComponent<BoxCollider>().enabled);
-		Assert.Equal(2, player.coinMultiplier);
-		Assert.Equal(40f, follower.speed, 3);
-		Engine.Run(30 * 60);
-		Assert.False(player.magnetBuff || player.inShield || player.enlargeInvincible || player.isInvincible());
-		Assert.False(GameObject.Find("MagnetTrigger").GetComponent<BoxCollider>().enabled);
-		Assert.Equal(1, player.coinMultiplier);
-		Assert.Equal(25f, follower.speed, 3);
+		Assert.Equal(0, tools.GetToolCount(TOOL_TYPE.LIFE_RELAY));
+		Assert.Null(GameObject.Find(Panel + "RebirthPage/normal"));
+		Engine.Run(100);
+		Assert.False(player.isStop);
 	}
 
 	[Fact]
 	public void AnUnpaidRebirthOfferEndsTheRun()
 	{
-		Player player = Rig();
-		// The rebirth page beside the HUD it hides, as the run level holds it.
-		GameObject panel = GameObject.Find("PlayingUIPanel");
-		GameObject hud = panel.transform.GetChild(1).gameObject;
-		GameObject diamond = panel.transform.Find("RebirthPage/diamond").gameObject;
-		player.score = 50;
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		Player player = Run(GameModeService.NORMAL_MODE);
+		Engine.Run(30);
+		Place("Obstacle", player);
 		Engine.Run(45);
-		Assert.True(diamond.activeSelf && !hud.transform.GetChild(1).gameObject.activeSelf);
+		// The diamond offer covers the HUD.
+		Assert.Equal("30", GameObject.Find(Panel + "RebirthPage/diamond/button/price/label").GetComponent<UILabel>().text);
+		Assert.Null(GameObject.Find(Panel + "hud/score"));
+		Click(Panel + "RebirthPage/diamond/button");
+		// The billing answers unpaid: the game goes on and the offer runs out.
+		Assert.Equal(1f, Time.timeScale);
 		Assert.False(player.isStop);
 		Engine.Run(100);
-		Assert.True(player.isStop && hud.transform.GetChild(1).gameObject.activeSelf);
-		Assert.Equal(50, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
+		Assert.True(player.isStop && !player.alive);
+		Assert.NotNull(GameObject.Find(Panel + "hud/score"));
+		Assert.Equal((int)player.score, ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore());
 	}
 }

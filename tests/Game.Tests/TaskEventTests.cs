@@ -29,16 +29,16 @@ public class TaskEventTests
 	}
 
 	[Fact]
-	public void TheInRunCheatSequenceCompletesTheMainTask()
+	public void ThePausePagesCheatTapsCompleteTheMainTask()
 	{
-		ServiceFactory sf = Fresh.Save();
-		new GameObject("GeneralControler").AddComponent<GeneralControler>();
-		InGameCheats cheats = new GameObject("cheats").AddComponent<InGameCheats>();
-		Engine.Step();
+		RunTests.Run(GameModeService.NORMAL_MODE);
+		const string panel = "PlayingUI/Camera/PlayingUIPanel/";
+		RunTests.Click(panel + "hud/Button");
 		// 0101011
-		foreach (char c in "0101011") cheats.SendMessage("cheat_" + c);
-		Task main = sf.GetTaskService().GetMainTasks();
-		Assert.True(sf.GetTaskService().GetTaskIsComplete(main.id));
-		Assert.Equal(main.targetCount, sf.GetTaskService().GetTaskProgressCurrentCount(main.id));
+		foreach (char c in "0101011") RunTests.Click(panel + "pausePage/page/cheat" + c);
+		ITaskService tasks = ServiceFactory.SharedFactory.GetTaskService();
+		Task main = tasks.GetMainTasks();
+		Assert.True(tasks.GetTaskIsComplete(main.id));
+		Assert.Equal(main.targetCount, tasks.GetTaskProgressCurrentCount(main.id));
 	}
 }
