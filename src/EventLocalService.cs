@@ -425,7 +425,7 @@ public class EventLocalService : IEventLocalService{
 
 	public bool GetLastUpdateScoreParmSuccess () {
 		if(!PlayerPrefs.HasKey(EVENT_UPDATE_SCORE_SUCCESS_KEY)) {
-			PlayerPrefs.SetBool(EVENT_UPDATE_SCORE_SUCCESS_KEY, false, true);
+			PlayerPrefs.SetBool(EVENT_UPDATE_SCORE_SUCCESS_KEY, true, true);
 		}
 
 		return PlayerPrefs.GetBool(EVENT_UPDATE_SCORE_SUCCESS_KEY);

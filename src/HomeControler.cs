@@ -20,7 +20,6 @@ public class HomeControler : MonoBehaviour
         //注册活动信息通知
         NotificationCenter.DefaultCenter.AddObserver (this, NotificationConstant.UI_HOME_ACTIVE_SHOW);
         NotificationCenter.DefaultCenter.AddObserver (this, NotificationConstant.UI_HOME_ACTIVE_CLOSE);
-        new EventServiceAsync().getActiveEventInfoList(GetActiveEventInfoList);
     }
     void Update()
     {

@@ -29,20 +29,23 @@ public class EventPageTests : IDisposable
 	}
 
 	// The home level of a save at that badge, once HomeControler has kept the server's event list
-	// (and sent the score a run left unsent, if any).
+	// (and sent the score a run left unsent, if any) and the loading screen has given way to the home.
 	static ServiceFactory Home(int badge, UpdateScoreParamJson unsent = null)
 	{
 		ServiceFactory sf = Fresh.Save();
 		while (sf.GetBadgeService().GetBadgeLevel() < badge) sf.GetBadgeService().UpdateToNextBadge();
 		if (unsent != null) sf.GetEventLocalService().SaveUpdateScoreParm(unsent);
+		if (unsent != null) sf.GetEventLocalService().SetLastUpdateScoreParmSuccess(false);
 		HomeScene.Build("UI_0320_Final");
-		Func<bool> done = () => sf.GetEventLocalService().GetAllEvents() != null && (unsent == null || sf.GetEventLocalService().GetLastUpdateScoreParmSuccess());
+		Func<bool> done = () => sf.GetEventLocalService().GetAllEvents() != null && (unsent == null || sf.GetEventLocalService().GetLastUpdateScoreParmSuccess())
+			&& GameObject.Find("UI Root/UIPreLoader/LoadingScreen") == null;
 		for (int i = 0; i < 500 && !done(); i++)
 		{
 			Engine.Step();
 			Thread.Sleep(10);
 		}
 		Assert.True(done(), "no event list");
+		Engine.Step(); // the home's daily checks run a frame after it shows
 		sf.GetGuideService().SetGuideIndex(-1);
 		return sf;
 	}

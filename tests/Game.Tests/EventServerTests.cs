@@ -39,7 +39,8 @@ public class EventServerTests : IDisposable
 		new GameObject("DoOnMainThread").AddComponent<DoOnMainThread>();
 		IEventLocalService local = ServiceFactory.SharedFactory.GetEventLocalService();
 		object before = local.GetAllEvents();
-		new GameObject("HomeControler").AddComponent<HomeControler>(); // its Start asks for the list
+		new GameObject("HomeControler").AddComponent<HomeControler>();
+		HomeScene.Add("LoadingScreen", HomeScene.Add("UIPreLoader", null, typeof(UIPreloader))); // its Start asks for the list
 		for (int i = 0; i < 200 && local.GetAllEvents() == before; i++)
 		{
 			Engine.Step();

@@ -105,4 +105,40 @@ public class HomeLevelTests
 		Assert.Equal(0.25f, balls.GetChild(1).GetChild(2).GetComponent<IconCutOffBlendModifier>().alpha, 2);
 		Assert.Equal("45", row.transform.Find("row/3-ChallangeMessage/time").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void TheLoadingScreenWaitsForTheEventListSoASilverBadgeHomeShowsTheDailyReminder()
+	{
+		GameServer server = new GameServer(0);
+		server.Start();
+		JFSocket.serverIp = "127.0.0.1";
+		JFSocket.serverPort = server.Port;
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		try
+		{
+			ServiceFactory sf = Fresh.Save();
+			sf.GetBadgeService().UpdateToNextBadge();
+			sf.GetBadgeService().UpdateToNextBadge();
+			sf.GetGuideService().SetGuideIndex(-1);
+			System.Console.SetOut(log);
+			HomeScene.Build("UI_0320_Final");
+			Engine.Step();
+			Assert.NotNull(GameObject.Find("UI Root/UIPreLoader/LoadingScreen"));
+			for (int i = 0; i < 500 && GameObject.Find("UI Root/UIPreLoader/LoadingScreen") != null; i++)
+			{
+				Engine.Step();
+				System.Threading.Thread.Sleep(10);
+			}
+			Engine.Step();
+			Assert.NotNull(sf.GetEventLocalService().GetAllEvents());
+			Assert.Equal("每日赛事活动开始啦~", Label("UI Root/ConmonPop/GeneralPop/Label"));
+			Assert.DoesNotContain("LogException", log.ToString());
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+			server.Stop();
+		}
+	}
 }
