@@ -268,6 +268,31 @@ public static class HomeScene
 		GameObject loadingLabel = Add("Label", Add("Loading", loading), typeof(UILabel));
 		Add("Fish", loading);
 		loadingLabel.AddComponent<LoadingLabel>().rotate = new Vector3(0, 0, 10);
+
+		// The screen-fit helpers (against the 640x1136 portrait screen): the team panel scales when
+		// PlayerSelectUI posts UI_ADJUST_SCREEN; the loading screen and the home's background stretch
+		// across the width (the background sized to that screen); the team slots spread with it; the
+		// setting button keeps 114 in from the right edge; the back button's anchor is enabled on start.
+		home.transform.Find("RolePanelContainer").gameObject.AddComponent<KeepAspectRatioScaler>();
+		loading.AddComponent<FixScreenSProportion>();
+		GameObject background = Add("Background", home, typeof(UISprite), typeof(ScaleToScreenWidth));
+		UISpriteDimensionsFix size = background.AddComponent<UISpriteDimensionsFix>();
+		size.w = size.x = 640;
+		size.h = size.y = 1136;
+		for (int i = 0; i < 3; i++) home.transform.Find("RolePanelContainer/RolePanel/" + i).gameObject.AddComponent<FixScreenXProportion>();
+		home.transform.Find("SettingButton").gameObject.AddComponent<FixScreenXproportionNew>();
+		GameObject back = root.transform.Find("NavigationController/Back").gameObject;
+		back.AddComponent<UIAnchor>().enabled = false;
+		back.AddComponent<ReActiveAnchor>();
+		// The badge level-up effect draws over the UI; the new badge pops in (grows, shrinks, settles).
+		root.transform.Find("huizhangLevelUpEffect/Effect").gameObject.AddComponent<SetRenderQueue>();
+		SizeChangeController badgePop = root.transform.Find("UpdateBadgeLevelPage/Panel/NewBadge").gameObject.AddComponent<SizeChangeController>();
+		badgePop.timeA = 0.2f;
+		badgePop.scaleA = 0.3f;
+		badgePop.timeB = 0.15f;
+		badgePop.scaleB = -0.4f;
+		badgePop.timeC = 0.1f;
+		badgePop.scaleC = 0.1f;
 	}
 
 	public static GameObject Add(string name, GameObject parent, params System.Type[] components)
