@@ -16,7 +16,11 @@ public static class RunPatterns
 		{ "lv_003", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
 		{ "lv_004", new[] { P("Accelerator", 0, -1, 50) } },
 		{ "lv_005", new[] { P("Accelerator", 0, -1, 50) } },
-		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55) } },
+		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55), P("TunnelSideGameStarter", 0, -1, 90), P("TunnelSideGameEnd", 0, -1, 200), P("FogRecover", 0, -1, 205), P("GameGuideAlleyStarter_L", 0, -1, 215), P("road-xiang-start-1", 0, -1, 230) } },
+		{ "lv_alley_001", new[] { P("GameGuideSucceedInAlley", 0, -1, 20), P("XiangEnd", 0, -1, 250) } },
+		{ "lv_tutorial_1", new[] { P("EnablePlayerControl", 0, -1, 130), P("GameGuideStart", 0, -1, 135), P("GameIntroLeft", 0, -1, 145), P("GameIntroStopTrigger", 0, -1, 150), P("GameIntroRight", 0, -1, 200), P("GameIntroStopTrigger", 0, -1, 206), P("GameGuideSucceed", 0, -1, 220) } },
+		{ "lv_guide_001", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroUp", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
+		{ "lv_guide_002", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroDown", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
 	};
 
 	static object[] P(string name, float x, float y, float z)

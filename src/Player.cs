@@ -698,6 +698,7 @@ public class Player : MonoBehaviour {
 	public void TransferToXiang () {
 		if (hasSwitchedToXiang || xiangPath == null) return;
 		hasSwitchedToXiang = true;
+		levelManager.SwitchToLevel(xiangLevelName);
 		NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.INGAME_ON_PATTERN_WILL_CHANGE);
 		roadFollower.pathAhead = xiangPath;
 		roadFollower.OnTriggerEnter(xiangPath.transform.parent.FindChild("RoadTrigger").GetComponent<Collider>());

@@ -11,6 +11,8 @@ public class RunHudTests
 	static List<string> Level()
 	{
 		Fresh.Save().GetGameModeService().SetCurrentGameMode(2);
+		// Past the guide: a clean save's first run is the tutorial.
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
 		List<string> loads = new List<string>();
 		Engine.LevelLoader = loads.Add;
 		RunScene.Build();
@@ -101,6 +103,7 @@ public class RunHudTests
 	public void ABadgeChallengeRunThatCrashesEndsOnItsLosePage()
 	{
 		Fresh.Save().GetGameModeService().SetCurrentGameMode(GameModeService.CHALLANGE_MODE);
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
 		RunScene.Build();
 		Engine.Run(200);
 		GameObject obstacle = new GameObject("Obstacle");

@@ -60,4 +60,89 @@ public class RunPatternTests
 		foreach (string s in states.Keys) Assert.True(seen.ContainsKey(s) && seen[s] == 2, s + " " + (seen.ContainsKey(s) ? seen[s] : 0));
 		Assert.True(coinsInSkip > 0);
 	}
+
+	// A run from the start on an empty save is a guide run (guide 0, level_map_guide): the tutorial
+	// gives control, slows time for its swipe hints and waits for the swipe; the guide triggers step
+	// the guide on; the guide level's end shows the challenge page.
+	[Fact]
+	public void AGuideRunStepsThroughTheTutorialAndGuideLevels()
+	{
+		Fresh.Save();
+		ServiceFactory.SharedFactory.GetGameModeService().SetCurrentGameMode(GameModeService.NORMAL_MODE);
+		Engine.LevelLoader = level => RunScene.Build();
+		Application.LoadLevel("sceneRoadBlock_yu_0320");
+		Engine.Run(2);
+		Engine.LevelLoader = null;
+		Player player = Player.sharedPlayer();
+		Transform hints = GameObject.Find("IntroPage").transform;
+		Transform challenge = GameObject.Find("PlayingUI/Camera/PlayingUIPanel/challengeSucceed").transform.GetChild(0);
+		List<string> met = new List<string>();
+		for (int frame = 0; frame < 4000 && !challenge.gameObject.activeSelf; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive, "died at frame " + frame);
+			for (int i = 0; i < 4; i++)
+				if (hints.GetChild(i).gameObject.activeSelf)
+				{
+					// The hint shows with time slowed; the asked swipe hides it and time comes back.
+					met.Add(hints.GetChild(i).name + ServiceFactory.SharedFactory.GetGuideService().GetGuideStep());
+					Assert.True(player.isControl);
+					Engine.Run(10);
+					Assert.True(player.clockScale < 0.5f);
+					Input.SetKeyDown(new[] { KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.UpArrow, KeyCode.DownArrow }[i]);
+					Engine.Run(10);
+					Assert.False(hints.GetChild(i).gameObject.activeSelf);
+					Assert.Equal(1f, player.clockScale);
+				}
+		}
+		// The tutorial's two hints after its start step, then the guide level's one.
+		Assert.Equal(new[] { "left1", "right1" }, met.GetRange(0, 2));
+		Assert.Equal(3, met.Count);
+		Assert.True(ServiceFactory.SharedFactory.GetGuideService().GetGuideStep() >= 3);
+		Assert.Equal(0, ServiceFactory.SharedFactory.GetGuideService().GetGuideIndex());
+		Assert.True(challenge.gameObject.activeSelf);
+		Assert.False(player.isControl);
+	}
+
+	// A classic run on the cave level: the side-view tunnel turns the camera to the side and back;
+	// before the alley's entrance its guide starts; from the left lane the entrance takes the player
+	// into the alley level, whose roads follow; the run goes on.
+	[Fact]
+	public void ACaveRunMeetsTheTunnelAndTheAlley()
+	{
+		Player player = ClassicRun();
+		player.levelManager.SwitchToLevel("lv_008");
+		TunnelSideGameManager tunnel = player.GetComponent<TunnelSideGameManager>();
+		FollowCamera cam = player.roadFollower.followCamera;
+		float yaw = cam.yaw;
+		bool tunnelIn = false, tunnelOut = false, guided = false, transferred = false;
+		HashSet<string> roads = new HashSet<string>();
+		for (int frame = 0; frame < 1500 && !roads.Contains("road-xiang-exit-left"); frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
+			if (tunnel.GetIsInTunnel() && cam.yaw < -30) tunnelIn = true;
+			if (tunnelIn && !tunnel.GetIsInTunnel() && Mathf.Abs(cam.yaw - yaw) < 0.01f) tunnelOut = true;
+			// The alley's guide: to the left lane for the entrance, then back to the middle.
+			if (ServiceFactory.SharedFactory.GetGuideService().GetGuideIndex() == 13 && !guided)
+			{
+				guided = true;
+				Input.SetKeyDown(KeyCode.LeftArrow);
+			}
+			if (player.hasSwitchedToXiang && !transferred)
+			{
+				transferred = true;
+				Assert.Equal("lv_alley_001", player.levelManager.GetCurrentLevel());
+				Engine.Run(10);
+				Input.SetKeyDown(KeyCode.RightArrow);
+			}
+			if (player.roadFollower.pathScript != null) roads.Add(player.roadFollower.pathScript.transform.parent.name);
+		}
+		Assert.True(tunnelIn && tunnelOut, "tunnel " + tunnelIn + " " + tunnelOut);
+		Assert.True(guided && transferred, "alley " + guided + " " + transferred);
+		Assert.Contains("road-xiang-exit-left", roads);
+		Assert.False(ServiceFactory.SharedFactory.GetGuideService().GetIsFirstAelly());
+		Engine.Run(200);
+		Assert.True(player.alive);
+	}
 }
