@@ -81,6 +81,7 @@ namespace UnityEngine
             deferDepth = 0;
             QuitRequested = false;
             Time.Reset();
+            Random.Reset();
             Input.Reset();
             GUI.EndFrame();
             Physics.Reset();

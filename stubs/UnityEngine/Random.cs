@@ -3,7 +3,10 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+
+        // A reset engine draws the same numbers each time, so a run from a reset is repeatable.
+        internal static void Reset() { rng = new System.Random(0); }
 
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 
