@@ -12,10 +12,10 @@ public static class RunPatterns
 	static readonly Dictionary<string, object[][]> pieces = new Dictionary<string, object[][]>
 	{
 		{ "lv_001", new[] { P("Magnet", 0, -1, 10), P("DoubleCoin", 0, -1, 50) } },
-		{ "lv_002", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
-		{ "lv_003", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
-		{ "lv_004", new[] { P("Accelerator", 0, -1, 50) } },
-		{ "lv_005", new[] { P("Accelerator", 0, -1, 50) } },
+		{ "lv_002", RunSetPieces.Easy(P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50)) },
+		{ "lv_003", RunSetPieces.Easy(P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50)) },
+		{ "lv_004", RunSetPieces.Normal(P("Accelerator", 0, -1, 50)) },
+		{ "lv_005", RunSetPieces.Normal(P("Accelerator", 0, -1, 50)) },
 		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55) } },
 	};
 

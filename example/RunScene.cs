@@ -95,6 +95,7 @@ public static class RunScene
 		GameObject water = new GameObject("Water");
 		water.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 		water.AddComponent<WaterSimple>();
+		RunSetPieces.Build();
 	}
 
 	// The run's screens. PlayingUI/Camera/PlayingUIPanel: 0 the start offers (shown when the

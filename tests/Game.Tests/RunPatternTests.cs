@@ -2,6 +2,7 @@ namespace GameTests;
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -59,5 +60,45 @@ public class RunPatternTests
 		}
 		foreach (string s in states.Keys) Assert.True(seen.ContainsKey(s) && seen[s] == 2, s + " " + (seen.ContainsKey(s) ? seen[s] : 0));
 		Assert.True(coinsInSkip > 0);
+	}
+
+	// Runs a classic run until each state has been seen on and then off again (or maxFrames).
+	static void SeeOnAndOff(Player player, Dictionary<string, Func<bool>> states, int maxFrames)
+	{
+		Dictionary<string, int> seen = new Dictionary<string, int>();
+		for (int frame = 0; frame < maxFrames && seen.Count(s => s.Value == 2) < states.Count; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
+			foreach (KeyValuePair<string, Func<bool>> s in states)
+			{
+				int was;
+				seen.TryGetValue(s.Key, out was);
+				if (was == 0 && s.Value()) seen[s.Key] = 1;
+				else if (was == 1 && !s.Value()) seen[s.Key] = 2;
+			}
+		}
+		foreach (string s in states.Keys) Assert.True(seen.ContainsKey(s) && seen[s] == 2, s + " " + (seen.ContainsKey(s) ? seen[s] : 0));
+	}
+
+	[Fact]
+	public void AClassicRunMeetsTheSlopesGlidesFreezerControlAndCameraPieces()
+	{
+		Player player = ClassicRun();
+		bool started = false;
+		SeeOnAndOff(player, new Dictionary<string, Func<bool>>
+		{
+			// Up the slope onto its height, then down again to the road's.
+			{ "slope", () => player.getHeightAboveWaypoint() > 4 && player.transform.localPosition.y > 4 },
+			{ "glideUp", () => player.upFactorSwitch },
+			{ "glideDown", () => player.downFactorSwitch },
+			{ "frozen", () => player.isFreezeLeftRight() && player.leftRightStatus == LeftRightStatus.MIDDLE },
+			// Control taken away (not by a skip) and given back.
+			{ "noControl", () => (started |= player.isControl) && !player.isControl && !player.skipReady },
+			{ "fixedDt", () => player.isFixedDt() },
+			{ "cameraGround", () => player.shouldChangeCameraGround },
+			{ "cameraTurn", () => player.roadFollower.followCamera.yaw > 10 },
+		}, 6000);
+		Assert.Equal(-1f, player.getHeightAboveWaypoint());
 	}
 }
