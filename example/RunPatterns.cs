@@ -12,10 +12,10 @@ public static class RunPatterns
 	static readonly Dictionary<string, object[][]> pieces = new Dictionary<string, object[][]>
 	{
 		{ "lv_001", new[] { P("Magnet", 0, -1, 10), P("DoubleCoin", 0, -1, 50) } },
-		{ "lv_002", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
-		{ "lv_003", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
-		{ "lv_004", new[] { P("Accelerator", 0, -1, 50) } },
-		{ "lv_005", new[] { P("Accelerator", 0, -1, 50) } },
+		{ "lv_002", RunSetPieces.Easy(P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50)) },
+		{ "lv_003", RunSetPieces.Easy(P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50)) },
+		{ "lv_004", RunSetPieces.Normal(P("Accelerator", 0, -1, 50)) },
+		{ "lv_005", RunSetPieces.Normal(P("Accelerator", 0, -1, 50)) },
 		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55), P("TunnelSideGameStarter", 0, -1, 90), P("TunnelSideGameEnd", 0, -1, 200), P("FogRecover", 0, -1, 205), P("GameGuideAlleyStarter_L", 0, -1, 215), P("road-xiang-start-1", 0, -1, 230) } },
 		{ "lv_alley_001", new[] { P("GameGuideSucceedInAlley", 0, -1, 20), P("XiangEnd", 0, -1, 250) } },
 		{ "lv_tutorial_1", new[] { P("EnablePlayerControl", 0, -1, 130), P("GameGuideStart", 0, -1, 135), P("GameIntroLeft", 0, -1, 145), P("GameIntroStopTrigger", 0, -1, 150), P("GameIntroRight", 0, -1, 200), P("GameIntroStopTrigger", 0, -1, 206), P("GameGuideSucceed", 0, -1, 220) } },

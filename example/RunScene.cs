@@ -96,6 +96,7 @@ public static class RunScene
 		water.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 		water.AddComponent<WaterSimple>();
 		RunCourse.Build();
+		RunSetPieces.Build();
 	}
 
 	// The run's screens. PlayingUI/Camera/PlayingUIPanel: 0 the start offers (shown when the
