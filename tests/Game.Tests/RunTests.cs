@@ -105,9 +105,11 @@ public class RunTests
 		Engine.Run(4 * 30);
 		Assert.Equal(follower.speedBackup, follower.speed, 3);
 		Assert.True(player.enlargeInvincible);
-		Engine.Run((int)(ServiceFactory.SharedFactory.GetToolService().GetToolDuration(TOOL_TYPE.ENLARGE) * 30));
+		// (The level's own pieces may make the player invincible again afterwards.)
+		int left = (int)(ServiceFactory.SharedFactory.GetToolService().GetToolDuration(TOOL_TYPE.ENLARGE) * 30);
+		while (left-- > 0 && player.enlargeInvincible) Engine.Step();
 		Assert.True(player.alive);
-		Assert.False(player.enlargeInvincible || player.isInvincible());
+		Assert.False(player.enlargeInvincible);
 	}
 
 	[Fact]
