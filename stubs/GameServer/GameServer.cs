@@ -77,7 +77,7 @@ public class GameServer
 		e.dailyStartTimeHhour = 0; e.dailyStartTimeMinute = 0; e.dailyEndTimeHour = 23; e.dailyEndTimeMinute = 59;
 		e.scoreMutipleCharacterId0 = 1; e.characterScoreMutiple0 = 1.5f;
 		e.scoreMutipleCharacterId1 = e.scoreMutipleCharacterId2 = e.scoreMutipleCharacterId3 = e.scoreMutipleCharacterId4 = -1;
-		e.lvMap = Environment.GetEnvironmentVariable("GAME_EVENT_LVMAP") ?? "0 0 lv_test\n1 0 lv_002";
+		e.lvMap = Environment.GetEnvironmentVariable("GAME_EVENT_LVMAP") ?? "0 0 g_start\n1 0 g_easy";
 		return e;
 	}
 
