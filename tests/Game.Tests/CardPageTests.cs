@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The power-up, tail, pet, book and card pages: opened from the home's buttons in the start's home level, built from
 // the project's layouts, their jobs done through their own buttons.
@@ -17,19 +18,6 @@ public class CardPageTests
 		HomeScene.Build("sceneGameMaster");
 		for (int i = 0; i < 3; i++) Engine.Step();
 		return sf;
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.True(go != null, "no active object at " + path);
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
 	static void GoHome()

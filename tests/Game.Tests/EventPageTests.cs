@@ -5,6 +5,7 @@ using System;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The event pages as the start runs them: the home level, the event list and pictures from the
 // stand-in game server (on a free loopback port), the pages' layouts and their own buttons.
@@ -48,20 +49,6 @@ public class EventPageTests : IDisposable
 		Engine.Step(); // the home's daily checks run a frame after it shows
 		sf.GetGuideService().SetGuideIndex(-1);
 		return sf;
-	}
-
-	static GameObject Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.NotNull(go);
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
-		return go;
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
 	[Fact]

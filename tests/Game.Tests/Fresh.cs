@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 // A test's clean start: a reset engine, an empty save folder and a new factory whose services read it.
 static class Fresh
@@ -21,5 +22,25 @@ static class Fresh
 	{
 		typeof(ServiceFactory).GetField("_sharedFactory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		return ServiceFactory.SharedFactory;
+	}
+
+	// A click on an active object, as NGUI's UICamera delivers it, and the frame after it.
+	public static GameObject Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object at " + path);
+		Click(go);
+		return go;
+	}
+
+	public static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Step();
+	}
+
+	public static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 }

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // Records the notifications the home jobs post, by name, with their data.
 public class HomeJobWatcher : MonoBehaviour
@@ -40,14 +41,6 @@ public class HomeJobTests
 		Application.LoadLevel("UI_0320_Final");
 		Engine.Run(5);
 		Engine.LevelLoader = null;
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.True(go != null, "no active object at " + path);
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
 	}
 
 	[Fact]

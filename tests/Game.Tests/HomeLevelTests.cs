@@ -3,6 +3,7 @@ namespace GameTests;
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The home level's own widgets, put in by the start's HomeScene.Build as the level loads.
 public class HomeLevelTests
@@ -13,17 +14,6 @@ public class HomeLevelTests
 		HomeScene.Build("UI_0320_Final");
 		Engine.Run(5);
 		return GameObject.Find("UI Root");
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
-	static void Click(string path)
-	{
-		UICamera.Notify(GameObject.Find(path), "OnClick", null);
-		Engine.Step();
 	}
 
 	const string Active = "UI Root/HomePage/HomeActive/";

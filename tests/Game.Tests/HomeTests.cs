@@ -6,6 +6,7 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 public class HomeTests
 {
@@ -17,19 +18,6 @@ public class HomeTests
 		HomeScene.Build("UI_0320_Final");
 		Engine.Run(5);
 		return sf;
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.True(go != null, "no active object at " + path);
-		Click(go);
-	}
-
-	static void Click(GameObject go)
-	{
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
 	}
 
 	const string CardPage = "UI Root/PlayerPageController/PlayerPage/";

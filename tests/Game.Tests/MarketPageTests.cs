@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The markets as the start joins them: the home level, the pages loaded from their layouts, their own buttons.
 public class MarketPageTests
@@ -24,17 +25,6 @@ public class MarketPageTests
 		GameObject go = GameObject.Find(path);
 		Assert.True(go != null, path);
 		return go;
-	}
-
-	static void Click(string path)
-	{
-		UICamera.Notify(Find(path), "OnClick", null);
-		Engine.Step();
-	}
-
-	static string Label(string path)
-	{
-		return Find(path).GetComponent<UILabel>().text;
 	}
 
 	static void GoTo(NavigationStep step)

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The jobs between runs: shops, draws, upgrades and the badge.
 public class MetaTests
@@ -27,14 +28,6 @@ public class MetaTests
 		PreviewLabs.PlayerPrefs.HasKey("x");
 		Application.persistentDataPath = dir;
 		return Fresh.Factory();
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.True(go != null, "no active object at " + path);
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
 	}
 
 	[Fact]

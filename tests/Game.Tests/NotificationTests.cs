@@ -3,6 +3,7 @@ namespace GameTests;
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 public class NtObserver : MonoBehaviour
 {
@@ -75,12 +76,6 @@ public class NotificationTests
 		Fresh.Save().GetGuideService().SetGuideIndex(-1);
 		HomeScene.Build("UI_0320_Final");
 		Engine.Run(5);
-	}
-
-	static void Click(string path)
-	{
-		UICamera.Notify(GameObject.Find(path), "OnClick", null);
-		Engine.Step();
 	}
 
 	[Fact]

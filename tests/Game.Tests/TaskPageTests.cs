@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameTests.Fresh;
 
 // The task book, the badge page, sign-in and mail, opened from the home level's buttons and worked
 // through their own buttons, on the project's layouts.
@@ -24,19 +25,6 @@ public class TaskPageTests
 		HomeScene.Build("UI_0320_Final");
 		Engine.Run(5);
 		return sf;
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		Assert.True(go != null, "no active object at " + path);
-		UICamera.Notify(go, "OnClick", null);
-		Engine.Step();
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
 	[Fact]
