@@ -1,11 +1,14 @@
 // The run level's set pieces: the pieces that the levels of g_easy (lv_002, lv_003) and g_normal
-// (lv_004, lv_005) carry after their pick-ups, and the scene object that shows and hides the far
-// fish. g_easy: a slope up and down, the glides up and down, a stretch where left and right are
-// frozen, one without control, one with a fixed time step, a rise of the camera ground, a camera
-// turn, and a low wall along the left lane. g_normal (after its accelerator, while the player is
-// invincible): an auto turn into the left lane, held there, the speed set back, an auto turn back
-// to the middle; then a gap in the left lane, the hazards (a shark, a falling rock, a falling and a
-// shaking road), the far fish hidden and shown again, and the pass markers.
+// (lv_004, lv_005) carry after their pick-ups, the pieces of the set levels (lv_set_001..003, each
+// with its own group in row 1 of the classic map, so every classic run meets them after g_easy and
+// g_normal), and the scene object that shows and hides the far fish. g_easy: a slope up and down, the
+// glides up and down, a stretch where left and right are frozen, one without control, one with a
+// fixed time step, a rise of the camera ground, a camera turn, and a low wall along the left lane.
+// g_normal: the far fish hidden and shown again, and the pass markers. lv_set_001 (after its
+// accelerator, while the player is invincible): an auto turn into the left lane, held there, the
+// speed set back, an auto turn back to the middle. lv_set_002: the hazards (a shark, a falling rock,
+// a falling and a shaking road) beside the middle lane. lv_set_003: a low wall along the left lane,
+// a wide obstacle across the road, and a gap in the left lane.
 using UnityEngine;
 
 public static class RunSetPieces
@@ -21,11 +24,23 @@ public static class RunSetPieces
 
 	static readonly object[][] normal =
 	{
-		P("AutoTurnerLeft", 0, -1, 62), P("SpeedResetter", 0, -1, 90), P("AutoTurnerMiddle", 0, -1, 120),
-		P("FallDemise", Player.WIDTH_LEFT, -1, 200), P("SideSharkBite", 0, -1, 220), P("RockFall", 0, -1, 240),
-		P("RoadFallDown", 0, -1, 260), P("RoadShakeDown", 0, -1, 280), P("FishFarHide", 0, -1, 300), P("FishFarShow", 0, -1, 330),
-		P("WideObstacle", 0, -1, 340), P("InGameActionTrigger", 0, -1, 350), P("OnComingFish", 0, -1, 360),
-		P("ManagerResumer", 0, -1, 370),
+		P("FishFarHide", 0, -1, 100), P("FishFarShow", 0, -1, 130), P("InGameActionTrigger", 0, -1, 150),
+		P("OnComingFish", 0, -1, 160), P("ManagerResumer", 0, -1, 170),
+	};
+
+	public static readonly object[][] Turns =
+	{
+		P("Accelerator", 0, -1, 50), P("AutoTurnerLeft", 0, -1, 62), P("SpeedResetter", 0, -1, 90), P("AutoTurnerMiddle", 0, -1, 120),
+	};
+
+	public static readonly object[][] Hazards =
+	{
+		P("SideSharkBite", 0, -1, 100), P("RockFall", 0, -1, 140), P("RoadFallDown", 0, -1, 180), P("RoadShakeDown", 0, -1, 220),
+	};
+
+	public static readonly object[][] Side =
+	{
+		P("LittleObstacleSide", Player.WIDTH_LEFT, -1, 100), P("WideObstacle", 0, -1, 130), P("FallDemise", Player.WIDTH_LEFT, -1, 170),
 	};
 
 	// A g_easy level's pieces: its own, then the set pieces.

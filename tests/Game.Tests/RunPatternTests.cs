@@ -186,4 +186,116 @@ public class RunPatternTests
 		}, 6000);
 		Assert.Equal(-1f, player.getHeightAboveWaypoint());
 	}
+
+	// A piece of a pattern ahead of the player (its distance along the road), or null.
+	static T Ahead<T>(Player player, float within) where T : Component
+	{
+		foreach (T t in UnityEngine.Object.FindObjectsOfType<T>())
+		{
+			float z = player.transform.parent.InverseTransformPoint(t.transform.position).z;
+			if (z > 0 && z < within) return t;
+		}
+		return null;
+	}
+
+	// lv_set_001: after its accelerator (the player invincible) an auto turn takes the player into
+	// the left lane and holds it there; the speed is set back before the boost would end; an auto
+	// turn brings the player back to the middle and lets go.
+	[Fact]
+	public void AClassicRunMeetsTheAutoTurnsAndTheSpeedReset()
+	{
+		Player player = ClassicRun();
+		int boost = 0, shortest = int.MaxValue;
+		bool held = false, back = false;
+		for (int frame = 0; frame < 4000 && !back; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
+			if (player.roadFollower.speed > 25) boost++;
+			else if (boost > 0) { shortest = Math.Min(shortest, boost); boost = 0; }
+			// No swipe in this run: the left lane is the turner's, frozen there.
+			if (!held && player.leftRightStatus == LeftRightStatus.LEFT)
+			{
+				held = true;
+				Assert.True(player.isInvincible() && player.isFreezeLeftRight());
+			}
+			back = held && player.leftRightStatus == LeftRightStatus.MIDDLE;
+		}
+		Assert.True(back, "left " + held);
+		Assert.False(player.isFreezeLeftRight());
+		// The accelerator's boost lasts 3 s (90 frames); the resetter cut one short.
+		Assert.True(shortest < 60, "boost " + shortest);
+	}
+
+	// lv_set_002: the hazards beside the middle lane, each set going by its start trigger: the shark
+	// swims into the right lane and bites, the rock drops and raises its dust, the falling road shakes
+	// as the player nears and falls away, the shaking road shakes and sinks. The player swims by.
+	[Fact]
+	public void AClassicRunMeetsTheHazards()
+	{
+		Player player = ClassicRun();
+		HashSet<string> done = new HashSet<string>();
+		for (int frame = 0; frame < 4000 && done.Count < 6; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
+			foreach (SideSharkBite s in UnityEngine.Object.FindObjectsOfType<SideSharkBite>())
+				if (s.biteStarted && Mathf.Abs(s.transform.GetChild(1).localPosition.x - 2.5f) < 3) done.Add("shark");
+			foreach (RockFall r in UnityEngine.Object.FindObjectsOfType<RockFall>())
+				if (r.transform.GetChild(2).gameObject.activeSelf && Mathf.Abs(r.transform.GetChild(1).localPosition.y) < 0.01f) done.Add("rock");
+			foreach (RoadFallDown r in UnityEngine.Object.FindObjectsOfType<RoadFallDown>())
+			{
+				if (r.transform.GetChild(2).gameObject.activeSelf) done.Add("fallShakes");
+				if (done.Contains("fallShakes") && !r.transform.GetChild(1).gameObject.activeSelf) done.Add("fallen");
+			}
+			foreach (RoadShakeDown r in UnityEngine.Object.FindObjectsOfType<RoadShakeDown>())
+			{
+				if (r.transform.GetChild(2).gameObject.activeSelf) done.Add("shakeShakes");
+				if (done.Contains("shakeShakes") && Mathf.Abs(r.transform.GetChild(1).localPosition.y + 10) < 0.01f) done.Add("sunk");
+			}
+		}
+		Assert.True(done.SetEquals(new[] { "shark", "rock", "fallShakes", "fallen", "shakeShakes", "sunk" }), string.Join(" ", done));
+	}
+
+	// lv_set_003: a swipe into the low wall along the left lane bounces the player back to the
+	// middle; the wide obstacle across the road only notes the player; a swipe into the left lane's
+	// gap drops the player through it.
+	[Fact]
+	public void AClassicRunMeetsTheSideWallTheWideObstacleAndTheGap()
+	{
+		Player player = ClassicRun();
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		bool bounced = false, movedLeft = false, swiped = false;
+		try
+		{
+			Console.SetOut(log);
+			for (int frame = 0; frame < 4000 && !bounced; frame++)
+			{
+				Engine.Step();
+				Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
+				if (!swiped && Ahead<LittleObstacleSide>(player, 6) != null)
+				{
+					swiped = true;
+					Input.SetKeyDown(KeyCode.LeftArrow);
+				}
+				movedLeft |= swiped && player.leftRightStatus == LeftRightStatus.LEFT;
+				bounced = movedLeft && player.leftRightStatus == LeftRightStatus.MIDDLE;
+			}
+			Assert.True(bounced, "wall " + swiped + " " + movedLeft);
+			Assert.NotNull(player.GetComponent<ToolParticleActiveManager>().touchSideObsticeleParicle);
+			for (int frame = 0; frame < 4000 && Ahead<FallDemise>(player, 12) == null; frame++) Engine.Step();
+			Assert.Contains("wide touches PlayerNoumenon", log.ToString());
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.True(player.alive);
+		Input.SetKeyDown(KeyCode.LeftArrow);
+		for (int frame = 0; frame < 60 && player.alive; frame++) Engine.Step();
+		Assert.False(player.alive);
+		Assert.Equal(LeftRightStatus.LEFT, player.leftRightStatus);
+		Assert.Equal(-10f, player.getHeightAboveWaypoint());
+	}
 }
