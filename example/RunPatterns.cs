@@ -16,7 +16,13 @@ public static class RunPatterns
 		{ "lv_003", new[] { P("Shield", 0, -1, 10), P("SkipStart", 0, -1, 50) } },
 		{ "lv_004", new[] { P("Accelerator", 0, -1, 50) } },
 		{ "lv_005", new[] { P("Accelerator", 0, -1, 50) } },
+		{ "lv_006", new[] { P("MemberSwitcher", 0, -1, 10), P("RelivePoint", 0, -1, 50) } },
+		{ "lv_007", new[] { P("MemberSwitcher", 0, -1, 10), P("RelivePoint", 0, -1, 50) } },
 		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55) } },
+		{ "lv_fly_001", new[] { P("Flightstarter", 0, -1, 50), P("FlyEnergy", 0, 7, 80), P("FlyEnergy", 0, 7, 110), P("FlightEnd", 0, 7, 130), P("Whale", 0, -1, 170) } },
+		{ "lv_fly_002", new[] { P("BossStarter", 0, -1, 10), P("BossAttacker", 0, -1, 30), P("BossAttacker", 0, -1, 50), P("BossAttacker", 0, -1, 70),
+			P("BossAttacker", 0, -1, 90), P("BossAttacker", 0, -1, 110), P("BossAttacker", 0, -1, 130), P("BossAttacker", 0, -1, 150), P("BossAttacker", 0, -1, 170),
+			P("BossSkill", 0, -1, 190), P("MemberSwitcher", 0, -1, 210), P("RelivePoint", 0, -1, 220) } },
 	};
 
 	static object[] P(string name, float x, float y, float z)

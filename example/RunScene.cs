@@ -28,7 +28,14 @@ public static class RunScene
 		GameObject momo = new GameObject("Momo");
 		GameObject body = Child(momo, "PlayerNoumenon");
 		for (int i = 1; i < 5; i++) Child(momo, "follower" + i);
-		Child(Child(momo, "Boss"), "boss");
+		// Child 4's trigger stays on the road while the player flies above it (a flight, a whale)
+		// and hands each road's trigger to the player's road follower; turned on after the warm-up.
+		GameObject roadFollowerTrigger = Child(momo.transform.GetChild(4).gameObject, "RoadFollowerTrigger");
+		roadFollowerTrigger.transform.localPosition = new Vector3(0, -1, 0);
+		roadFollowerTrigger.AddComponent<BoxCollider>().isTrigger = true;
+		roadFollowerTrigger.AddComponent<Rigidbody>();
+		roadFollowerTrigger.AddComponent<RoadFollowerTriggerDelegate>();
+		roadFollowerTrigger.SetActive(false);
 		Child(Child(Child(momo, "fish-far"), "far"), "light").AddComponent<ParticleSystem>();
 		// The player's children: 3 holds the model (3/0/0/2 the effects anchor, 3/0 the role that
 		// SelectCharacter puts the swimming character in), 4 the effects.
@@ -95,6 +102,7 @@ public static class RunScene
 		GameObject water = new GameObject("Water");
 		water.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 		water.AddComponent<WaterSimple>();
+		RunFlight.Build();
 	}
 
 	// The run's screens. PlayingUI/Camera/PlayingUIPanel: 0 the start offers (shown when the

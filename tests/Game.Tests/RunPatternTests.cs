@@ -60,4 +60,119 @@ public class RunPatternTests
 		foreach (string s in states.Keys) Assert.True(seen.ContainsKey(s) && seen[s] == 2, s + " " + (seen.ContainsKey(s) ? seen[s] : 0));
 		Assert.True(coinsInSkip > 0);
 	}
+
+	// A classic run whose next roads and patterns come from one level of the map (LevelManager's own
+	// switch); team is put in the save before the run level loads.
+	static Player RunOn(string level, Action team = null)
+	{
+		Fresh.Save();
+		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
+		ServiceFactory.SharedFactory.GetGameModeService().SetCurrentGameMode(GameModeService.NORMAL_MODE);
+		if (team != null) team();
+		Engine.LevelLoader = l => RunScene.Build();
+		Application.LoadLevel("sceneRoadBlock_yu_0320");
+		Engine.Run(2);
+		Engine.LevelLoader = null;
+		Player player = Player.sharedPlayer();
+		player.levelManager.SwitchToLevel(level);
+		return player;
+	}
+
+	[Fact]
+	public void AFlightStarterLiftsThePlayerEnergyRefillsItAndItsEndBringsItDown()
+	{
+		Player player = RunOn("lv_fly_001");
+		float energy = 0, top = 0;
+		bool refilled = false, landed = false;
+		int roadsInFlight = 0;
+		Path road = null;
+		for (int frame = 0; frame < 1500 && !landed; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive);
+			if (player.isFlight)
+			{
+				if (player.flightStatus.GetFlightEnergy() > energy + 0.05f) refilled |= energy > 0;
+				energy = player.flightStatus.GetFlightEnergy();
+				top = Mathf.Max(top, player.transform.localPosition.y);
+				// High above the road triggers, the road follower still takes the next roads.
+				if (road != null && player.roadFollower.pathScript != road) roadsInFlight++;
+				road = player.roadFollower.pathScript;
+			}
+			else if (top > 0)
+			{
+				// FlightEnd ends it with energy left, and the player falls back onto the road.
+				Assert.Equal(0, player.flightStatus.GetFlightEnergy());
+				landed = player.transform.localPosition.y == player.getHeightAboveWaypoint() && energy > 0.5f;
+			}
+		}
+		Assert.True(top > 6, "flight height " + top);
+		Assert.True(refilled);
+		Assert.True(roadsInFlight > 0);
+		Assert.True(landed);
+	}
+
+	[Fact]
+	public void AWhaleThrowsThePlayerHighAboveTheRoadAndItLandsBack()
+	{
+		Player player = RunOn("lv_fly_001");
+		float top = 0;
+		bool landed = false;
+		for (int frame = 0; frame < 900 && !landed; frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive);
+			// Thrown twelve up from the swimming height (a flight holds lower), then back on the road.
+			if (!player.isFlight) top = Mathf.Max(top, player.transform.localPosition.y);
+			landed = top > 10 && player.transform.localPosition.y == player.getHeightAboveWaypoint();
+		}
+		Assert.True(landed, "top " + top);
+	}
+
+	[Fact]
+	public void ABossFightOpensWithItsStarterAndEndsAfterEightHits()
+	{
+		Player player = RunOn("lv_fly_002");
+		int frame = 0;
+		for (; frame < 600 && !player.GetIsBossMod(); frame++) Engine.Step();
+		Assert.True(player.GetIsBossMod());
+		Assert.NotNull(player.GetComponent<BossController>());
+		GameObject boss = player.transform.parent.FindChild("Boss").gameObject;
+		UISprite bar = GameObject.Find("PlayingUI").transform.FindChild("BossUI(Clone)").GetChild(0).GetChild(0).GetComponent<UISprite>();
+		Assert.Equal(538, bar.width);
+		for (; frame < 1500 && player.GetIsBossMod(); frame++)
+		{
+			Engine.Step();
+			Assert.True(player.alive);
+		}
+		// The last hit takes the bar to its least width and the boss leaves: the boss, its bar and
+		// its controller go.
+		Assert.False(player.GetIsBossMod());
+		Assert.True(bar.width <= bar.minWidth);
+		Engine.Run(100);
+		Assert.False(boss);
+		Assert.False(bar);
+		Assert.Null(player.GetComponent<BossController>());
+	}
+
+	[Fact]
+	public void ARelayPointHandsTheRunToTheNextTeamMember()
+	{
+		int second = 0;
+		Player player = RunOn("lv_fly_002", () =>
+		{
+			second = ServiceFactory.SharedFactory.GetCardService().CreateTargetCard(5, 3, 2);
+			ServiceFactory.SharedFactory.GetLineUpService().ChangeToLineup(1, second);
+			ServiceFactory.SharedFactory.GetLineUpService().SetSlotStatusToUnLock(1);
+		});
+		Transform role = player.transform.GetChild(3).GetChild(0);
+		float multiplier = player.currentScoreMultiplier;
+		int frame = 0;
+		for (; frame < 1500 && player.currentScoreMultiplier == multiplier; frame++) Engine.Step();
+		// The next member's model swims in, the multiplier grows by the relay's step and the new
+		// member starts invincible.
+		Assert.Equal(multiplier + Player.TEAM_SCORE_MULTIPLIER_DELTA, player.currentScoreMultiplier);
+		Assert.Equal("InGameCharacters/character5", role.GetChild(role.childCount - 1).name);
+		Assert.True(player.isInvincible());
+	}
 }
