@@ -19,11 +19,17 @@ public static class RunPatterns
 		{ "lv_set_001", RunSetPieces.Turns },
 		{ "lv_set_002", RunSetPieces.Hazards },
 		{ "lv_set_003", RunSetPieces.Side },
+		{ "lv_006", new[] { P("MemberSwitcher", 0, -1, 10), P("RelivePoint", 0, -1, 50) } },
+		{ "lv_007", new[] { P("MemberSwitcher", 0, -1, 10), P("RelivePoint", 0, -1, 50) } },
 		{ "lv_008", new[] { P("Enlarge", 0, -1, 10), P("ObstacleSmash", Player.WIDTH_LEFT, -1, 55), P("TunnelSideGameStarter", 0, -1, 90), P("TunnelSideGameEnd", 0, -1, 200), P("FogRecover", 0, -1, 205), P("GameGuideAlleyStarter_L", 0, -1, 215), P("road-xiang-start-1", 0, -1, 230) } },
 		{ "lv_alley_001", new[] { P("GameGuideSucceedInAlley", 0, -1, 20), P("XiangEnd", 0, -1, 250) } },
 		{ "lv_tutorial_1", new[] { P("EnablePlayerControl", 0, -1, 130), P("GameGuideStart", 0, -1, 135), P("GameIntroLeft", 0, -1, 145), P("GameIntroStopTrigger", 0, -1, 150), P("GameIntroRight", 0, -1, 200), P("GameIntroStopTrigger", 0, -1, 206), P("GameGuideSucceed", 0, -1, 220) } },
 		{ "lv_guide_001", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroUp", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
 		{ "lv_guide_002", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroDown", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
+		{ "lv_fly_001", new[] { P("Flightstarter", 0, -1, 50), P("FlyEnergy", 0, 7, 80), P("FlyEnergy", 0, 7, 110), P("FlightEnd", 0, 7, 130), P("Whale", 0, -1, 170) } },
+		{ "lv_fly_002", new[] { P("BossStarter", 0, -1, 10), P("BossAttacker", 0, -1, 30), P("BossAttacker", 0, -1, 50), P("BossAttacker", 0, -1, 70),
+			P("BossAttacker", 0, -1, 90), P("BossAttacker", 0, -1, 110), P("BossAttacker", 0, -1, 130), P("BossAttacker", 0, -1, 150), P("BossAttacker", 0, -1, 170),
+			P("BossSkill", 0, -1, 190), P("MemberSwitcher", 0, -1, 210), P("RelivePoint", 0, -1, 220) } },
 	};
 
 	static object[] P(string name, float x, float y, float z)
