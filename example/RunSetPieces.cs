@@ -7,7 +7,8 @@
 // g_normal: the far fish hidden and shown again, and the pass markers. lv_set_001 (after its
 // accelerator, while the player is invincible): an auto turn into the left lane, held there, the
 // speed set back, an auto turn back to the middle. lv_set_002: the hazards (a shark, a falling rock,
-// a falling and a shaking road) beside the middle lane. lv_set_003: a low wall along the left lane,
+// a falling and a shaking road) beside the middle lane. lv_set_003: a stretch where the player can't
+// swim down, a low wall along the left lane,
 // a wide obstacle across the road, and a gap in the left lane.
 using UnityEngine;
 
@@ -40,7 +41,8 @@ public static class RunSetPieces
 
 	public static readonly object[][] Side =
 	{
-		P("LittleObstacleSide", Player.WIDTH_LEFT, -1, 100), P("WideObstacle", 0, -1, 130), P("FallDemise", Player.WIDTH_LEFT, -1, 170),
+		P("SwimDownForbidder", 0, -1, 40), P("LittleObstacleSide", Player.WIDTH_LEFT, -1, 100), P("WideObstacle", 0, -1, 130),
+		P("FallDemise", Player.WIDTH_LEFT, -1, 170),
 	};
 
 	// A g_easy level's pieces: its own, then the set pieces.

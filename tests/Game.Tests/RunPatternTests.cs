@@ -413,4 +413,22 @@ public class RunPatternTests
 		Assert.Equal("InGameCharacters/character5", role.GetChild(role.childCount - 1).name);
 		Assert.True(player.isInvincible());
 	}
+
+	// lv_set_003 opens with a stretch where a down swipe keeps the player on the road; past it, it dives.
+	[Fact]
+	public void NoDiveInTheStretchThatForbidsSwimmingDown()
+	{
+		Player player = RunOn("lv_set_003");
+		for (int frame = 0; frame < 3000 && Ahead<SwimDownForbidder>(player, 1) == null; frame++) Engine.Step();
+		Assert.NotNull(Ahead<SwimDownForbidder>(player, 1));
+		Engine.Run(10);
+		float road = player.getHeightAboveWaypoint();
+		Input.SetKeyDown(KeyCode.DownArrow);
+		Engine.Run(5);
+		Assert.Equal(road, player.transform.localPosition.y, 2);
+		Engine.Run(30);
+		Input.SetKeyDown(KeyCode.DownArrow);
+		Engine.Run(5);
+		Assert.True(player.transform.localPosition.y < road - 0.5f);
+	}
 }
