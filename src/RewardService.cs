@@ -274,8 +274,8 @@ public class RewardService : MonoBehaviour, IRewardService {
 			int star = int.Parse(players[playerID]["topStar"].ToString());
 			int insertID = ServiceFactory.SharedFactory.GetCardService().CreateTargetCard( 
 							playerID,
-							ServiceFactory.SharedFactory.GetGameDataService().GetStartStarForStar(star),
-							ServiceFactory.SharedFactory.GetGameDataService().GetStartLevelForStar(star));
+							ServiceFactory.SharedFactory.GetGameDataService().GetStartLevelForStar(star),
+							ServiceFactory.SharedFactory.GetGameDataService().GetStartStarForStar(star));
 			return insertID;
 		}
 		// 泡泡，只需获取

@@ -24,6 +24,10 @@ public class TaskEventTests
 		Assert.Equal(coins + 200, sf.GetUserInfoService().GetCoinCount());
 		Assert.Equal(cards + 1, sf.GetCardService().GetAllCards().Count);
 		Assert.Equal(2, sf.GetCardService().GetCard(card).characterId);
+		// A five-star character's card starts at its start star and level (CreateTargetCard takes the level first).
+		Card shark = sf.GetCardService().GetCard(reward.CollectReward("c9", 1));
+		Assert.Equal(sf.GetGameDataService().GetStartStarForStar(5), shark.star);
+		Assert.Equal(sf.GetGameDataService().GetStartLevelForStar(5), shark.level);
 		Assert.True(sf.GetPetDataService().GetPet(3).owned);
 		Assert.True(sf.GetTailService().GetTail(2).isBought);
 	}
