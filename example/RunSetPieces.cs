@@ -5,8 +5,8 @@
 // glides up and down, a stretch where left and right are frozen, one without control, one with a
 // fixed time step, a rise of the camera ground, a camera turn, and a low wall along the left lane.
 // g_normal: the far fish hidden and shown again, and the pass markers. lv_set_001 (after its
-// accelerator, while the player is invincible): an auto turn into the left lane, held there, the
-// speed set back, an auto turn back to the middle. lv_set_002: the hazards (a shark, a falling rock,
+// accelerator, while the player is invincible): an auto turn into the left lane, held there, a raised
+// ground the invincible player is lifted onto, the speed set back, an auto turn back to the middle. lv_set_002: the hazards (a shark, a falling rock,
 // a falling and a shaking road) beside the middle lane. lv_set_003: a stretch where the player can't
 // swim down, a low wall along the left lane,
 // a wide obstacle across the road, and a gap in the left lane.
@@ -31,7 +31,8 @@ public static class RunSetPieces
 
 	public static readonly object[][] Turns =
 	{
-		P("Accelerator", 0, -1, 50), P("AutoTurnerLeft", 0, -1, 62), P("SpeedResetter", 0, -1, 90), P("AutoTurnerMiddle", 0, -1, 120),
+		P("Accelerator", 0, -1, 50), P("AutoTurnerLeft", 0, -1, 62), P("AutoJumpGround", Player.WIDTH_LEFT, 2, 75), P("SpeedResetter", 0, -1, 90),
+		P("AutoTurnerMiddle", 0, -1, 120),
 	};
 
 	public static readonly object[][] Hazards =

@@ -206,7 +206,7 @@ public class RunPatternTests
 	{
 		Player player = ClassicRun();
 		int boost = 0, shortest = int.MaxValue;
-		bool held = false, back = false;
+		bool held = false, back = false, lifted = false;
 		for (int frame = 0; frame < 4000 && !back; frame++)
 		{
 			Engine.Step();
@@ -219,9 +219,13 @@ public class RunPatternTests
 				held = true;
 				Assert.True(player.isInvincible() && player.isFreezeLeftRight());
 			}
+			lifted |= player.isJumpingByAutoPilot;
 			back = held && player.leftRightStatus == LeftRightStatus.MIDDLE;
 		}
 		Assert.True(back, "left " + held);
+		// The raised ground lifted the invincible player, who landed again.
+		Assert.True(lifted);
+		Assert.False(player.isJumpingByAutoPilot);
 		Assert.False(player.isFreezeLeftRight());
 		// The accelerator's boost lasts 3 s (90 frames); the resetter cut one short.
 		Assert.True(shortest < 60, "boost " + shortest);
