@@ -32,7 +32,7 @@ public static class RunPatterns
 			P("BossSkill", 0, -1, 190), P("MemberSwitcher", 0, -1, 210), P("RelivePoint", 0, -1, 220) } },
 	};
 
-	static object[] P(string name, float x, float y, float z)
+	internal static object[] P(string name, float x, float y, float z)
 	{
 		return new object[] { name, x, y, z };
 	}

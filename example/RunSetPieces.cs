@@ -11,6 +11,7 @@
 // swim down, a low wall along the left lane,
 // a wide obstacle across the road, and a gap in the left lane.
 using UnityEngine;
+using static RunPatterns;
 
 public static class RunSetPieces
 {
@@ -63,11 +64,6 @@ public static class RunSetPieces
 		a.CopyTo(all, 0);
 		b.CopyTo(all, a.Length);
 		return all;
-	}
-
-	static object[] P(string name, float x, float y, float z)
-	{
-		return new object[] { name, x, y, z };
 	}
 
 	// Momo's far fish (its child 0) shown and hidden by the FishFarShow/FishFarHide triggers.
