@@ -11,15 +11,6 @@ using static GameTests.Fresh;
 // the project's layouts, their jobs done through their own buttons.
 public class CardPageTests
 {
-	static ServiceFactory Home()
-	{
-		ServiceFactory sf = Fresh.Save();
-		sf.GetGuideService().SetGuideIndex(-1);
-		HomeScene.Build("sceneGameMaster");
-		for (int i = 0; i < 3; i++) Engine.Step();
-		return sf;
-	}
-
 	static void GoHome()
 	{
 		Hashtable data = new Hashtable();
@@ -31,7 +22,7 @@ public class CardPageTests
 	[Fact]
 	public void PowerUpPageUpgradesAToolForItsNextTiersPrice()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		sf.GetUserInfoService().AddCoinCount(1500);
 		Click("UI Root/HomePage/HomeActive/HomeGoToBadgeToolUpgrade");
 		const string row = "UI Root/ToolUpgradeController/ToolUpgradeContainer(Clone)/ToolUpgrade/Grid/0/";
@@ -55,7 +46,7 @@ public class CardPageTests
 	[Fact]
 	public void TailPageBuysUpgradesAndWearsTheChosenTail()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		sf.GetUserInfoService().AddCoinCount(100000);
 		Click("UI Root/HomePage/HomeActive/HomeGoToTail");
 		const string page = "UI Root/TailPageActiveController/TailPageContainer(Clone)/";
@@ -84,7 +75,7 @@ public class CardPageTests
 	[Fact]
 	public void PetPageUpgradesAndEquipsAPetAndItsBookShowsOne()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		while (sf.GetBadgeService().GetBadgeLevel() < 3) sf.GetBadgeService().UpdateToNextBadge();
 		IPetService pets = sf.GetPetDataService();
 		Pet pet = pets.GetAllPets()[4];
@@ -120,7 +111,7 @@ public class CardPageTests
 	[Fact]
 	public void CharacterBookShowsACardsTopStarInfo()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		Click("UI Root/HomePage/HomeActive/HomeGoToPlayerBook");
 		const string book = "UI Root/PlayerBookPageController/PlayerBookPageContainer(Clone)/";
 		// Character 6 (企鹅) is the first four-star card; it tops out at 4 stars.
@@ -141,7 +132,7 @@ public class CardPageTests
 	[Fact]
 	public void CardPageFeedsAChosenCardToTheSelectedOneForItsPrice()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		ICardService cards = sf.GetCardService();
 		Card target = cards.GetCard(cards.CreateTargetCard(1, 1, 2));
 		int exp = target.exp;
@@ -169,7 +160,7 @@ public class CardPageTests
 	[Fact]
 	public void CardPageEvolvesTheSelectedCardWithAPickedMaterial()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		ICardService cards = sf.GetCardService();
 		// Character 4 tops out at 3 stars; the card is at the top level of its 2 stars.
 		int card = cards.CreateTargetCard(4, sf.GetGameDataService().GetTopLevelForStar(2), 2);

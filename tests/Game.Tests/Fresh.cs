@@ -43,4 +43,14 @@ static class Fresh
 	{
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
+
+	// A clean save (past the first-run guide if asked) and the home level as the start puts it in.
+	public static ServiceFactory Home(bool guideDone)
+	{
+		ServiceFactory sf = Save();
+		if (guideDone) sf.GetGuideService().SetGuideIndex(-1);
+		HomeScene.Build("UI_0320_Final");
+		Engine.Run(5);
+		return sf;
+	}
 }

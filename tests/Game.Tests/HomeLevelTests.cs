@@ -8,21 +8,13 @@ using static GameTests.Fresh;
 // The home level's own widgets, put in by the start's HomeScene.Build as the level loads.
 public class HomeLevelTests
 {
-	static GameObject Home()
-	{
-		Fresh.Save();
-		HomeScene.Build("UI_0320_Final");
-		Engine.Run(5);
-		return GameObject.Find("UI Root");
-	}
-
 	const string Active = "UI Root/HomePage/HomeActive/";
 	const string Team = Active + "RolePanelContainer/RolePanel/";
 
 	[Fact]
 	public void CountsAndTeamShownFromTheSaveAndRefreshedByAReward()
 	{
-		Home();
+		Home(false);
 		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
 		Assert.Equal(user.GetCoinCount().ToString(), Label(Active + "TotalCoin"));
 		Assert.Equal(user.GetDiamondCount().ToString(), Label(Active + "TotalDiamond"));
@@ -46,7 +38,7 @@ public class HomeLevelTests
 	[Fact]
 	public void AClickedCardFromTheTeamListTakesTheSlot()
 	{
-		Home();
+		Home(false);
 		int cardId = ServiceFactory.SharedFactory.GetCardService().CreateTargetCard(5, 3, 2);
 		Click(Team + "1");
 		Assert.Equal("2", Label("UI Root/PlayerListController/PlayerListPanel/Header/SlotNumber"));
@@ -62,7 +54,7 @@ public class HomeLevelTests
 	[Fact]
 	public void TheOnlyTeamMemberCannotBeTakenOutOfItsSlot()
 	{
-		Home();
+		Home(false);
 		ILineUpService lineup = ServiceFactory.SharedFactory.GetLineUpService();
 		lineup.ChangeToLineup(1, -1);
 		lineup.ChangeToLineup(2, -1);
@@ -78,7 +70,8 @@ public class HomeLevelTests
 	[Fact]
 	public void TheBadgeTaskRowShowsItsChallengeBallsAndTheTimeToTheNext()
 	{
-		GameObject root = Home();
+		Home(false);
+		GameObject root = GameObject.Find("UI Root");
 		UserInfoService.SharedUserInfoService.SetChallangeBallCount(1);
 		UserInfoService.SharedUserInfoService.SetChallangeBallRate(0.25f);
 		// As the badge page puts in the row of its first unfinished task, with its two balls.

@@ -10,22 +10,12 @@ using static GameTests.Fresh;
 
 public class HomeTests
 {
-	// A clean save past the first-run guide and the home level as the start puts it in.
-	static ServiceFactory Home()
-	{
-		ServiceFactory sf = Fresh.Save();
-		sf.GetGuideService().SetGuideIndex(-1);
-		HomeScene.Build("UI_0320_Final");
-		Engine.Run(5);
-		return sf;
-	}
-
 	const string CardPage = "UI Root/PlayerPageController/PlayerPage/";
 
 	[Fact]
 	public void AFoodCardChosenOnTheCardPageIsKeptWhenTheFeedIsCancelled()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		ICardService cards = sf.GetCardService();
 		int target = cards.CreateTargetCard(1, 1, 2);
 		int food = cards.CreateTargetCard(2, 1, 2);
@@ -47,7 +37,7 @@ public class HomeTests
 	[Fact]
 	public void MusicAndSoundSwitchAndTheCheatSequenceRaisesTheBadge()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		Transform settings = GameObject.Find("UI Root/SettingPanel").transform.GetChild(0);
 		GameObject musicOn = settings.Find("Music/MusicOn").gameObject, musicOff = settings.Find("Music/MusicOff").gameObject;
 		GameObject soundOn = settings.Find("Audio/AudioOn").gameObject, soundOff = settings.Find("Audio/AudioOff").gameObject;
@@ -69,7 +59,7 @@ public class HomeTests
 	[Fact]
 	public void TheToolShopsStartButtonStartsAClassicRun()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(true);
 		string asked = null;
 		Engine.LevelLoader = name => asked = name;
 		// The home came up: the loading screen is gone.

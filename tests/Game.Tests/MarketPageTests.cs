@@ -12,14 +12,6 @@ public class MarketPageTests
 {
 	const string Markets = "UI Root/MarketActiveControler/";
 
-	static ServiceFactory Home()
-	{
-		ServiceFactory sf = Fresh.Save();
-		HomeScene.Build("UI_0320_Final");
-		for (int i = 0; i < 3; i++) Engine.Step();
-		return sf;
-	}
-
 	static GameObject Find(string path)
 	{
 		GameObject go = GameObject.Find(path);
@@ -45,7 +37,7 @@ public class MarketPageTests
 	[Fact]
 	public void CoinMarketBuysCoinPacksWithDiamonds()
 	{
-		IUserInfoService info = Home().GetUserInfoService();
+		IUserInfoService info = Home(false).GetUserInfoService();
 		info.AddDiamondCount(70);
 		int coins = info.GetCoinCount();
 		Click("UI Root/HomePage/HomeActive/HomeGotoCoinMarket");
@@ -74,7 +66,7 @@ public class MarketPageTests
 	[Fact]
 	public void StaminaMarketBuysStaminaWithDiamonds()
 	{
-		IUserInfoService info = Home().GetUserInfoService();
+		IUserInfoService info = Home(false).GetUserInfoService();
 		info.AddDiamondCount(15);
 		int stamina = info.GetStrengthCount();
 		Click("UI Root/HomePage/HomeActive/HomeGotoStaminaMarket");
@@ -93,7 +85,7 @@ public class MarketPageTests
 	[Fact]
 	public void DiamondPackIsPaidOnlyWhenTheBillingAnswersPaid()
 	{
-		IUserInfoService info = Home().GetUserInfoService();
+		IUserInfoService info = Home(false).GetUserInfoService();
 		Click("UI Root/HomePage/HomeActive/HomeGotoDiamondMarket");
 		Engine.Step();
 		string list = Markets + "MarketDiamondContainer(Clone)/2-DiamondMarket/list/";
@@ -117,7 +109,7 @@ public class MarketPageTests
 	[Fact]
 	public void CardMarketDrawsAFreeCardAndFiveForCoins()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		IUserInfoService info = sf.GetUserInfoService();
 		int cards = sf.GetCardService().GetAllCards().Count;
 		Click("UI Root/HomePage/HomeActive/HomeGotoCardMarket");
@@ -157,7 +149,7 @@ public class MarketPageTests
 	[Fact]
 	public void PetMarketDrawsAPetForCoinsAndAFreeDiamondDraw()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		IUserInfoService info = sf.GetUserInfoService();
 		info.AddCoinCount(info.GetCostCoinPetPrice() - info.GetCoinCount());
 		info.AddFreeCoinPetCount(-info.GetFreeCoinPetCount(), true);

@@ -70,18 +70,10 @@ public class NotificationTests
 		Assert.Equal(2, o.step);
 	}
 
-	// The home level as the start puts it in, past the first-run guide.
-	static void Home()
-	{
-		Fresh.Save().GetGuideService().SetGuideIndex(-1);
-		HomeScene.Build("UI_0320_Final");
-		Engine.Run(5);
-	}
-
 	[Fact]
 	public void NavigationHidesTheShownPageAndShowsTheAskedOne()
 	{
-		Home();
+		Home(true);
 		Click("UI Root/HomePage/HomeActive/HomeGoToPlayer");
 		Assert.NotNull(GameObject.Find("UI Root/PlayerPageController/PlayerPage"));
 		Assert.Equal(NavigationStep.PLAYER_PAGE, NavigationController.GetCurrentNavigationStatus().navigationStep);
@@ -94,7 +86,7 @@ public class NotificationTests
 	[Fact]
 	public void AButtonSendsItsClickUnlessFrozen()
 	{
-		Home();
+		Home(true);
 		MyButton.isFreeze = true;
 		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
 		Assert.Equal(0, GameObject.Find("UI Root/ToolBuyPageController").transform.childCount);

@@ -17,20 +17,10 @@ public class TaskPageTests
 	const string BadgePage = "UI Root/BadgePageController/BadgePageContainer(Clone)/";
 	const string MailPage = "UI Root/MailActiveController/MailPage/";
 
-	// A clean save (past the first-run guide if asked) and the home level as the start puts it in.
-	static ServiceFactory Home(bool guideDone = false)
-	{
-		ServiceFactory sf = Fresh.Save();
-		if (guideDone) sf.GetGuideService().SetGuideIndex(-1);
-		HomeScene.Build("UI_0320_Final");
-		Engine.Run(5);
-		return sf;
-	}
-
 	[Fact]
 	public void TheTaskBookPaysTheFinishedMainTaskFromItsClaimButton()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		sf.GetGameModeService().SetCurrentGameMode(GameModeService.NORMAL_MODE);
 		// Task 2001: finish a classic run, for 200 coins.
 		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_STAR_GAME_CLASSIC, 1);
@@ -52,7 +42,7 @@ public class TaskPageTests
 	[Fact]
 	public void TheDailyTabPaysAFinishedDailyTaskAndRepicksTheOthersForCoins()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		ITaskService tasks = sf.GetTaskService();
 		Task first = tasks.GetTodayDailyTasks()[0];
 		tasks.SetTaskProgressCurrentCount(first.id, first.targetCount);
@@ -139,7 +129,7 @@ public class TaskPageTests
 	[Fact]
 	public void SignInPaysTheDaysPrizeOnceADay()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		Click("UI Root/HomePage/HomeActive/SignInButton");
 		string page = "UI Root/SignInPageController/SignInPageContainer(Clone)/";
@@ -162,7 +152,7 @@ public class TaskPageTests
 	[Fact]
 	public void MailPaysItsGiftsAndShowsTheNotice()
 	{
-		ServiceFactory sf = Home();
+		ServiceFactory sf = Home(false);
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		int diamonds = sf.GetUserInfoService().GetDiamondCount();
 		Click("UI Root/HomePage/HomeActive/HomeGoToMail");
