@@ -37,6 +37,10 @@ public static class RunScene
 		roadFollowerTrigger.AddComponent<RoadFollowerTriggerDelegate>();
 		roadFollowerTrigger.SetActive(false);
 		Child(Child(Child(momo, "fish-far"), "far"), "light").AddComponent<ParticleSystem>();
+		// The follow camera's targets: the road's middle (its own, the lanes move the camera by
+		// CameraPositionX) and the higher view that CameraSwitchOn turns it to until CameraSwitchOff.
+		GameObject cameraTarget = Child(momo, "cameraTarget");
+		Child(momo, "cameraSwitchTarget").transform.localPosition = new Vector3(0, 4, 0);
 		// The player's children: 3 holds the model (3/0/0/2 the effects anchor, 3/0 the role that
 		// SelectCharacter puts the swimming character in), 4 the effects.
 		for (int i = 0; i < 3; i++) Child(body, "part" + i);
@@ -60,7 +64,7 @@ public static class RunScene
 		body.AddComponent<RoadManager>();
 		body.AddComponent<PatternManager>();
 		FollowCamera follow = body.AddComponent<FollowCamera>();
-		follow.targetObject = body;
+		follow.targetObject = cameraTarget;
 		body.AddComponent<FollowCameraOffSet>();
 		body.AddComponent<TurningCamera>();
 		RoadFollower follower = body.AddComponent<RoadFollower>();

@@ -7,9 +7,9 @@
 // g_normal: the far fish hidden and shown again, and the pass markers. lv_set_001 (after its
 // accelerator, while the player is invincible): an auto turn into the left lane, held there, a raised
 // ground the invincible player is lifted onto, the speed set back, an auto turn back to the middle. lv_set_002: the hazards (a shark, a falling rock,
-// a falling and a shaking road) beside the middle lane. lv_set_003: a stretch where the player can't
-// swim down, a low wall along the left lane,
-// a wide obstacle across the road, and a gap in the left lane.
+// a falling and a shaking road, toppling stones) beside the middle lane. lv_set_003: a fish that swims
+// along once passed, a stretch where the player can't swim down, the camera's higher view and back,
+// a low wall along the left lane, a wide obstacle across the road, and a gap in the left lane.
 using UnityEngine;
 using static RunPatterns;
 
@@ -39,11 +39,12 @@ public static class RunSetPieces
 	public static readonly object[][] Hazards =
 	{
 		P("SideSharkBite", 0, -1, 100), P("RockFall", 0, -1, 140), P("RoadFallDown", 0, -1, 180), P("RoadShakeDown", 0, -1, 220),
+		P("DominoRoad", 0, -1, 250),
 	};
 
 	public static readonly object[][] Side =
 	{
-		P("SwimDownForbidder", 0, -1, 40), P("LittleObstacleSide", Player.WIDTH_LEFT, -1, 100), P("WideObstacle", 0, -1, 130),
+		P("Fish", 0, -1, 10), P("SwimDownForbidder", 0, -1, 40), P("CameraSwitchOn", 0, -1, 65), P("CameraSwitchOff", 0, -1, 90), P("LittleObstacleSide", Player.WIDTH_LEFT, -1, 100), P("WideObstacle", 0, -1, 130),
 		P("FallDemise", Player.WIDTH_LEFT, -1, 170),
 	};
 

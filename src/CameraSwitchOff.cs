@@ -20,8 +20,7 @@ public class CameraSwitchOff : MonoBehaviour
 		if(other.gameObject.name == "PlayerNoumenon")
 		{	
 			Debug.Log("switch camera back!");
-			// The follow camera is expected on the player's parent object.
-			FollowCamera camera = Player.sharedPlayer().transform.parent.GetComponent<FollowCamera>();
+			FollowCamera camera = Player.sharedPlayer().roadFollower.followCamera;
 			// Restores the default camera target set aside by CameraSwitchOn.
 			camera.targetObject = GameObject.Find("cameraTarget");
 		}

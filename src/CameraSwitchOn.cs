@@ -20,8 +20,7 @@ public class CameraSwitchOn : MonoBehaviour
 		if(other.gameObject.name == "PlayerNoumenon")
 		{	
 			Debug.Log("switch camera!");
-			// The follow camera is expected on the player's parent object.
-			FollowCamera camera = Player.sharedPlayer().transform.parent.GetComponent<FollowCamera>();
+			FollowCamera camera = Player.sharedPlayer().roadFollower.followCamera;
 			// Moves the camera to the alternate target until CameraSwitchOff restores it.
 			camera.targetObject = GameObject.Find("cameraSwitchTarget"); 
 		}

@@ -178,6 +178,25 @@ public class RunPatternTests
 		Assert.Equal(-1f, player.getHeightAboveWaypoint());
 	}
 
+	// A coin that the player took goes back to the pool; laid again, it is a coin to take again.
+	[Fact]
+	public void ACoinTakenFromThePoolAgainIsTakenAgain()
+	{
+		Player player = ClassicRun();
+		GameObject coin = ObjectPool.DefaultObjectPool.GetObjectFromPool("Coin", null, null);
+		for (int i = 0; i < 2; i++)
+		{
+			coin.transform.position = player.transform.position;
+			Engine.Step();
+			Assert.False(coin.activeSelf);
+			ObjectPool.DefaultObjectPool.returnObjectToPool(coin);
+			Engine.Step();
+			List<GameObject> others = new List<GameObject>();
+			for (GameObject c; (c = ObjectPool.DefaultObjectPool.GetObjectFromPool("Coin", null, null)) != coin; ) others.Add(c);
+			others.ForEach(ObjectPool.DefaultObjectPool.returnObjectToPool);
+		}
+	}
+
 	// A piece of a pattern ahead of the player (its distance along the road), or null.
 	static T Ahead<T>(Player player, float within) where T : Component
 	{
@@ -230,7 +249,7 @@ public class RunPatternTests
 	{
 		Player player = ClassicRun();
 		HashSet<string> done = new HashSet<string>();
-		for (int frame = 0; frame < 4000 && done.Count < 6; frame++)
+		for (int frame = 0; frame < 4000 && done.Count < 7; frame++)
 		{
 			Engine.Step();
 			Assert.True(player.alive, "died at frame " + frame + " on " + player.levelManager.GetCurrentLevel());
@@ -248,8 +267,11 @@ public class RunPatternTests
 				if (r.transform.GetChild(2).gameObject.activeSelf) done.Add("shakeShakes");
 				if (done.Contains("shakeShakes") && Mathf.Abs(r.transform.GetChild(1).localPosition.y + 10) < 0.01f) done.Add("sunk");
 			}
+			// The stones topple one after another, the last one too.
+			foreach (DominoRoad d in UnityEngine.Object.FindObjectsOfType<DominoRoad>())
+				if (Vector3.Angle(d.transform.GetChild(1).GetChild(3).localRotation * Vector3.up, Vector3.up) > 89) done.Add("toppled");
 		}
-		Assert.True(done.SetEquals(new[] { "shark", "rock", "fallShakes", "fallen", "shakeShakes", "sunk" }), string.Join(" ", done));
+		Assert.True(done.SetEquals(new[] { "shark", "rock", "fallShakes", "fallen", "shakeShakes", "sunk", "toppled" }), string.Join(" ", done));
 	}
 
 	// lv_set_003: a swipe into the low wall along the left lane bounces the player back to the
@@ -398,6 +420,35 @@ public class RunPatternTests
 		Assert.Equal(multiplier + Player.TEAM_SCORE_MULTIPLIER_DELTA, player.currentScoreMultiplier);
 		Assert.Equal("InGameCharacters/character5", role.GetChild(role.childCount - 1).name);
 		Assert.True(player.isInvincible());
+	}
+
+	// lv_set_003 opens with a fish that, once the player passes it, swims along the road at its own
+	// share of the player's speed; then the camera turns to its higher view and back.
+	[Fact]
+	public void AFishSwimsAlongOncePassedAndTheCameraSwitchesToItsHigherViewAndBack()
+	{
+		Player player = RunOn("lv_set_003");
+		FishEnabler fish = null;
+		for (int frame = 0; frame < 3000 && fish == null; frame++)
+		{
+			Engine.Step();
+			fish = UnityEngine.Object.FindObjectsOfType<FishEnabler>().FirstOrDefault(f => f.fishRoadFollower.GetComponent<RoadFollower>().enabled);
+		}
+		Assert.NotNull(fish);
+		Transform swimmer = fish.fishRoadFollower.transform.parent;
+		Vector3 at = swimmer.position, playerAt = player.transform.parent.position;
+		Engine.Run(10);
+		Assert.Equal(player.roadFollower.speed * 0.8f, fish.fishRoadFollower.GetComponent<RoadFollower>().speed, 2);
+		Assert.Equal(0.8f * Vector3.Distance(playerAt, player.transform.parent.position), Vector3.Distance(at, swimmer.position), 1);
+		HashSet<string> targets = new HashSet<string>();
+		for (int frame = 0; frame < 600 && targets.Count < 2; frame++)
+		{
+			Engine.Step();
+			if (player.roadFollower.followCamera.targetObject.name == "cameraSwitchTarget") targets.Add("switched");
+			else if (targets.Count == 1) targets.Add("back");
+		}
+		Assert.Equal(2, targets.Count);
+		Assert.Equal("cameraTarget", player.roadFollower.followCamera.targetObject.name);
 	}
 
 	// lv_set_003 opens with a stretch where a down swipe keeps the player on the road; past it, it dives.
