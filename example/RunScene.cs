@@ -62,6 +62,7 @@ public static class RunScene
 		body.AddComponent<LevelManager>();
 		body.AddComponent<RoadSelector>();
 		body.AddComponent<RoadManager>();
+		body.AddComponent<RoadConnector>();
 		body.AddComponent<PatternManager>();
 		FollowCamera follow = body.AddComponent<FollowCamera>();
 		follow.targetObject = cameraTarget;

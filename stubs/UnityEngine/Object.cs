@@ -162,7 +162,7 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return !ReferenceEquals(o, null) && map.TryGetValue(o, out Object m) ? m : v;
-            if (v is Array a && !a.GetType().GetElementType().IsPrimitive)
+            if (v is Array a && a.Rank == 1 && !a.GetType().GetElementType().IsPrimitive)
             {
                 Array copy = (Array)a.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);

@@ -451,6 +451,38 @@ public class RunPatternTests
 		Assert.Equal("cameraTarget", player.roadFollower.followCamera.targetObject.name);
 	}
 
+	// lv_006's split: the player takes the branch in its lane (RoadConnector lays road-split, tagged -1,
+	// a lane to the right; from the middle lane RoadFollower takes road-split-right at the split's end)
+	// and the next roads come from that branch alone, a level's roads after another.
+	[Fact]
+	public void ASplitRoadLetsTheLaneChooseOneBranch()
+	{
+		foreach (KeyCode key in new[] { KeyCode.RightArrow, KeyCode.None })
+		{
+			// Switched to as the next level's roads begin, so its roads come whole.
+			Player player = ClassicRun();
+			string first = player.levelManager.GetCurrentLevel();
+			for (int frame = 0; frame < 600 && player.levelManager.GetCurrentLevel() == first; frame++) Engine.Step();
+			player.levelManager.SwitchToLevel("lv_006");
+			Path branch = null;
+			for (int frame = 0; frame < 1500 && branch == null; frame++)
+			{
+				Engine.Step();
+				Path ahead = player.roadFollower.pathAhead;
+				// Into the right lane past the pattern's obstacle there, just before the split.
+				if (key != KeyCode.None && ahead != null && ahead.isRight && player.leftRightStatus == LeftRightStatus.MIDDLE
+					&& player.transform.parent.InverseTransformPoint(ahead.transform.parent.position).z < 12) Input.SetKeyDown(key);
+				Path on = player.roadFollower.pathScript;
+				if (on != null && (on.isLeft || on.isRight)) branch = on;
+			}
+			Assert.NotNull(branch);
+			Assert.Equal(key == KeyCode.None, branch.isRight);
+			Engine.Run(900);
+			Assert.True(player.alive);
+			Assert.InRange(UnityEngine.Object.FindObjectsOfType<Path>().Count(p => p.gameObject.activeInHierarchy), 2, 8);
+		}
+	}
+
 	// lv_set_003 opens with a stretch where a down swipe keeps the player on the road; past it, it dives.
 	[Fact]
 	public void NoDiveInTheStretchThatForbidsSwimmingDown()
