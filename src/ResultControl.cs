@@ -652,6 +652,7 @@ public class ResultControl : MonoBehaviour {
 		}
 		else{
 			connectTimeOut = false;
+			ServiceFactory.SharedFactory.GetEventLocalService().SetUserRankInEvent(ServiceFactory.SharedFactory.GetEventLocalService().ReadLastUnderwayEventId(), result.userRank);
 			Debug.Log ("Update score result success!");
 		}
 

@@ -62,7 +62,7 @@ public class GameServer
 		EventInfo e = new EventInfo();
 		e.eventId = id; e.name = name; e.desc = desc; e.ruleDesc = desc;
 		e.startDate = start; e.endDate = end; e.eventType = type;
-		e.markType = TaskService.TARGET_TYPE_SCORE;
+		e.markType = TaskService.TARGET_TYPE_GAME_METERS;
 		e.eventLandMarkPrize = new List<EventLandMarkPrize>();
 		for (int i = 1; i <= 3; i++)
 		{
@@ -77,7 +77,7 @@ public class GameServer
 		e.dailyStartTimeHhour = 0; e.dailyStartTimeMinute = 0; e.dailyEndTimeHour = 23; e.dailyEndTimeMinute = 59;
 		e.scoreMutipleCharacterId0 = 1; e.characterScoreMutiple0 = 1.5f;
 		e.scoreMutipleCharacterId1 = e.scoreMutipleCharacterId2 = e.scoreMutipleCharacterId3 = e.scoreMutipleCharacterId4 = -1;
-		e.lvMap = Environment.GetEnvironmentVariable("GAME_EVENT_LVMAP") ?? "0 0 g_start\n1 0 g_easy";
+		e.lvMap = Environment.GetEnvironmentVariable("GAME_EVENT_LVMAP") ?? "0 0 g_start\n0 0 g_easy\n1 0 g_easy";
 		return e;
 	}
 

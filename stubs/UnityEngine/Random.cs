@@ -8,7 +8,7 @@ namespace UnityEngine
         // A reset engine draws the same numbers each time, so a run from a reset is repeatable.
         internal static void Reset() { rng = new System.Random(0); }
 
-        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        public static int Range(int min, int max) { return max == min ? min : max < min ? rng.Next(max, min) : rng.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 

@@ -35,6 +35,7 @@ public class EventPageTests : IDisposable
 	{
 		ServiceFactory sf = Fresh.Save();
 		while (sf.GetBadgeService().GetBadgeLevel() < badge) sf.GetBadgeService().UpdateToNextBadge();
+		if (unsent != null) unsent.userId = sf.GetUserService().GetUserId(); // this save's player
 		if (unsent != null) sf.GetEventLocalService().SaveUpdateScoreParm(unsent);
 		if (unsent != null) sf.GetEventLocalService().SetLastUpdateScoreParmSuccess(false);
 		HomeScene.Build("UI_0320_Final");
@@ -105,7 +106,7 @@ public class EventPageTests : IDisposable
 	{
 		server.AddSamplePlayers(1, 12); // users 0 to 11 with scores 0 to 11
 		// A run's score that could not be sent: the home sends it once the event list has come.
-		ServiceFactory sf = Home(2, new UpdateScoreParamJson { userId = 0, eventId = 1, score = 500, scoreMultiple = 1500, member1 = 3, member2 = -1, member3 = -1, member4 = -1 });
+		ServiceFactory sf = Home(2, new UpdateScoreParamJson { eventId = 1, score = 500, scoreMultiple = 1500, member1 = 3, member2 = -1, member3 = -1, member4 = -1 });
 		Assert.Equal(1, sf.GetEventLocalService().GetUserRankInEvent(1));
 		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
 		Click(Hall + "/list/MyDailyEvent/1");
@@ -164,10 +165,10 @@ public class EventPageTests : IDisposable
 	{
 		ServiceFactory sf = Home(2);
 		IEventLocalService events = sf.GetEventLocalService();
-		// An event run of event 1 that scored 1500: its first milestone (1000, 100 coins) is reached.
+		// An event run of event 1 of 1500 m: its first milestone (1000, 100 coins) is reached.
 		sf.GetGameModeService().SetCurrentGameMode(GameModeService.EVENT_MODE);
 		for (int i = 0; i < 3; i++) sf.GetTaskService().AddEventMilestoneTask(events.GetAssignEventTask(events.GetEventTaskIdByEventId(1, i)));
-		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_SCORE, 1500);
+		sf.GetTaskService().OnKPIChanged(TaskService.TARGET_TYPE_GAME_METERS, 1500);
 		sf.GetGameModeService().SetCurrentGameMode(GameModeService.UI_MODE);
 		int coins = sf.GetUserInfoService().GetCoinCount();
 		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");

@@ -1,6 +1,7 @@
 namespace GameTests;
 
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -100,6 +101,50 @@ public class EventServerTests : IDisposable
 		var rank = new TaskCompletionSource<GetUserRankResult>();
 		new EventServiceAsync().getUserRank(-7, 1, r => rank.SetResult(r));
 		Assert.Equal(3, Wait(rank).count);
+	}
+
+	// An event run of the stand-in's event 1, as its detail page starts it (the event kept, its id noted).
+	ServiceFactory EventRun()
+	{
+		ServiceFactory sf = Fresh.Save();
+		sf.GetGuideService().SetGuideIndex(-1);
+		sf.GetGameModeService().SetCurrentGameMode(GameModeService.EVENT_MODE);
+		sf.GetEventLocalService().SetEventList(server.events);
+		sf.GetEventLocalService().SaveUnderwayEventId(1);
+		return sf;
+	}
+
+	[Fact]
+	public void AnEventRunOfTheDefaultMapLoopsBackPastItsLastRow()
+	{
+		EventRun();
+		LevelManager levels = new GameObject("LevelManager").AddComponent<LevelManager>();
+		for (int i = 0; i < 4; i++) levels.GotoNextLevel(); // rows 0 and 1 twice over
+		Assert.Contains(levels.GetCurrentLevel(), new[] { "lv_002", "lv_003" }); // g_easy
+	}
+
+	[Fact]
+	public void TheRankAnEventRunsUploadGetsIsKept()
+	{
+		server.AddSamplePlayers(1, 3); // scores 0, 1, 2
+		ServiceFactory sf = EventRun();
+		List<string> loads = new List<string>();
+		Engine.LevelLoader = loads.Add;
+		RunScene.Build();
+		Engine.Run(200);
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(400);
+		Fresh.Click("ResultControl/ResultPage/homeButton"); // joins, then sends the score
+		for (int i = 0; i < 300 && !loads.Contains("UI_0320_Final"); i++)
+		{
+			Engine.Step();
+			Thread.Sleep(10);
+		}
+		Engine.LevelLoader = null;
+		Assert.Contains("UI_0320_Final", loads);
+		Assert.Equal(1, sf.GetEventLocalService().GetUserRankInEvent(1));
 	}
 
 	[Fact]
