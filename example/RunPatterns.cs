@@ -27,9 +27,11 @@ public static class RunPatterns
 		{ "lv_guide_001", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroUp", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
 		{ "lv_guide_002", new[] { P("GameGuideStart", 0, -1, 10), P("GameIntroDown", 0, -1, 40), P("GameIntroStopTrigger", 0, -1, 46), P("GameGuideSucceed", 0, -1, 100), P("GameGuideEnd", 0, -1, 300), P("GameReturnUITrigger", 0, -1, 320) } },
 		{ "lv_fly_001", new[] { P("Flightstarter", 0, -1, 50), P("FlyEnergy", 0, 7, 80), P("GameGuideSucceedInFly", 0, 7, 100), P("FlyEnergy", 0, 7, 110), P("TopKeeperSaver", 0, 7, 120), P("FlightEnd", 0, 7, 130), P("Whale", 0, -1, 170) } },
-		{ "lv_fly_002", new[] { P("BossStarter", 0, -1, 10), P("BossAttacker", 0, -1, 30), P("BossAttacker", 0, -1, 50), P("BossAttacker", 0, -1, 70),
-			P("BossAttacker", 0, -1, 90), P("BossAttacker", 0, -1, 110), P("BossAttacker", 0, -1, 130), P("BossAttacker", 0, -1, 150), P("BossAttacker", 0, -1, 170),
-			P("BossSkill", 0, -1, 190), P("MemberSwitcher", 0, -1, 210), P("RelivePoint", 0, -1, 220) } },
+		// lv_fly_002 follows lv_fly_001's closing whale, so its pieces start past the whale's throw; its two
+		// roads (level_details) are shorter than its pattern, so a pass of the level lays the boss once.
+		{ "lv_fly_002", new[] { P("BossStarter", 0, -1, 50), P("BossAttacker", 0, -1, 70), P("BossAttacker", 0, -1, 90), P("BossAttacker", 0, -1, 110),
+			P("BossAttacker", 0, -1, 130), P("BossAttacker", 0, -1, 150), P("BossAttacker", 0, -1, 170), P("BossAttacker", 0, -1, 190), P("BossAttacker", 0, -1, 210),
+			P("BossSkill", 0, -1, 230), P("MemberSwitcher", 0, -1, 250), P("RelivePoint", 0, -1, 260) } },
 	};
 
 	internal static object[] P(string name, float x, float y, float z)

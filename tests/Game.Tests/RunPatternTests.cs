@@ -316,10 +316,13 @@ public class RunPatternTests
 		Assert.Equal(-10f, player.getHeightAboveWaypoint());
 	}
 
-	// A classic run whose next roads and patterns come from one level of the map (LevelManager's own switch).
+	// A classic run whose next roads and patterns come from one level of the map (LevelManager's own switch),
+	// switched to as the next level's roads begin, so its roads come whole.
 	static Player RunOn(string level, Action team = null)
 	{
 		Player player = Level(-1, team);
+		string first = player.levelManager.GetCurrentLevel();
+		for (int frame = 0; frame < 600 && player.levelManager.GetCurrentLevel() == first; frame++) Engine.Step();
 		player.levelManager.SwitchToLevel(level);
 		return player;
 	}
@@ -395,7 +398,12 @@ public class RunPatternTests
 		// its controller go.
 		Assert.False(player.GetIsBossMod());
 		Assert.True(bar.width <= bar.minWidth);
-		Engine.Run(100);
+		// One boss a pass of the level: no second starter brings another while this one leaves.
+		for (int i = 0; i < 300; i++)
+		{
+			Engine.Step();
+			Assert.True(Enumerable.Range(0, player.transform.parent.childCount).Count(c => player.transform.parent.GetChild(c).name == "Boss") <= 1);
+		}
 		Assert.False(boss);
 		Assert.False(bar);
 		Assert.Null(player.GetComponent<BossController>());
