@@ -467,11 +467,7 @@ public class RunPatternTests
 	{
 		foreach (KeyCode key in new[] { KeyCode.RightArrow, KeyCode.None })
 		{
-			// Switched to as the next level's roads begin, so its roads come whole.
-			Player player = ClassicRun();
-			string first = player.levelManager.GetCurrentLevel();
-			for (int frame = 0; frame < 600 && player.levelManager.GetCurrentLevel() == first; frame++) Engine.Step();
-			player.levelManager.SwitchToLevel("lv_006");
+			Player player = RunOn("lv_006");
 			Path branch = null;
 			for (int frame = 0; frame < 1500 && branch == null; frame++)
 			{
