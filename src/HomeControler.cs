@@ -45,6 +45,7 @@ public class HomeControler : MonoBehaviour
         RefreshHomeUI();
         // Runs even on the last challenge, unlike the daily checks above.
         CoinFreeCardSendCheck();
+        CheckGiveEventRankPrize();
     }
     /// <summary>
     /// 查看免费赛事

@@ -47,7 +47,10 @@ public class GameServer
 	{
 		Port = port;
 		DateTime today = DateTime.Now.Date;
-		events.Add(MakeEvent(1, "每日赛事", "每天都能参加的赛事", 0, "saishiliebiao5_kuanghuanpaidui", today.AddDays(-1), today.AddDays(30), 5, 0));
+		// GAME_EVENT_END_SECONDS: the daily event ends that many seconds after the server starts.
+		string endSeconds = Environment.GetEnvironmentVariable("GAME_EVENT_END_SECONDS");
+		DateTime dailyEnd = endSeconds == null ? today.AddDays(30) : DateTime.Now.AddSeconds(int.Parse(endSeconds));
+		events.Add(MakeEvent(1, "每日赛事", "每天都能参加的赛事", 0, "saishiliebiao5_kuanghuanpaidui", today.AddDays(-1), dailyEnd, 5, 0));
 		events.Add(MakeEvent(2, "每周赛事", "一周内累计挑战次数", 1, "saishiliebiao5_zi", today.AddDays(-1), today.AddDays(7), 10, 2));
 		foreach (EventInfo e in events)
 		{
@@ -192,7 +195,7 @@ public class GameServer
 				return FindEvent(((GetAllEventInfoParam)param).eventId);
 			case ServiceCallEnum.GET_ACTIVE_EVENT_INFO_LIST:
 				DateTime now = DateTime.Now;
-				return new GetActiveEventInfoListResult { eventList = events.Where(e => e.startDate <= now && now <= e.endDate).ToList() };
+				return new GetActiveEventInfoListResult { eventList = events.Where(e => e.startDate <= now).ToList() }; // open and ended
 			case ServiceCallEnum.GET_SERVER_TIME:
 				return new GetServerTimeResult { nowTime = DateTime.Now };
 			case ServiceCallEnum.JOIN_EVENT:

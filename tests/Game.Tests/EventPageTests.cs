@@ -188,4 +188,33 @@ public class EventPageTests : IDisposable
 		Engine.Run(45);
 		Assert.Equal(coins + 100, sf.GetUserInfoService().GetCoinCount());
 	}
+
+	[Fact]
+	public void AClosedEventsRankPrizeIsGivenOnceAtHome()
+	{
+		server.events[0].endDate = DateTime.Now.AddSeconds(1);
+		ServiceFactory sf = Home(2);
+		IUserInfoService user = sf.GetUserInfoService();
+		sf.GetEventLocalService().SetUserGroupId(1, sf.GetUserService().GetUserId(), 1); // joined,
+		sf.GetEventLocalService().SetUserRankInEvent(1, 5); // ranked 5th by its upload,
+		while (DateTime.Now <= server.events[0].endDate) Thread.Sleep(50); // and the event ends
+		int coins = user.GetCoinCount(), diamonds = user.GetDiamondCount();
+		Engine.LevelLoader = HomeScene.Build;
+		for (int pass = 0; pass < 2; pass++)
+		{
+			// Home from a run: the loading screen asks for the list again, then the home refreshes.
+			Application.LoadLevel("UI_0320_Final");
+			for (int i = 0; i < 500 && (i < 2 || GameObject.Find("UI Root/UIPreLoader/LoadingScreen") != null); i++)
+			{
+				Engine.Step();
+				Thread.Sleep(10);
+			}
+			Engine.Step();
+			// Ranks 1 to 10 win 10 diamonds and 1000 coins, once.
+			Assert.Equal(coins + 1000, user.GetCoinCount());
+			Assert.Equal(diamonds + 10, user.GetDiamondCount());
+			Assert.Equal(pass == 0, GameObject.Find("UI Root/EventPrizeRewardPageController/Panel") != null);
+		}
+		Engine.LevelLoader = null;
+	}
 }
