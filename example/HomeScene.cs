@@ -168,9 +168,15 @@ public static class HomeScene
 		prizePanel.SetActive(false);
 		prizePop.AddComponent<EventPrizeRewardPageController>();
 
-		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels.
+		// PayorController's children 0 to 2 are the coin, diamond and stamina shortage panels, each with its
+		// button to its market.
 		GameObject payor = Add("PayorController", root, typeof(PayorController));
-		foreach (string panel in new[] { "CoinShortage", "DiamondShortage", "StaminaShortage" }) Add(panel, payor).SetActive(false);
+		foreach (string kind in new[] { "Coin", "Diamond", "Stamina" })
+		{
+			GameObject panel = Add(kind + "Shortage", payor);
+			Button("Market", panel, payor, "Open" + kind + "Market");
+			panel.SetActive(false);
+		}
 
 		HomeLevel(root, home);
 	}

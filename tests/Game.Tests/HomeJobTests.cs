@@ -70,7 +70,7 @@ public class HomeJobTests
 	}
 
 	[Fact]
-	public void HomeGuardsSendNoStaminaToTheShortagePromptAndKeepThePetPageLocked()
+	public void HomeGuardsSendNoStaminaToTheShortagePromptWhichLeadsToTheMarketAndKeepThePetPageLocked()
 	{
 		ServiceFactory sf = Fresh.Save();
 		sf.GetGuideService().SetGuideIndex(-1);
@@ -79,6 +79,11 @@ public class HomeJobTests
 		Click("UI Root/HomePage/HomeActive/HomeGotoToolBuy");
 		Assert.NotNull(GameObject.Find("UI Root/PayorController/StaminaShortage"));
 		Assert.Equal(0, GameObject.Find("UI Root/ToolBuyPageController").transform.childCount);
+		// The prompt's button leads to the stamina market and closes the prompt.
+		Click("UI Root/PayorController/StaminaShortage/Market");
+		Assert.NotNull(GameObject.Find("UI Root/MarketActiveControler/MarketStaminaContainer(Clone)/3-StaminaMarket"));
+		Assert.Null(GameObject.Find("UI Root/PayorController/StaminaShortage"));
+		Click("UI Root/NavigationController/Back");
 		Click("UI Root/HomePage/HomeActive/HomeGotoPet");
 		Assert.Equal("需获得黄金徽章解锁宠物", GameObject.Find("UI Root/ConmonPop/SimplePanel/Content/Label").GetComponent<UILabel>().text);
 		Assert.Equal(0, GameObject.Find("UI Root/PetPageActiveController").transform.childCount);
