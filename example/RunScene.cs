@@ -7,14 +7,15 @@ public static class RunScene
 	public static void Build()
 	{
 		// The obstacle managers, off until the warm-up (under Container) or a split road (under
-		// roadblockSelector) turns them on, and one pattern a level (named after it): a row of
-		// coins in the middle lane, then an obstacle in the right one.
+		// roadblockSelector, which lays one pattern on the second branch and turns off) turns them on,
+		// and one pattern a level (named after it): a row of coins in the middle lane, then an
+		// obstacle in the right one.
 		foreach (string n in new[] { "Container", "roadblockSelector" })
 		{
 			GameObject manager = Child(new GameObject(n), "roadblock");
 			manager.SetActive(false);
 			manager.AddComponent<RoadBlockSelector>();
-			manager.AddComponent<ObstacleManager>();
+			manager.AddComponent<ObstacleManager>().onePathOnly = n == "roadblockSelector";
 		}
 		RunPatterns.Build();
 

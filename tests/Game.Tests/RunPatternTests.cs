@@ -461,7 +461,7 @@ public class RunPatternTests
 
 	// lv_006's split: the player takes the branch in its lane (RoadConnector lays road-split, tagged -1,
 	// a lane to the right; from the middle lane RoadFollower takes road-split-right at the split's end)
-	// and the next roads come from that branch alone, a level's roads after another.
+	// and the next roads come from that branch alone, a level's roads after another, their patterns once.
 	[Fact]
 	public void ASplitRoadLetsTheLaneChooseOneBranch()
 	{
@@ -484,6 +484,8 @@ public class RunPatternTests
 			Engine.Run(900);
 			Assert.True(player.alive);
 			Assert.InRange(UnityEngine.Object.FindObjectsOfType<Path>().Count(p => p.gameObject.activeInHierarchy), 2, 8);
+			// The second branch's obstacle manager laid one pattern and stopped, so none is laid twice.
+			Assert.False(GameObject.Find("roadblockSelector").transform.GetChild(0).gameObject.activeSelf);
 		}
 	}
 
