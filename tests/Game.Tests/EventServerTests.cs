@@ -131,11 +131,7 @@ public class EventServerTests : IDisposable
 		List<string> loads = new List<string>();
 		Engine.LevelLoader = loads.Add;
 		RunScene.Build();
-		Engine.Run(200);
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
-		obstacle.transform.position = Player.sharedPlayer().transform.position;
-		Engine.Run(400);
+		Fresh.Crash();
 		Fresh.Click("ResultControl/ResultPage/homeButton"); // joins, then sends the score
 		for (int i = 0; i < 300 && !loads.Contains("UI_0320_Final"); i++)
 		{

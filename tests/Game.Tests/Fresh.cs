@@ -44,6 +44,16 @@ static class Fresh
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
+	// 200 frames into a run, an obstacle where the player swims, and 400 frames for the run to end (no rebirth is paid).
+	public static void Crash()
+	{
+		Engine.Run(200);
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(400);
+	}
+
 	// A clean save (past the first-run guide if asked) and the home level as the start puts it in.
 	public static ServiceFactory Home(bool guideDone)
 	{

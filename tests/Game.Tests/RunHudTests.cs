@@ -68,12 +68,7 @@ public class RunHudTests
 	public void ACrashEndsTheRunOnTheResultsWithItsScoreAndCoins()
 	{
 		Level();
-		Engine.Run(200);
-		// An obstacle where the player swims; no rebirth is paid.
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
-		obstacle.transform.position = Player.sharedPlayer().transform.position;
-		Engine.Run(400);
+		Fresh.Crash();
 		IUserInfoService user = ServiceFactory.SharedFactory.GetUserInfoService();
 		Transform panel = GameObject.Find("ResultControl/ResultPage/upPanel").transform;
 		Assert.True(Player.sharedPlayer().isStop);
@@ -105,11 +100,7 @@ public class RunHudTests
 		Fresh.Save().GetGameModeService().SetCurrentGameMode(GameModeService.CHALLANGE_MODE);
 		ServiceFactory.SharedFactory.GetGuideService().SetGuideIndex(-1);
 		RunScene.Build();
-		Engine.Run(200);
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
-		obstacle.transform.position = Player.sharedPlayer().transform.position;
-		Engine.Run(400);
+		Fresh.Crash();
 		Assert.True(Player.sharedPlayer().isStop);
 		Assert.True(GameObject.Find("PlayingUIPanel").transform.Find("challengeDefeat/page").gameObject.activeSelf);
 		// The lose page credits the run's coins; the results stay shut.
