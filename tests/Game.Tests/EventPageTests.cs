@@ -39,17 +39,20 @@ public class EventPageTests : IDisposable
 		if (unsent != null) sf.GetEventLocalService().SaveUpdateScoreParm(unsent);
 		if (unsent != null) sf.GetEventLocalService().SetLastUpdateScoreParmSuccess(false);
 		HomeScene.Build("UI_0320_Final");
-		Func<bool> done = () => sf.GetEventLocalService().GetAllEvents() != null && (unsent == null || sf.GetEventLocalService().GetLastUpdateScoreParmSuccess())
-			&& GameObject.Find("UI Root/UIPreLoader/LoadingScreen") == null;
-		for (int i = 0; i < 500 && !done(); i++)
-		{
-			Engine.Step();
-			Thread.Sleep(10);
-		}
-		Assert.True(done(), "no event list");
-		Engine.Step(); // the home's daily checks run a frame after it shows
+		WaitForHome(() => unsent == null || sf.GetEventLocalService().GetLastUpdateScoreParmSuccess());
 		sf.GetGuideService().SetGuideIndex(-1);
 		return sf;
+	}
+
+	// Until HomeControler has kept the server's event list (and sent is true) and the loading screen has
+	// given way to the home, then the frame in which the home's daily checks run.
+	static void WaitForHome(Func<bool> sent)
+	{
+		Func<bool> done = () => ServiceFactory.SharedFactory.GetEventLocalService().GetAllEvents() != null && sent()
+			&& GameObject.Find("UI Root/UIPreLoader/LoadingScreen") == null;
+		StepUntil(done, 500);
+		Assert.True(done(), "no event list");
+		Engine.Step(); // the home's daily checks run a frame after it shows
 	}
 
 	[Fact]
@@ -111,11 +114,7 @@ public class EventPageTests : IDisposable
 		Click("UI Root/HomePage/HomeActive/HomeGoToEvent");
 		Click(Hall + "/list/MyDailyEvent/1");
 		Click(Detail + "/details/rank/1");
-		for (int i = 0; i < 200 && GameObject.Find(Board + "/normal/scroll/list/0") == null; i++)
-		{
-			Engine.Step();
-			Thread.Sleep(10);
-		}
+		StepUntil(() => GameObject.Find(Board + "/normal/scroll/list/0") != null, 200);
 		Engine.Run(5);
 		string row = Board + "/normal/scroll/list/";
 		Assert.Equal("500", Label(row + "0/score"));
@@ -204,12 +203,8 @@ public class EventPageTests : IDisposable
 		{
 			// Home from a run: the loading screen asks for the list again, then the home refreshes.
 			Application.LoadLevel("UI_0320_Final");
-			for (int i = 0; i < 500 && (i < 2 || GameObject.Find("UI Root/UIPreLoader/LoadingScreen") != null); i++)
-			{
-				Engine.Step();
-				Thread.Sleep(10);
-			}
 			Engine.Step();
+			WaitForHome(() => true);
 			// Ranks 1 to 10 win 10 diamonds and 1000 coins, once.
 			Assert.Equal(coins + 1000, user.GetCoinCount());
 			Assert.Equal(diamonds + 10, user.GetDiamondCount());

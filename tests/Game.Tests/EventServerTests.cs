@@ -42,11 +42,7 @@ public class EventServerTests : IDisposable
 		object before = local.GetAllEvents();
 		new GameObject("HomeControler").AddComponent<HomeControler>();
 		HomeScene.Add("LoadingScreen", HomeScene.Add("UIPreLoader", null, typeof(UIPreloader))); // its Start asks for the list
-		for (int i = 0; i < 200 && local.GetAllEvents() == before; i++)
-		{
-			Engine.Step();
-			Thread.Sleep(10);
-		}
+		Fresh.StepUntil(() => local.GetAllEvents() != before, 200);
 		Assert.Equal(new[] { 1, 2 }, local.GetAllEvents().Select(e => e.eventId));
 		Assert.Contains(local.GetAllEvents(), e => e.eventType == 0);
 		Assert.NotNull(ServiceFactory.SharedFactory.GetDownLoadServer().LoadImages(local.GetAllEvents()[0].eventBackGroundName));
@@ -59,11 +55,7 @@ public class EventServerTests : IDisposable
 		Engine.Reset();
 		new GameObject("TestDownLoad").AddComponent<TestDownLoad>();
 		DownLoadServer downloads = ServiceFactory.SharedFactory.GetDownLoadServer();
-		for (int i = 0; i < 200 && (downloads.Load("test") == null || downloads.LoadImages("saishiliebiao5_zi") == null); i++)
-		{
-			Engine.Step();
-			Thread.Sleep(10);
-		}
+		Fresh.StepUntil(() => downloads.Load("test") != null && downloads.LoadImages("saishiliebiao5_zi") != null, 200);
 		Assert.NotNull(downloads.Load("test"));
 		Assert.NotNull(downloads.LoadImages("saishiliebiao5_zi"));
 	}
@@ -133,11 +125,7 @@ public class EventServerTests : IDisposable
 		RunScene.Build();
 		Fresh.Crash();
 		Fresh.Click("ResultControl/ResultPage/homeButton"); // joins, then sends the score
-		for (int i = 0; i < 300 && !loads.Contains("UI_0320_Final"); i++)
-		{
-			Engine.Step();
-			Thread.Sleep(10);
-		}
+		Fresh.StepUntil(() => loads.Contains("UI_0320_Final"), 300);
 		Engine.LevelLoader = null;
 		Assert.Contains("UI_0320_Final", loads);
 		Assert.Equal(1, sf.GetEventLocalService().GetUserRankInEvent(1));

@@ -44,6 +44,16 @@ static class Fresh
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
+	// Frames 10 ms apart, so the game server's answers (on socket threads) come in, until done or after that many frames.
+	public static void StepUntil(Func<bool> done, int frames)
+	{
+		for (int i = 0; i < frames && !done(); i++)
+		{
+			Engine.Step();
+			System.Threading.Thread.Sleep(10);
+		}
+	}
+
 	// 200 frames into a run, an obstacle where the player swims, and 400 frames for the run to end (no rebirth is paid).
 	public static void Crash()
 	{

@@ -108,11 +108,7 @@ public class HomeLevelTests
 			HomeScene.Build("UI_0320_Final");
 			Engine.Step();
 			Assert.NotNull(GameObject.Find("UI Root/UIPreLoader/LoadingScreen"));
-			for (int i = 0; i < 500 && GameObject.Find("UI Root/UIPreLoader/LoadingScreen") != null; i++)
-			{
-				Engine.Step();
-				System.Threading.Thread.Sleep(10);
-			}
+			Fresh.StepUntil(() => GameObject.Find("UI Root/UIPreLoader/LoadingScreen") == null, 500);
 			Engine.Step();
 			Assert.NotNull(sf.GetEventLocalService().GetAllEvents());
 			Assert.Equal("每日赛事活动开始啦~", Label("UI Root/ConmonPop/GeneralPop/Label"));
