@@ -9,25 +9,12 @@ using static GameTests.Fresh;
 
 // The event pages as the start runs them: the home level, the event list and pictures from the
 // stand-in game server (on a free loopback port), the pages' layouts and their own buttons.
-public class EventPageTests : IDisposable
+public class EventPageTests : GameServerTests
 {
 	const string Hall = "UI Root/EventPageActiveController/EventPageContainer(Clone)";
 	const string Detail = "UI Root/EventDetailActiveController/EventDetailPageContainer(Clone)";
 	const string Shop = "UI Root/EventMarketActiveController/EventMarketPageContainer(Clone)";
 	const string Board = "UI Root/EventRankPanelActiveController/EventRankPageContainer(Clone)";
-	readonly GameServer server = new GameServer(0);
-
-	public EventPageTests()
-	{
-		server.Start();
-		JFSocket.serverIp = "127.0.0.1";
-		JFSocket.serverPort = server.Port;
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-	}
 
 	// The home level of a save at that badge, once HomeControler has kept the server's event list
 	// (and sent the score a run left unsent, if any) and the loading screen has given way to the home.

@@ -9,22 +9,8 @@ using UnityEngine;
 using Xunit;
 
 // The event calls through EventServiceAsync and JFSocket, against the stand-in game server on a free loopback port.
-public class EventServerTests : IDisposable
+public class EventServerTests : GameServerTests
 {
-	readonly GameServer server = new GameServer(0);
-
-	public EventServerTests()
-	{
-		server.Start();
-		JFSocket.serverIp = "127.0.0.1";
-		JFSocket.serverPort = server.Port;
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-	}
-
 	// The reply comes on a socket thread; a call that never answers fails the test instead of hanging it.
 	static T Wait<T>(TaskCompletionSource<T> reply)
 	{

@@ -74,3 +74,21 @@ static class Fresh
 		return sf;
 	}
 }
+
+// Test classes whose tests talk to a stand-in game server of their own, on a free loopback port.
+public abstract class GameServerTests : IDisposable
+{
+	protected readonly GameServer server = new GameServer(0);
+
+	protected GameServerTests()
+	{
+		server.Start();
+		JFSocket.serverIp = "127.0.0.1";
+		JFSocket.serverPort = server.Port;
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+	}
+}
