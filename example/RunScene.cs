@@ -7,7 +7,8 @@ public static class RunScene
 	public static void Build()
 	{
 		// The obstacle managers, off until the warm-up (under Container) or a split road (under
-		// roadblockSelector, which lays one pattern on the second branch and turns off) turns them on,
+		// roadblockSelector, which lays the pattern of the level that the split ends on the second branch
+		// and turns off, keeping its pieces until the next split) turns them on,
 		// and one pattern a level (named after it): a row of coins in the middle lane, then an
 		// obstacle in the right one.
 		foreach (string n in new[] { "Container", "roadblockSelector" })

@@ -78,7 +78,7 @@ public class MarketToolBuy : MonoBehaviour {
 						ServiceFactory.SharedFactory.GetToolService().AddToolCount(type,1);
 					}
 					ServiceFactory.SharedFactory.GetUserInfoService().AddDiamondCount(-price);
-					NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_REFRESH_TOOL_COUNT);
+					NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_REFRESH_DIAMOND_COUNT);
 					ConmonPop.passShowSimpleMessage(this,touchP,"购买成功",false);
 				}else{
 					NotificationCenter.DefaultCenter.PostNotification(this, NotificationConstant.UI_DIAMOND_SHORTAGE);

@@ -31,7 +31,7 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void ToolShopSellsAMysteryBoxAndADieRushForCoins()
+	public void ToolShopSellsAMysteryBoxAndADieRushForCoinsAndAToolForDiamonds()
 	{
 		IUserInfoService info = FreshSave().GetUserInfoService();
 		info.AddCoinCount(3000 - info.GetCoinCount());
@@ -54,5 +54,10 @@ public class MetaTests
 		Click(page + "ToolList/t001/buy");
 		Assert.Equal(1, f.GetToolService().GetToolCount(TOOL_TYPE.DIE_RUSH));
 		Assert.Equal(500, f.GetUserInfoService().GetCoinCount());
+		// A diamond tool (5 diamonds): the home's diamond label shows what is left on the way back.
+		f.GetUserInfoService().AddDiamondCount(10 - f.GetUserInfoService().GetDiamondCount());
+		Click(page + "ToolList/t003/buy");
+		Click("UI Root/NavigationController/Back");
+		Assert.Equal("5", Label("UI Root/HomePage/HomeActive/TotalDiamond"));
 	}
 }

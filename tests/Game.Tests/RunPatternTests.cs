@@ -489,6 +489,19 @@ public class RunPatternTests
 		}
 	}
 
+	// A split ends its level, so its second branch gets lv_006's own pattern, not a copy of the level
+	// before (whose fish, never returned by that branch's manager, swam on behind the player).
+	[Fact]
+	public void NoFishIsLeftBehindWhenTheSplitFollowsTheFishLevel()
+	{
+		Player player = RunOn("lv_set_003");
+		for (int frame = 0; frame < 3000 && player.levelManager.GetCurrentLevel() == "lv_set_003"; frame++) Engine.Step();
+		player.levelManager.SwitchToLevel("lv_006");
+		for (int frame = 0; frame < 1500 && !player.roadFollower.pathScript.isRight; frame++) Engine.Step();
+		Engine.Run(300);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<FishEnabler>(), f => f.gameObject.activeInHierarchy);
+	}
+
 	// lv_set_003 opens with a stretch where a down swipe keeps the player on the road; past it, it dives.
 	[Fact]
 	public void NoDiveInTheStretchThatForbidsSwimmingDown()
