@@ -316,15 +316,20 @@ public class RunPatternTests
 		Assert.Equal(-10f, player.getHeightAboveWaypoint());
 	}
 
-	// A classic run whose next roads and patterns come from one level of the map (LevelManager's own switch),
-	// switched to as the next level's roads begin, so its roads come whole.
+	// A classic run whose next roads and patterns come from one level of the map (LevelManager's own switch).
 	static Player RunOn(string level, Action team = null)
 	{
 		Player player = Level(-1, team);
-		string first = player.levelManager.GetCurrentLevel();
-		for (int frame = 0; frame < 600 && player.levelManager.GetCurrentLevel() == first; frame++) Engine.Step();
-		player.levelManager.SwitchToLevel(level);
+		SwitchAtNextLevel(player, level, 600);
 		return player;
+	}
+
+	// Switches to level as the next level's roads begin (within frames), so its roads come whole.
+	static void SwitchAtNextLevel(Player player, string level, int frames)
+	{
+		string on = player.levelManager.GetCurrentLevel();
+		for (int frame = 0; frame < frames && player.levelManager.GetCurrentLevel() == on; frame++) Engine.Step();
+		player.levelManager.SwitchToLevel(level);
 	}
 
 	[Fact]
@@ -495,8 +500,7 @@ public class RunPatternTests
 	public void NoFishIsLeftBehindWhenTheSplitFollowsTheFishLevel()
 	{
 		Player player = RunOn("lv_set_003");
-		for (int frame = 0; frame < 3000 && player.levelManager.GetCurrentLevel() == "lv_set_003"; frame++) Engine.Step();
-		player.levelManager.SwitchToLevel("lv_006");
+		SwitchAtNextLevel(player, "lv_006", 3000);
 		for (int frame = 0; frame < 1500 && !player.roadFollower.pathScript.isRight; frame++) Engine.Step();
 		Engine.Run(300);
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<FishEnabler>(), f => f.gameObject.activeInHierarchy);
