@@ -255,7 +255,7 @@ public class BadgeService : IBadgeService
 	public void GetBadgeChallangeReward()
 	{
 		int badgeLevel = GetBadgeLevel();
-		// Only ranks 0 and 4 grant something here, unlocking lineup slots 1 and 2. The empty
+		// Only ranks 0, 4 and 6 grant something here, unlocking lineup slots 1, 2 and 3. The empty
 		// branches keep the other valid ranks from reaching the out-of-range log.
 		if(badgeLevel == 0)
 			ServiceFactory.SharedFactory.GetLineUpService().SetSlotStatusToUnLock(1);
@@ -265,7 +265,8 @@ public class BadgeService : IBadgeService
 		else if(badgeLevel == 4)
 			ServiceFactory.SharedFactory.GetLineUpService().SetSlotStatusToUnLock(2);
 		else if(badgeLevel == 5){}
-		else if(badgeLevel == 6){}
+		else if(badgeLevel == 6)
+			ServiceFactory.SharedFactory.GetLineUpService().SetSlotStatusToUnLock(3);
 		else if(badgeLevel == 7){}
 		else if(badgeLevel == 8){}
 		else
