@@ -63,7 +63,7 @@ public class BossAttacker : MonoBehaviour
 			velocityY = velocityY - gravatY * Player.dt;
 
 
-			if (targetPosition.x < 0) {
+			if (targetPosition.x < this.transform.localPosition.x) {
 				velocityX = -velocityX;
 			} else {
 				velocityX = Mathf.Abs (velocityX);
