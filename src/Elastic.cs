@@ -19,8 +19,8 @@ internal class Elastic: Ease
 		if ((t = (t) / d) == 1)
 			return (b) + c;
 
-        // Amplitude starts at 0. For any nonzero c it becomes c with phase p/4.
-        if (__tmp_1 < System.Math.Abs(c)) 
+        // Amplitude starts at 0, so it always becomes c, with phase p/4.
+        if (__tmp_1 <= System.Math.Abs(c)) 
 		{
 			__tmp_1 = c; 
 			s = p / 4;
@@ -47,7 +47,7 @@ internal class Elastic: Ease
 		if ((t = (t) / d) == 1)
 			return (b) + c;
 
-        if (__tmp_1 < System.Math.Abs(c)) 
+        if (__tmp_1 <= System.Math.Abs(c)) 
 		{
 			__tmp_1 = c; 
 			s = p / 4;
@@ -77,7 +77,7 @@ internal class Elastic: Ease
 		if ((t = (t) / (d / 2)) == 2)
 			return (b) + c;
 
-        if (__tmp_1 < System.Math.Abs(c)) 
+        if (__tmp_1 <= System.Math.Abs(c)) 
 		{
 			__tmp_1 = c; 
 			s = p / 4;
@@ -111,8 +111,8 @@ internal class Elastic: Ease
 		if (p == 0)
 			p = (d) * (0.3);
 
-        // An amplitude smaller than |c| is raised to c, which keeps c/a inside the Asin range.
-        if (a < System.Math.Abs(c)) 
+        // An amplitude up to |c| is raised to c, which keeps c/a inside the Asin range.
+        if (a <= System.Math.Abs(c)) 
 		{
 			a = c; 
 			s = p / 4;
@@ -138,7 +138,7 @@ internal class Elastic: Ease
 		if (p == 0)
 			p = (d) * (0.3);
 
-        if (a < System.Math.Abs(c)) 
+        if (a <= System.Math.Abs(c)) 
 		{
 			a = c; 
 			s = p / 4;
@@ -164,7 +164,7 @@ internal class Elastic: Ease
 		if (p == 0)
 			p = (d) * 0.44999999999999996;
 
-        if (a < System.Math.Abs(c)) 
+        if (a <= System.Math.Abs(c)) 
 		{
 			a = c; 
 			s = p / 4;
