@@ -231,14 +231,14 @@ public class EventLocalService : IEventLocalService{
 					isClose = true;
 			}
 			for(int j = 0; j < milestoneTaskList.Count; j++){
-				// Only the landmark-0 task is checked and removed, so the other landmark tasks of
-				// a closed event stay in the list.
-				if(GetEventTaskIdByEventId(events[i].eventId,0) == milestoneTaskList[j].id){
+				// Every landmark task of the event is matched, so a closed event loses all of them.
+				if(milestoneTaskList[j].id / EVENT_TASK_SCALE == events[i].eventId){
 					exist = true;
 					if(isClose){
 						removeTasks.Add(milestoneTaskList[j]);
+					} else {
+						break;
 					}
-					break;
 				}
 			}
 			for(int k = 0; k < removeTasks.Count; k++){
