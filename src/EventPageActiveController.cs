@@ -139,7 +139,8 @@ public class EventPageActiveController : MonoBehaviour
         if (dailyEventList.Count < 2)
         {
             Debug.LogError("todayDailyEvent  ..... ");
-            info = dailyEventList[0];
+            if (dailyEventList.Count > 0)
+                info = dailyEventList[0];
         }
         else
         {
@@ -191,12 +192,13 @@ public class EventPageActiveController : MonoBehaviour
                 }
             }
         }
-        // Exactly one daily event is appended, after the weekly and activity events. Order in the
+        // At most one daily event is appended, after the weekly and activity events. Order in the
         // list doesn't affect layout, because each row's position comes from its eventType.
         if (info == null)
         {
             info = todayDailyEvent;
-            otherEventList.Add(info);
+            if (info != null)
+                otherEventList.Add(info);
         }
         else
         {
