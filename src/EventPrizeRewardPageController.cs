@@ -15,6 +15,7 @@ public class EventPrizeRewardPageController : MonoBehaviour
 		/// </summary>
 		static int eventId;
 		static bool IsRankPrize;
+		private Hashtable defaultPrizeSizes = new Hashtable ();
 
 		// Use this for initialization
 		void Awake ()
@@ -74,8 +75,20 @@ public class EventPrizeRewardPageController : MonoBehaviour
 		void RefreshPrize (GameObject prize, string prizeType, int prizeCount)
 		{
 				prize.transform.GetChild (0).GetComponent<UILabel> ().text = "X" + prizeCount.ToString ();
+				for (int i = prize.transform.childCount - 1; i >= 1; i--) {
+						Destroy (prize.transform.GetChild (i).gameObject);
+				}
+				UISprite prizeSprite = prize.GetComponent<UISprite> ();
+				if (!defaultPrizeSizes.ContainsKey (prize)) {
+						defaultPrizeSizes [prize] = new Vector2 (prizeSprite.width, prizeSprite.height);
+				}
 				string rewardMemo = prizeType.Substring (0, 1);
 				if (rewardMemo.Equals ("t")) {// exchange card
+						prizeSprite.enabled = true;
+						prize.transform.GetChild (0).gameObject.SetActive (true);
+						Vector2 defaultSize = (Vector2)defaultPrizeSizes [prize];
+						prizeSprite.width = (int)defaultSize.x;
+						prizeSprite.height = (int)defaultSize.y;
 						// Element 1 is the sprite name; for t011 to t014, element 0 replaces the
 						// "X count" text.
 						string[] rewardSprite = RewardService.GetRewardSprite (prizeType, false);
