@@ -141,9 +141,9 @@ public class EventRankPanelActiveController : MonoBehaviour {
 		// This waits at least one frame, so the rows destroyed in Refresh are really gone before
 		// the list is scrolled.
 		yield return new WaitForSeconds (.1f);
-		// Only lists with more than 7 entries are scrolled. With 5 higher and 4 lower entries (10
+		// Only lists with a wrap and more than 7 entries are scrolled. With 5 higher and 4 lower entries (10
 		// in all), the call is UiWrapWithLong(6), where 6 is the player's index plus one.
-		if (nearByRank.higherRanks.Count + nearByRank.lowerRanks.Count + 1 > 7) {
+		if (wrap != null && nearByRank.higherRanks.Count + nearByRank.lowerRanks.Count + 1 > 7) {
 			if(nearByRank.higherRanks.Count >3&&nearByRank.lowerRanks.Count>3)
 			{
 				Debug.LogError(nearByRank.higherRanks.Count);
@@ -219,6 +219,7 @@ public class EventRankPanelActiveController : MonoBehaviour {
 		Debug.Log ("aa "+nearByRank.higherRanks);
 		Debug.Log ("bb "+nearByRank.lowerRanks);
 		allEventRankList=new List<EventRank>();
+		wrap = null;
 
 		for(int i=0;i<nearByRank.higherRanks.Count+nearByRank.lowerRanks.Count+1;i++)
 		{
