@@ -48,6 +48,10 @@ public class JFSocket
     private void connectCallback(IAsyncResult asyncConnect)
     {
         Debug.Log("connectSuccess");
+        if (clientSocket == null)
+        {
+            return;
+        }
         // Sending starts from the connect callback, on a socket I/O thread.
         SendMessage(bytesToSend);
     }
@@ -122,6 +126,11 @@ public class JFSocket
         catch (Exception e)
         {
             Console.WriteLine(e.ToString());
+            if (clientSocket != null)
+            {
+                Closed();
+                onResultDelegate(null, 0);
+            }
         }
     }
 
