@@ -92,7 +92,8 @@ public class LevelManager : MonoBehaviour
             bigGroupIdx++;
             levelGroupIdx = 0;
             // Past the last row, maps with more than 14 rows loop back to row 14 position 0. With
-            // 20 rows, play cycles rows 14 to 19. Shorter maps restart at row 0 position 1.
+            // 20 rows, play cycles rows 14 to 19. Shorter maps restart at row 0 position 1, or
+            // position 0 when the chosen column holds only one group.
             if (bigGroupIdx >= levelMap.Count)
             {
                 //循环
@@ -109,6 +110,10 @@ public class LevelManager : MonoBehaviour
                 }
             }
             currentLevelGroupRandomIdx = UnityEngine.Random.Range(0, levelMap[bigGroupIdx].Count);
+            if (levelGroupIdx >= levelMap[bigGroupIdx][currentLevelGroupRandomIdx].Count)
+            {
+                levelGroupIdx = 0;
+            }
         }
         string randomLevelGroup = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][levelGroupIdx];
         int randomLevel = UnityEngine.Random.Range(0, levelGroupToLevels[randomLevelGroup].Count);
