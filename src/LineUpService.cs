@@ -35,6 +35,7 @@ public class LineUpService : ILineUpService {
 	private int[] GetTeamLineup(){
         if (!PreviewLabs.PlayerPrefs.HasKey(TEAM_LINE_UP)) {
 			if(ServiceFactory.SharedFactory.GetGuideService().GetGuideIndex()== 0) {
+				lineup = new int[4] {2,0,1,-1};
 				SetTeamLineup (2, 0, 1);
 			}else {
 				SetTeamLineup (lineup[0], lineup[1], lineup[2], lineup[3]);
@@ -42,12 +43,13 @@ public class LineUpService : ILineUpService {
 		}else{
 
             string s = PreviewLabs.PlayerPrefs.GetString(TEAM_LINE_UP);
-			// Only the first three stored entries are parsed back into the field.
+			// All four stored entries are parsed back into the field.
 			string[] members = s.Split (',');
 			
 			lineup[0] =  int.Parse (members [0]);
 			lineup[1] =  int.Parse (members [1]);
 			lineup[2] =  int.Parse (members [2]);
+			lineup[3] =  int.Parse (members [3]);
 
 		}
 
