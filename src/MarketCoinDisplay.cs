@@ -6,13 +6,16 @@ public class MarketCoinDisplay : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Each prefab instance is created but never parented or positioned, so it stays at the
-        // scene root.
+        // Each prefab instance is created and parented under this panel.
         IList marketCoins = MarketCoinDataProvider.GetMarketCoinlistDatas();
         for (int i = 0; i < marketCoins.Count; i++)
         {
             MarketCoinData coin = marketCoins[i] as MarketCoinData;
             GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/MarketCoin"));
+            go.transform.parent = transform;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localScale = Vector3.one;
+            go.layer = gameObject.layer;
 
             // Find throws a null reference if the prefab lacks a child with exactly this name.
             GameObject icon = go.transform.Find("CoinIcon").gameObject;
@@ -27,6 +30,12 @@ public class MarketCoinDisplay : MonoBehaviour
 
             UILabel valueLable = value.GetComponent<UILabel>();
             valueLable.text = "" + coin.value;
+        }
+
+        UIGrid grid = GetComponent<UIGrid>();
+        if (grid != null)
+        {
+            grid.Reposition();
         }
     }
     // Update is called once per frame
