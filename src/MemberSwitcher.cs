@@ -56,6 +56,8 @@ public class MemberSwitcher : PoolObjectBehavior {
 		// its own.
 		if(!isUnlocked || ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 4){
 			container.SetActive(false);
+		} else {
+			container.SetActive(true);
 		}
     }
 	
