@@ -107,6 +107,7 @@ public class ObstacleManager : MonoBehaviour {
 			objectPool.returnObjectToPool(obj);
 		}
 		usedObjects.Clear();
+		relivePointObjects.Clear();
 		zProportionOfPassedPatterns = 0;
 		lastZProportion = -patternInterval/116f;
 		selectNextOne = true;
