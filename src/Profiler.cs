@@ -109,8 +109,8 @@ public class Profiler : MonoBehaviour
 		string report = "Material Statistics:\n";
 		foreach (Material mat in materialDict.Keys) {
 			
-			// Property index 0 is taken as the main texture for the report.
-			Texture texture = mat.GetTexture (0);
+			// The material's main texture is taken for the report.
+			Texture texture = mat.mainTexture;
 			textures.Add (texture);
 			report = AppendLine (report, "Material " + mat.name.PadRight (30)
 			                     + " main tex: " + (texture != null ? texture.name : "null")

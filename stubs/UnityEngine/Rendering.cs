@@ -122,8 +122,6 @@ namespace UnityEngine
 
         T Get<T>(string key) { return props.TryGetValue(key, out object v) && v is T t ? t : default(T); }
 
-        public Texture GetTexture(int nameID) { return nameID == 0 ? mainTexture : null; }
-
         public float GetFloat(string key) { return Get<float>(key); }
 
         public Vector4 GetVector(string key) { return Get<Vector4>(key); }
