@@ -28,7 +28,7 @@ public class GameDataService : IGameDataService
 		if (expTable == null)
 		{
 			TextAsset text = (TextAsset)Resources.Load("EXPForNextCardLevel");
-			string[] rows = text.text.Split('\n');
+			string[] rows = text.text.TrimEnd().Split('\n');
 			expTable = new int[rows.Length, 6];
 			for (int level = 0; level < rows.Length; level++)
 			{

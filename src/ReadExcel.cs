@@ -14,9 +14,9 @@ public class ReadExcel : MonoBehaviour {
 
 		test=(TextAsset)Resources.Load("EXPForNextCardLevel");
 
-		// Splitting on both newline and tab flattens the table to one cell per entry. An empty
-		// piece would make Int32.Parse throw.
-		datas=test.text.Split('\n','\t');    //根据\n和\t将表格切成行，注意一定要写成单引号
+		// Splitting on both newline and tab flattens the table to one cell per entry. Empty
+		// pieces are dropped so that Int32.Parse only sees cell values.
+		datas=test.text.Split(new char[]{'\n','\t','\r'},StringSplitOptions.RemoveEmptyEntries);    //根据\n和\t将表格切成行，注意一定要写成单引号
 
 		int1=new int[datas.Length];
 
