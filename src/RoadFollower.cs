@@ -354,10 +354,11 @@ public class RoadFollower : MonoBehaviour {
 							Debug.LogError ("road split force switch!!!");
 							OnTriggerEnter (pathAhead.transform.parent.FindChild ("RoadTrigger").GetComponent<BoxCollider> ());
 							pathScript = nextPathScript;
+							nextPathScript = null;
 						} else {
 							sleepWalking = true;
+							return;
 						}
-						return;
 					}
 					
 					if (!reverse) {

@@ -486,7 +486,12 @@ public class RunPatternTests
 			}
 			Assert.NotNull(branch);
 			Assert.Equal(key == KeyCode.None, branch.isRight);
-			Engine.Run(900);
+			// The branch the player runs on stays laid until it is left behind.
+			for (int frame = 0; frame < 900; frame++)
+			{
+				Assert.True(player.roadFollower.pathScript != branch || branch.gameObject.activeInHierarchy);
+				Engine.Step();
+			}
 			Assert.True(player.alive);
 			Assert.InRange(UnityEngine.Object.FindObjectsOfType<Path>().Count(p => p.gameObject.activeInHierarchy), 2, 8);
 			// The second branch's obstacle manager laid one pattern and stopped, so none is laid twice.
