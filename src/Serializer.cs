@@ -200,7 +200,7 @@ public static class Serializer
 		var returnValue = Activator.CreateInstance(importType);
 		// The public fields are matched to the lookup above by index, so the two arrays must stay
 		// in the same order.
-		FieldInfo[] returnValueFields = returnValue.GetType().GetFields();
+		FieldInfo[] returnValueFields = returnValue.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
 		
 		int i=0;
 		for( int fieldId = 0; fieldId < exportClassFields.Length; ++fieldId)
