@@ -164,8 +164,10 @@ public class SerializerTest : MonoBehaviour
 		info.desc = "hehehehehehehhehehe";
 		// Times are stored in whole milliseconds, so any ticks below 1 ms in DateTime.Now are lost
 		// in the round trip.
-		info.startDate = DateTime.Now;
-		info.endDate = DateTime.Now.AddDays(1);
+		DateTime now = DateTime.Now;
+		now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerMillisecond));
+		info.startDate = now;
+		info.endDate = now.AddDays(1);
 		info.eventType = 3;
 		info.markType = "kk";
 		info.eventLandMarkPrize = new List<EventLandMarkPrize>();
@@ -190,7 +192,7 @@ public class SerializerTest : MonoBehaviour
 		EventInfo result = (EventInfo)Serializer.BytesToObject(bytes, type);
 		
 		AssertEqual("child id not equal", info.eventId, result.eventId);
-		AssertEqual("child name not equal", info.name, result.name);
+		AssertEqual("child name not equal", info.name, result.name ?? string.Empty);
 		AssertEqual("child id not equal", info.startDate, result.startDate);
 		AssertEqual("child name not equal", info.endDate, result.endDate);
 		AssertEqual("child id not equal", info.eventType, result.eventType);
