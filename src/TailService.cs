@@ -192,9 +192,14 @@ public class TailService: ITailService{
 	//判断该尾巴是否拥有某个技能
 	public bool HasSkill (int tailId, int skillId)
 	{
-		// Decided by matching parity alone, e.g. tail 3 has skills 1, 5 and 7.
-		if (tailId % 2 == skillId % 2) {
-			return true;
+		// Decided by the skill ids in the tail's loaded skill list.
+		Tail tail = GetTail (tailId);
+		if (tail != null) {
+			for (int i = 0; i<tail.skills.Count; i++) {
+				if (tail.skills [i].ToString () == skillId.ToString ()) {
+					return true;
+				}
+			}
 		}
 		return false;
 	}
