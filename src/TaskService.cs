@@ -1158,10 +1158,9 @@ public class TaskService : MonoBehaviour,ITaskService {
                         // star, score or count), not an increment, so completion compares it to
                         // the target directly.
                         isComplete = amount >= currentTasks[i].targetCount;
-                        // Subtracting the stored progress makes the store below write amount
-                        // itself. Example: progress 3, amount 5, target 10 gives amount 2 and a
-                        // stored 5.
-                        amount -= currentProgress;
+                        // Treating the stored progress as 0 makes the store below write amount
+                        // itself. Example: progress 3, amount 5, target 10 gives a stored 5.
+                        currentProgress = 0;
 					}
                     else if (currentTasks[i].id == 1008 || currentTasks[i].id == 1009 || currentTasks[i].id == 1012 || currentTasks[i].id == 2035 ||currentTasks[i].id==3008 || currentTasks[i].id==3009)
 					{
@@ -1276,14 +1275,19 @@ public class TaskService : MonoBehaviour,ITaskService {
 						if (currentTasks[i].taskType == TaskType.DAILY_TASK) 
 						{
 							IList<Task> tdailyTasks = GetTodayDailyTasks();
+							bool allDailyReached = true;
 							foreach (Task oneTask in tdailyTasks)
 							{
 								if (oneTask.targetCount > GetTaskProgressCurrentCount(oneTask.id))
 								{
-									return;
+									allDailyReached = false;
+									break;
 								}
 							}
-							OnKPIChanged(TARGET_TYPE_COMPLETE_TASK, 1);
+							if (allDailyReached)
+							{
+								OnKPIChanged(TARGET_TYPE_COMPLETE_TASK, 1);
+							}
 						}
 						
 					}

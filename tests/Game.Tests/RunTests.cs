@@ -80,8 +80,13 @@ public class RunTests
 	[Fact]
 	public void ARunsCoinsFeedTheCoinTaskWhenItEnds()
 	{
-		// Task 2002: collect 500 coins.
-		Player player = Run(GameModeService.NORMAL_MODE, sf => sf.GetTaskService().AddActiveTask(new System.Collections.Generic.List<int> { 2002 }));
+		// Task 2002: collect 500 coins. Daily task 1002 (1000 coins), one coin short and counted first,
+		// completes on the first coin while the day's other tasks are unfinished; 2002 still counts it.
+		Player player = Run(GameModeService.NORMAL_MODE, sf =>
+		{
+			sf.GetTaskService().SetTaskProgressCurrentCount(1002, 999);
+			sf.GetTaskService().AddActiveTask(new System.Collections.Generic.List<int> { 1002, 2002 });
+		});
 		ITaskService tasks = ServiceFactory.SharedFactory.GetTaskService();
 		Place("Obstacle", player);
 		Engine.Run(400);
@@ -89,6 +94,7 @@ public class RunTests
 		int coins = ServiceFactory.SharedFactory.GetUserInfoService().GetLastGameGainCion();
 		Assert.True(coins > 0);
 		Assert.Equal(coins, tasks.GetTaskProgressCurrentCount(2002));
+		Assert.True(tasks.GetTaskIsComplete(1002));
 	}
 
 	[Fact]
