@@ -11,6 +11,7 @@ public class TimeCountDown : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         haha = 20;
+        StartCoroutine(CutDown());
 	}
 	
 	// Update is called once per frame
