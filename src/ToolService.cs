@@ -208,7 +208,9 @@ public class ToolService : IToolService
 			return null;
 		}
 		string[] tempNameArray = new string[tempBox.skill.Count];
-		tempNameArray[0]=tempBox.skill [0].ToString ();
+		for (int i = 0; i < tempBox.skill.Count; i++) {
+			tempNameArray[i]=tempBox.skill [i].ToString ();
+		}
 		return tempNameArray;
 
 	}
