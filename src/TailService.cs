@@ -16,20 +16,20 @@ public class TailService: ITailService{
 	public TailService(){	
 		TextAsset JSONStr = (TextAsset)Resources.Load<TextAsset>("TailData");
 		
-		JsonData adfast = JsonMapper.ToObject(JSONStr.ToString());
+		JsonData tailDatas = JsonMapper.ToObject(JSONStr.ToString());
 		IList<Tail> LocalTails = new List<Tail>();
 		// Only the first 16 entries are read; the resource must hold at least that many or
 		// indexing fails.
 		int conutNumber = 	16;
 		for(int i=0;i<conutNumber;i++)
 		{
-			string tailname = (adfast[i]["name"]).ToString();
-			int tailid =  int.Parse(adfast[i]["id"].ToString());
-			int tailtopLevel = int.Parse(adfast[i]["topLevel"].ToString());
-			string taildesc = adfast[i]["desc"].ToString();
-			string tail3Dmodel = adfast[i]["3dmodel"].ToString();
-			string tailimage = adfast[i]["image"].ToString();
-			JsonData tailSkills = adfast[i]["skills"];			
+			string tailname = (tailDatas[i]["name"]).ToString();
+			int tailid =  int.Parse(tailDatas[i]["id"].ToString());
+			int tailtopLevel = int.Parse(tailDatas[i]["topLevel"].ToString());
+			string taildesc = tailDatas[i]["desc"].ToString();
+			string tail3Dmodel = tailDatas[i]["3dmodel"].ToString();
+			string tailimage = tailDatas[i]["image"].ToString();
+			JsonData tailSkills = tailDatas[i]["skills"];			
 
 			Tail t = new Tail ();
 			t.name = tailname;
