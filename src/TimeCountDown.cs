@@ -6,11 +6,11 @@ using System.Collections;
 /// </summary>
 public class TimeCountDown : MonoBehaviour {
 
-    private int haha;
+    private int secondsLeft;
 
 	// Use this for initialization
 	void Start () {
-        haha = 20;
+        secondsLeft = 20;
         StartCoroutine(CutDown());
 	}
 	
@@ -25,10 +25,10 @@ public class TimeCountDown : MonoBehaviour {
     /// </summary>
     IEnumerator CutDown()
     {
-        Debug.Log(haha);
-        haha--;
+        Debug.Log(secondsLeft);
+        secondsLeft--;
         yield return new WaitForSeconds(1);
-        if (haha < 1)
+        if (secondsLeft < 1)
         {
             StopCoroutine(CutDown());
         }
