@@ -8,20 +8,16 @@ internal class Back: Ease
 		// The overshoot constant. With t/d=0.5, EaseIn gives 0.25*(2.70158*0.5-1.70158), about
 		// -0.088c, so the value dips below b.
 		var s = 1.70158;
-		var __tmp_1 = c;
-		var __tmp_2 = (t) / (d);
-		t = __tmp_2;
-		return (__tmp_1) * (__tmp_2) * t* ((s + 1) * t - s) + b;
+		t = (t) / (d);
+		return c * t * t* ((s + 1) * t - s) + b;
 	}
 	
 	
 	public  static double EaseOut(double t, double b, double c, double d)
 	{
 		var s = 1.70158;
-		var __tmp_1 = c;
-		var __tmp_2 = (t) / (d) - 1;
-		t = __tmp_2;
-		return (__tmp_1) * ((__tmp_2) * t * ((s + 1) * t + s) + 1) + b;
+		t = (t) / (d) - 1;
+		return c * (t * t * ((s + 1) * t + s) + 1) + b;
 	}
 	
 	

@@ -9,22 +9,16 @@ internal class Bounce: Ease
 		}
 		else if (t < (2 / 2.75))
 		{
-			var __tmp_1 = (c) * ((7.5625f * (t = ((t) - (1.5 / 2.75))) * t + 0.75f)) + b;
-			var __tmp_2 = __tmp_1;
-			return __tmp_2;
+			return (c) * ((7.5625f * (t = ((t) - (1.5 / 2.75))) * t + 0.75f)) + b;
 		}
 		else if (t < (2.5 / 2.75))
 		{
-			var __tmp_1 = (c) * ((7.5625f * (t = ((t) - (2.25 / 2.75))) * t + 0.9375f)) + b;
-			var __tmp_2 = __tmp_1;
-			return __tmp_2;
+			return (c) * ((7.5625f * (t = ((t) - (2.25 / 2.75))) * t + 0.9375f)) + b;
 		}
 		else
 		{
 			// At t=d: 7.5625*(0.125/2.75)^2 is 0.015625, plus 0.984375, giving exactly b+c.
-			var __tmp_1 = (c) * ((7.5625f * (t = ((t) - (2.625 / 2.75))) * t + 0.984375f)) + b;
-			var __tmp_2 = __tmp_1;
-			return __tmp_2;
+			return (c) * ((7.5625f * (t = ((t) - (2.625 / 2.75))) * t + 0.984375f)) + b;
 		}
 	}
 	

@@ -7,7 +7,7 @@ internal class Elastic: Ease
 	/// </summary>
 	public static double EaseIn(double t, double b, double c, double d)
 	{
-		var __tmp_1 = 0d;
+		var a = 0d;
 		var p = (d) * (0.3);
 		double s;
 
@@ -20,24 +20,23 @@ internal class Elastic: Ease
 			return (b) + c;
 
         // Amplitude starts at 0, so it always becomes c, with phase p/4.
-        if (__tmp_1 <= System.Math.Abs(c)) 
+        if (a <= System.Math.Abs(c)) 
 		{
-			__tmp_1 = c; 
+			a = c; 
 			s = p / 4;
 		} 
 		else 
 		{
-			s = ((p) / TWO_PI) * System.Math.Asin(c / __tmp_1);
+			s = ((p) / TWO_PI) * System.Math.Asin(c / a);
 		}
 
-		var __tmp_2 = (__tmp_1) * (System.Math.Pow(2, 10 *((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) * -1 + (b);
-		return __tmp_2;
+		return a * (System.Math.Pow(2, 10 *((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) * -1 + (b);
 	}
 	
 	
 	public static double EaseOut(double t, double b, double c, double d)
 	{
-		var __tmp_1 = 0d;
+		var a = 0d;
 		var p = (d) * (0.3);
 		double s;
 
@@ -47,25 +46,24 @@ internal class Elastic: Ease
 		if ((t = (t) / d) == 1)
 			return (b) + c;
 
-        if (__tmp_1 <= System.Math.Abs(c)) 
+        if (a <= System.Math.Abs(c)) 
 		{
-			__tmp_1 = c; 
+			a = c; 
 			s = p / 4;
 		} 
 		else 
 		{
-			s = (p / (TWO_PI)) * System.Math.Asin(c / (__tmp_1));
+			s = (p / (TWO_PI)) * System.Math.Asin(c / a);
 		}
 		// Example at t/d=0.5: sin(2.8333π) is 0.5 and 2^-5 is 1/32, so the result is b+1.015625c,
 		// an overshoot.
-		var __tmp_2 = (__tmp_1) * (System.Math.Pow(2, -10 * (t))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) + (c) + (b);
-		return __tmp_2;
+		return a * (System.Math.Pow(2, -10 * (t))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) + (c) + (b);
 	}
 	
 	
 	public static double EaseInOut(double t, double b, double c, double d)
 	{
-		var __tmp_1 = 0d;
+		var a = 0d;
 		// Longer period, about 0.45 of the duration, because the curve spans two halves.
 		var p = (d) * (0.44999999999999996);
 		double s;
@@ -77,23 +75,22 @@ internal class Elastic: Ease
 		if ((t = (t) / (d / 2)) == 2)
 			return (b) + c;
 
-        if (__tmp_1 <= System.Math.Abs(c)) 
+        if (a <= System.Math.Abs(c)) 
 		{
-			__tmp_1 = c; 
+			a = c; 
 			s = p / 4;
 		} 
 		else 
 		{
-			s = (p / (TWO_PI)) * System.Math.Asin(c / (__tmp_1));
+			s = (p / (TWO_PI)) * System.Math.Asin(c / a);
 		}
 
 		// The first half grows toward the midpoint and the second half decays, each weighted by
 		// 0.5.
 		if (t < 1) 
-			return -0.5 * ((__tmp_1) * (System.Math.Pow(2, 10 * ((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p)))) + (b);
+			return -0.5 * (a * (System.Math.Pow(2, 10 * ((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p)))) + (b);
 
-		var __tmp_2 = (__tmp_1) * (System.Math.Pow(2, -10 * ((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) * 0.5f + (c) + (b);
-		return __tmp_2;
+		return a * (System.Math.Pow(2, -10 * ((t = (t) - 1)))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) * 0.5f + (c) + (b);
 	}
 
 	/// <summary>
@@ -118,7 +115,7 @@ internal class Elastic: Ease
 			s = p / 4;
 		} 
 		else 
-            s = p / (TWO_PI) * System.Math.Asin((double)((c) / (a)));
+            s = p / (TWO_PI) * System.Math.Asin((c) / (a));
 
 		
 		return -((a) * (System.Math.Pow(2, 10 * (t = (t) - 1))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p)))) + (b);
@@ -144,7 +141,7 @@ internal class Elastic: Ease
 			s = p / 4;
 		} 
 		else 
-            s = p / (TWO_PI) * System.Math.Asin((double)((c) / (a)));
+            s = p / (TWO_PI) * System.Math.Asin((c) / (a));
 
 		return (a) * (System.Math.Pow(2, -10 * (t))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p))) + (c) + (b);
 	}
@@ -170,7 +167,7 @@ internal class Elastic: Ease
 			s = p / 4;
 		} 
 		else 
-            s = p / (TWO_PI) * System.Math.Asin((double)((c) / (a)));
+            s = p / (TWO_PI) * System.Math.Asin((c) / (a));
 
 		if (t < 1) return -0.5 * ((a) * (System.Math.Pow(2, 10 * (t = (t) - 1))) * (System.Math.Sin((((t) * (d) - s) * (TWO_PI)) / (p)))) + (b);
 

@@ -5,20 +5,16 @@ internal class Quad: Ease
 {
 	public static float EaseIn(float t, float b, float c, float d)
 	{
-		var __tmp_1 = c;
-		var __tmp_2 = (t) / (d);
-		t = __tmp_2;
-		return (__tmp_1) * (__tmp_2) * t + b;
+		t = (t) / (d);
+		return c * t * t + b;
 	}
 	
 	
 	public static float EaseOut(float t, float b, float c, float d)
 	{
 		// c*(2x-x²) with x=t/d. At x=0.5 this is 0.75c.
-		var __tmp_1 = -c;
-		var __tmp_2 = (t) / (d);
-		t = __tmp_2;
-		return (__tmp_1) * (__tmp_2) * ((t) - 2) + b;
+		t = (t) / (d);
+		return (-c) * t * ((t) - 2) + b;
 	}
 	
 	
@@ -26,9 +22,7 @@ internal class Quad: Ease
 	{
         if((t = (t) / (d / 2)) < 1)
 			return c / 2 * t * t + b;
-		var __tmp_1 = -c / 2;
-		var __tmp_2 = (t) - 1;
-		t = __tmp_2;
-		return (__tmp_1) * ((__tmp_2) * ((t) - 2) - 1) + b;
+		t = (t) - 1;
+		return (-c / 2) * (t * ((t) - 2) - 1) + b;
 	}
 }

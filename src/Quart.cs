@@ -5,20 +5,16 @@ internal class Quart: Ease
 {
 	public static double EaseIn(double t, double b, double c, double d)
 	{
-		var __tmp_1 = c;
-		var __tmp_2 = (t) / (d);
-		t = __tmp_2;
-		return (__tmp_1) * (__tmp_2) * t * t * t + b;
+		t = (t) / (d);
+		return c * t * t * t * t + b;
 	}
 	
 	
 	public static double EaseOut(double t, double b, double c, double d)
 	{
 		// At t/d=0.5: -c*(0.0625-1) gives 0.9375c.
-		var __tmp_1 = -c;
-		var __tmp_2 = (t) / (d) - 1;
-		t = __tmp_2;
-		return (__tmp_1) * ((__tmp_2) * t * t * t - 1) + b;
+		t = (t) / (d) - 1;
+		return (-c) * (t * t * t * t - 1) + b;
 	}
 	
 	
@@ -26,9 +22,7 @@ internal class Quart: Ease
 	{
 		if((t = (t) / (d / 2)) < 1)
 			return c / 2 * t * t * t * t + b;
-		var __tmp_1 = -c / 2;
-		var __tmp_2 = (t) - 2;
-		t = __tmp_2;
-		return (__tmp_1) * ((t) * t * t * t - 2) + b;
+		t = (t) - 2;
+		return (-c / 2) * ((t) * t * t * t - 2) + b;
 	}
 }
