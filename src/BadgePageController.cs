@@ -444,7 +444,7 @@ public class BadgePageController : MonoBehaviour {
 		ServiceFactory.SharedFactory.GetGameModeService().SetLastGameMode(4);
 		preloader.SetActive(true);
 		MyButton.isFreeze = false;
-		GameStarter.SharedGameStarter.StartGame(4);
+		GameStarter.SharedGameStarter.StartGame(GameModeService.CHALLANGE_MODE);
 	}
 
 	public void UpgradeBadge()

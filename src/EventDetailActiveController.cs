@@ -455,7 +455,7 @@ public class EventDetailActiveController : MonoBehaviour {
 		ServiceFactory.SharedFactory.GetSkillService ().SetAllGameSkillList ();
 		ServiceFactory.SharedFactory.GetToolService ().UseMyseriousBox ();
 
-		GameStarter.SharedGameStarter.StartGame(8);
+		GameStarter.SharedGameStarter.StartGame(GameModeService.EVENT_MODE);
 
 		yield return null;
 

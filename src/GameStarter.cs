@@ -34,7 +34,7 @@ public class GameStarter : MonoBehaviour {
 
 		preloader = GameObject.Find("UIPreLoader").gameObject;
 		//如果是末世模式，那么还需要先播放一个水滴消失的特效
-		if (gameMode == 2 &&
+		if (gameMode == GameModeService.NORMAL_MODE &&
 			ServiceFactory.SharedFactory.GetGuideService().GetGuideIndex() == -1) {
 
 

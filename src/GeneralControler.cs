@@ -121,7 +121,7 @@ public class GeneralControler : MonoBehaviour {
 				ServiceFactory.SharedFactory.GetTaskService().SetTaskIsComplete(task.id, true);
 				Debug.Log("<color=teal>解锁当前主线任务</color> ");
 			}
-			else if (cheatsList[0] == 0 && cheatsList[1] == 1 && cheatsList[2] == 0 && cheatsList[3] == 1 && cheatsList[4] == 1 && cheatsList[5] == 0 && cheatsList[6] == 0 && ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 4) {
+			else if (cheatsList[0] == 0 && cheatsList[1] == 1 && cheatsList[2] == 0 && cheatsList[3] == 1 && cheatsList[4] == 1 && cheatsList[5] == 0 && cheatsList[6] == 0 && ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.CHALLANGE_MODE) {
 				// Achieve Challenge Task
 				int badgeLevel = ServiceFactory.SharedFactory.GetBadgeService().GetBadgeLevel();
 				IList<Task> badgeTasks = ServiceFactory.SharedFactory.GetTaskService().GetBadgeTasks(badgeLevel);

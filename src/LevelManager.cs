@@ -34,7 +34,7 @@ public class LevelManager : MonoBehaviour
         {
             LoadLevelData("level_map_guide_normal");
         }
-        else if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 8)
+        else if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.EVENT_MODE)
         {
             int eventId = ServiceFactory.SharedFactory.GetEventLocalService().ReadLastUnderwayEventId();
             Debug.LogError("id========================" + eventId);
@@ -42,7 +42,7 @@ public class LevelManager : MonoBehaviour
             Debug.LogError("map================" + eventInfo.lvMap);
             LoadLevelDataFromString(eventInfo.lvMap);
         }
-        else if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 4)
+        else if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.CHALLANGE_MODE)
         {
             int badgeLevel = ServiceFactory.SharedFactory.GetBadgeService().GetBadgeLevel();
             IList<Task> badgeTasks = ServiceFactory.SharedFactory.GetTaskService().GetBadgeTasks(badgeLevel);

@@ -54,7 +54,7 @@ public class MemberSwitcher : PoolObjectBehavior {
 		bool isUnlocked = ServiceFactory.SharedFactory.GetLineUpService().GetSlotStatusIsUnLock(1);
 		// Hidden when slot 1 is locked or the game mode is 4; the trigger checks slot 1 again on
 		// its own.
-		if(!isUnlocked || ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 4){
+		if(!isUnlocked || ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.CHALLANGE_MODE){
 			container.SetActive(false);
 		} else {
 			container.SetActive(true);

@@ -151,7 +151,7 @@ public class ResultControl : MonoBehaviour {
 		coinType.spriteId = coinType. GetSpriteIdByName ("IconCoin");
 		// Mode 8 is the event mode, the same check ResultGoToHome uses to decide on uploading the
 		// score.
-		if (type==8) {
+		if (type==GameModeService.EVENT_MODE) {
 			transform.GetChild(0).GetChild(1).GetChild(1).GetChild(1).GetComponent<UILabel>().text = "赛 事";
 		} else {
 			transform.GetChild(0).GetChild(1).GetChild(1).GetChild(1).GetComponent<UILabel>().text = "无尽模式";
@@ -810,7 +810,7 @@ public class ResultControl : MonoBehaviour {
 	public void ResultGoToHome(){
 		// Preferences are flushed before either uploading or leaving.
 		PreviewLabs.PlayerPrefs.Flush();
-		if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == 8) {
+		if (ServiceFactory.SharedFactory.GetGameModeService().GetCurrentGameMode() == GameModeService.EVENT_MODE) {
 			Debug.LogError("进这里了么？");
 			UpdateEventData();
 		} else {
