@@ -193,14 +193,7 @@ public class TailService: ITailService{
 	public bool HasSkill (int tailId, int skillId)
 	{
 		// Decided by the skill ids in the tail's loaded skill list.
-		Tail tail = GetTail (tailId);
-		if (tail != null) {
-			for (int i = 0; i<tail.skills.Count; i++) {
-				if (tail.skills [i].ToString () == skillId.ToString ()) {
-					return true;
-				}
-			}
-		}
-		return false;
+		string[] skills = GetNowClicleTailSkillsWithID (tailId);
+		return skills != null && System.Array.IndexOf (skills, skillId.ToString ()) >= 0;
 	}
 }
