@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Shows either a final-rank prize in two slots or a task reward in one slot.
@@ -15,7 +16,7 @@ public class EventPrizeRewardPageController : MonoBehaviour
 		/// </summary>
 		static int eventId;
 		static bool IsRankPrize;
-		private Hashtable defaultPrizeSizes = new Hashtable ();
+		private Dictionary<GameObject, Vector2> defaultPrizeSizes = new Dictionary<GameObject, Vector2> ();
 
 		// Use this for initialization
 		void Awake ()
@@ -86,7 +87,7 @@ public class EventPrizeRewardPageController : MonoBehaviour
 				if (rewardMemo.Equals ("t")) {// exchange card
 						prizeSprite.enabled = true;
 						prize.transform.GetChild (0).gameObject.SetActive (true);
-						Vector2 defaultSize = (Vector2)defaultPrizeSizes [prize];
+						Vector2 defaultSize = defaultPrizeSizes [prize];
 						prizeSprite.width = (int)defaultSize.x;
 						prizeSprite.height = (int)defaultSize.y;
 						// Element 1 is the sprite name; for t011 to t014, element 0 replaces the
