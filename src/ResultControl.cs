@@ -343,17 +343,17 @@ public class ResultControl : MonoBehaviour {
 	void ACCScore() {
 		// The per-frame step assumes 30 frames per second instead of the real frame time. Example:
 		// rewardsScore 1200 with calculateTime 4 gives 1200 / 4 / 30 = 10 points per call, about
-		// 120 frames.
+		// 120 frames. A step under one point still counts one, so a small score finishes too.
 		velocityScore = (rewardsScore * 1.0f / calculateTime * 1.0f) * dt;
 		if(totalScore < rewardsScore) {
-			totalScore += (int)velocityScore;
+			totalScore += Mathf.Max(1, (int)velocityScore);
 			scoreLabel.text = totalScore.ToString();
 			
 			// Coins only advance while the score is still counting. Once the score reaches its
 			// target, both labels jump to the exact totals.
 			velocityScore = (rewardsCoin * 1.0f / calculateTime * 1.0f) * dt;
 			if(totalCoin < rewardsCoin) {
-				totalCoin += (int)velocityScore;
+				totalCoin += Mathf.Max(1, (int)velocityScore);
 				coinLabel.text = totalCoin.ToString();
 			}
 		} else {

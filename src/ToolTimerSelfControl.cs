@@ -9,7 +9,7 @@ public class ToolTimerSelfControl : MonoBehaviour
 	/// <summary>
 	/// When an earlier widget ends, each later one moves up by this amount.
 	/// </summary>
-	private const float spaceY = 80f;
+	private const float spaceY = 116f;
 
 	private Tweener toolTimerTweener;
 

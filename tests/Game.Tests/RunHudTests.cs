@@ -80,6 +80,43 @@ public class RunHudTests
 		Assert.Equal(user.GetLastGameGainCion(), Fresh.Factory().GetUserInfoService().GetCoinCount());
 	}
 
+	// A crash in the run's first second: the results count its small score up and go on to the fireworks.
+	[Fact]
+	public void ASmallScoresResultsFinishCounting()
+	{
+		Level();
+		Engine.Run(30);
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.AddComponent<BoxCollider>().isTrigger = true;
+		obstacle.transform.position = Player.sharedPlayer().transform.position;
+		Engine.Run(600);
+		int score = ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore();
+		Assert.True(score > 0 && score < 120, "score " + score);
+		Assert.Equal(score.ToString(), GameObject.Find("ResultControl/ResultPage/upPanel/score").GetComponent<UILabel>().text);
+		Assert.True(GameObject.Find("ResultControl/ResultPage/fireworks").transform.GetChild(0).gameObject.activeSelf);
+	}
+
+	// Two power-up timers stack 116 apart; when the upper one ends, the lower moves up into its slot.
+	[Fact]
+	public void APowerUpTimerMovesUpWhenTheOneAboveEnds()
+	{
+		Level();
+		Engine.Run(10);
+		Player player = Player.sharedPlayer();
+		player.InvincibleStart(30);
+		player.GetComponent<Shield>().OnShield();
+		player.GetComponent<MagnetManager>().OnMagnet();
+		// The timers are renamed by their order: the shield's and the magnet's are slots 3 and 2.
+		Transform slots = GameObject.Find("PlayingUIPanel").transform.Find("toolTimer/slots");
+		GameObject shield = slots.GetChild(3).gameObject;
+		Transform magnet = slots.GetChild(2);
+		Assert.Equal(393f - 116f, magnet.localPosition.y);
+		for (int i = 0; i < 400 && shield.activeSelf; i++) Engine.Step();
+		Assert.False(shield.activeSelf);
+		Assert.True(magnet.gameObject.activeSelf);
+		Assert.Equal(393f, magnet.localPosition.y);
+	}
+
 	[Fact]
 	public void ThePausePageRestartsTheRun()
 	{
