@@ -316,7 +316,7 @@ public class RewardService : MonoBehaviour, IRewardService {
 			}
 			else if(rewardType == "t005")
 			{
-				ServiceFactory.SharedFactory.GetToolService().AddToolCount(TOOL_TYPE.DIE_RUSH,rewardCount);
+				ServiceFactory.SharedFactory.GetToolService().AddToolCount(TOOL_TYPE.SHIELD,rewardCount);
 			}
 			else if(rewardType == "t006")
 			{

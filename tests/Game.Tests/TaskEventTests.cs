@@ -21,6 +21,7 @@ public class TaskEventTests
 		int card = reward.CollectReward("c2", 1);
 		reward.CollectReward("p3", 1);
 		reward.CollectReward("b2", 1);
+		reward.CollectReward("t005", 2);
 		Assert.Equal(coins + 200, sf.GetUserInfoService().GetCoinCount());
 		Assert.Equal(cards + 1, sf.GetCardService().GetAllCards().Count);
 		Assert.Equal(2, sf.GetCardService().GetCard(card).characterId);
@@ -30,6 +31,8 @@ public class TaskEventTests
 		Assert.Equal(sf.GetGameDataService().GetStartLevelForStar(5), shark.level);
 		Assert.True(sf.GetPetDataService().GetPet(3).owned);
 		Assert.True(sf.GetTailService().GetTail(2).isBought);
+		// t005 is the bubble shield.
+		Assert.Equal(2, sf.GetToolService().GetToolCount(TOOL_TYPE.SHIELD));
 	}
 
 	[Fact]
