@@ -9,9 +9,8 @@ public class EventServiceGetServerTimeTest : MonoBehaviour {
 	}
 
 	public void GetServerTimeSuccess(GetServerTimeResult result){
-		// This passes only if the server time equals the local DateTime.Now exactly, so any clock
-		// difference or delay fails it.
-		Assert.assertEquals("The server Date  is not equal to the atcual server Date ",DateTime.Now,result.nowTime);
+		// The server's date is compared with today's, as the reply comes after a delay and from another clock.
+		Assert.assertEquals("The server Date  is not equal to the atcual server Date ",DateTime.Now.Date,result.nowTime.Date);
 		Debug.Log("test s complete");
 	}
 }
