@@ -7,7 +7,7 @@ public class ToolTimerController : MonoBehaviour
 {
 	private const float initalPositionX = -260f;
 	private const float initalPositionY = 393f;
-	private const float spaceY = 116f;
+	internal const float spaceY = 116f;
 
 	private int index;
 	private IToolService myToolService;

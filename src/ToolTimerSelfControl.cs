@@ -7,9 +7,9 @@ using Holoville.HOTween.Core;
 public class ToolTimerSelfControl : MonoBehaviour
 {
 	/// <summary>
-	/// When an earlier widget ends, each later one moves up by this amount.
+	/// When an earlier widget ends, each later one moves up by this amount, the stack's spacing.
 	/// </summary>
-	private const float spaceY = 116f;
+	private const float spaceY = ToolTimerController.spaceY;
 
 	private Tweener toolTimerTweener;
 
