@@ -54,10 +54,10 @@ static class Fresh
 		}
 	}
 
-	// 200 frames into a run, an obstacle where the player swims, and 400 frames for the run to end (no rebirth is paid).
-	public static void Crash()
+	// 200 frames (or as many as asked) into a run, an obstacle where the player swims, and 400 frames for the run to end (no rebirth is paid).
+	public static void Crash(int frames = 200)
 	{
-		Engine.Run(200);
+		Engine.Run(frames);
 		GameObject obstacle = new GameObject("Obstacle");
 		obstacle.AddComponent<BoxCollider>().isTrigger = true;
 		obstacle.transform.position = Player.sharedPlayer().transform.position;

@@ -85,11 +85,7 @@ public class RunHudTests
 	public void ASmallScoresResultsFinishCounting()
 	{
 		Level();
-		Engine.Run(30);
-		GameObject obstacle = new GameObject("Obstacle");
-		obstacle.AddComponent<BoxCollider>().isTrigger = true;
-		obstacle.transform.position = Player.sharedPlayer().transform.position;
-		Engine.Run(600);
+		Fresh.Crash(30);
 		int score = ServiceFactory.SharedFactory.GetUserInfoService().GetLatestScore();
 		Assert.True(score > 0 && score < 120, "score " + score);
 		Assert.Equal(score.ToString(), GameObject.Find("ResultControl/ResultPage/upPanel/score").GetComponent<UILabel>().text);
